@@ -1541,7 +1541,7 @@ public class UI_Manager : MonoBehaviour {
 	//'Bottom_Frame' - AiMode 변경
 	public void Bottom_AiModeChange(){
 		AntiAir_Manager._AntiAir_Manager.SetAiMode();
-		if(AntiAir_Manager._AntiAir_Manager.GetAiMode() == AutoCorrectAim.Disable) {
+		if(AntiAir_Manager._AntiAir_Manager.GetAiMode() == AiMode._AM_Manual) {
 			_SelectedButton.Deactive();
 			Audio_Manager._Audio_Manager.NormalButtonControl(false);
 		}

@@ -1005,6 +1005,7 @@ public class Load_Manager : MonoBehaviour
         if (_IsReset)
         {
             _LocalGame_Data.ResetLocalGame_Data();
+            _IsLoadEnd = true;
             return;
         }
 
@@ -1019,6 +1020,7 @@ public class Load_Manager : MonoBehaviour
         if (tSaveDataFile == null)
         {
             _LocalGame_Data.ResetLocalGame_Data();
+            _IsLoadEnd = true;
             return;
         }
 

@@ -2,10 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 
 using UnityEngine;
-using UnityEngine.UI;
-using CodeStage.AntiCheat.ObscuredTypes;
 
-using EazyTools.SoundManager;
 
 
 [System.Serializable]

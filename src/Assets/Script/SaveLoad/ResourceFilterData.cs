@@ -1,14 +1,14 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-public class ResourceFilterData
+public class ResourceFilter_Data
 {
     public List<int> l_LegionNum = new List<int>();
     public List<GameObject> l_PlaneOBJ = new List<GameObject>();
     public List<Plane_Data> l_Plane_Data = new List<Plane_Data>();
     public List<Vector3> l_FormationPoint = new List<Vector3>();
 
-    public ResourceFilterData()
+    public ResourceFilter_Data()
     {
         l_LegionNum = new List<int>();
         l_PlaneOBJ = new List<GameObject>();
@@ -18,18 +18,18 @@ public class ResourceFilterData
 
     public void ResourceFilter(int categoryType, Slot_Data[] l_Slot_Data)
     {
-        Load_Manager.ResourceType resourceType = Load_Manager.ResourceType.AllyAttacker;
+        ResourceType resourceType = ResourceType.AllyAttacker;
         switch (categoryType)
         {
-            case 0:     resourceType = Load_Manager.ResourceType.AllyAttacker;      break;
-            case 1:     resourceType = Load_Manager.ResourceType.AllyFighter;       break;
-            case 2:     resourceType = Load_Manager.ResourceType.EnemyFighter;      break;
-            case 3:     resourceType = Load_Manager.ResourceType.EnemyBomber;       break;
-            case 4:     resourceType = Load_Manager.ResourceType.Ace;               break;
-            case 5:     resourceType = Load_Manager.ResourceType.Zeppelin;          break;
-            case 6:     resourceType = Load_Manager.ResourceType.Balloon;           break;
-            case 7:     resourceType = Load_Manager.ResourceType.Balloon;           break;
-            default:    resourceType = Load_Manager.ResourceType.AllyFighter;       break;
+            case 0:     resourceType = ResourceType.AllyAttacker;      break;
+            case 1:     resourceType = ResourceType.AllyFighter;       break;
+            case 2:     resourceType = ResourceType.EnemyFighter;      break;
+            case 3:     resourceType = ResourceType.EnemyBomber;       break;
+            case 4:     resourceType = ResourceType.Ace;               break;
+            case 5:     resourceType = ResourceType.Zeppelin;          break;
+            case 6:     resourceType = ResourceType.Balloon;           break;
+            case 7:     resourceType = ResourceType.Balloon;           break;
+            default:    resourceType = ResourceType.AllyFighter;       break;
         }
 
         foreach (Slot_Data data in l_Slot_Data)
@@ -69,18 +69,18 @@ public class ResourceFilterData
 
     public void ResourceFilter(int categoryType, List<int> l_Index)
     {
-        Load_Manager.ResourceType resourceType = Load_Manager.ResourceType.AllyAttacker;
+        ResourceType resourceType = ResourceType.AllyAttacker;
         switch (categoryType)
         {
-            case 0:     resourceType = Load_Manager.ResourceType.AllyAttacker;      break;
-            case 1:     resourceType = Load_Manager.ResourceType.AllyFighter;       break;
-            case 2:     resourceType = Load_Manager.ResourceType.EnemyFighter;      break;
-            case 3:     resourceType = Load_Manager.ResourceType.EnemyBomber;       break;
-            case 4:     resourceType = Load_Manager.ResourceType.Ace;               break;
-            case 5:     resourceType = Load_Manager.ResourceType.Zeppelin;          break;
-            case 6:     resourceType = Load_Manager.ResourceType.Balloon;           break;
-            case 7:     resourceType = Load_Manager.ResourceType.Balloon;           break;
-            default:    resourceType = Load_Manager.ResourceType.AllyFighter;       break;
+            case 0:     resourceType = ResourceType.AllyAttacker;      break;
+            case 1:     resourceType = ResourceType.AllyFighter;       break;
+            case 2:     resourceType = ResourceType.EnemyFighter;      break;
+            case 3:     resourceType = ResourceType.EnemyBomber;       break;
+            case 4:     resourceType = ResourceType.Ace;               break;
+            case 5:     resourceType = ResourceType.Zeppelin;          break;
+            case 6:     resourceType = ResourceType.Balloon;           break;
+            case 7:     resourceType = ResourceType.Balloon;           break;
+            default:    resourceType = ResourceType.AllyFighter;       break;
         }
 
         foreach (int index in l_Index)
@@ -120,18 +120,18 @@ public class ResourceFilterData
 	
 	public void ResourceFilter(int categoryType, int slotNum, int index)
     {
-        Load_Manager.ResourceType resourceType = Load_Manager.ResourceType.AllyAttacker;
+        ResourceType resourceType = ResourceType.AllyAttacker;
         switch (categoryType)
         {
-            case 0:     resourceType = Load_Manager.ResourceType.AllyAttacker;      break;
-            case 1:     resourceType = Load_Manager.ResourceType.AllyFighter;       break;
-            case 2:     resourceType = Load_Manager.ResourceType.EnemyFighter;      break;
-            case 3:     resourceType = Load_Manager.ResourceType.EnemyBomber;       break;
-            case 4:     resourceType = Load_Manager.ResourceType.Ace;               break;
-            case 5:     resourceType = Load_Manager.ResourceType.Zeppelin;          break;
-            case 6:     resourceType = Load_Manager.ResourceType.Balloon;           break;
-            case 7:     resourceType = Load_Manager.ResourceType.Balloon;           break;
-            default:    resourceType = Load_Manager.ResourceType.AllyFighter;       break;
+            case 0:     resourceType = ResourceType.AllyAttacker;      break;
+            case 1:     resourceType = ResourceType.AllyFighter;       break;
+            case 2:     resourceType = ResourceType.EnemyFighter;      break;
+            case 3:     resourceType = ResourceType.EnemyBomber;       break;
+            case 4:     resourceType = ResourceType.Ace;               break;
+            case 5:     resourceType = ResourceType.Zeppelin;          break;
+            case 6:     resourceType = ResourceType.Balloon;           break;
+            case 7:     resourceType = ResourceType.Balloon;           break;
+            default:    resourceType = ResourceType.AllyFighter;       break;
         }
 
         Plane_Data newData = new Plane_Data(Load_Manager._Load_Manager.SetPlaneData(categoryType, index));
@@ -151,6 +151,67 @@ public class ResourceFilterData
 
 
 		l_PlaneOBJ.Add(Load_Manager._Load_Manager.SelectOBJ(resourceType, _resource));
+    }
+
+    //One legion's planes again (an enemy customisation changed): the model of its planes' row, or of the selected enemy custom
+    public void ResourceFilter(int categoryType)
+    {
+        int index = Game_Manager._Game_Manager.l_LegionList[categoryType].l_Data[0]._PlaneStatus._Index;
+        Plane_Data newData = new Plane_Data(Load_Manager._Load_Manager.SetPlaneData(categoryType, index));
+        string _resource = newData._PlaneResource;
+
+        int customIndex = 0;
+        if (categoryType == 2 || categoryType == 4)
+            customIndex = Load_Manager._Load_Manager._LocalGame_Data._CustomContainer._SelectedEnemyFighterCustomIndex;
+        if (categoryType == 3)
+            customIndex = Load_Manager._Load_Manager._LocalGame_Data._CustomContainer._SelectedEnemyBomberCustomIndex;
+        if (categoryType == 5)
+            customIndex = Load_Manager._Load_Manager._LocalGame_Data._CustomContainer._SelectedEnemyZeppelinCustomIndex;
+        if (customIndex != 0)
+            _resource = Load_Manager._Load_Manager.SetEnemyPlaneCustomData(customIndex).l_ResourceIndex[0];
+
+        l_Plane_Data.Add(newData);
+        l_PlaneOBJ.Add(Load_Manager._Load_Manager.SelectOBJ(SelectResourceType(categoryType), _resource));
+    }
+
+    //Historical mode: a wave's planes (listNum = place in the list)
+    public void HistoricalModeResourceFilter(int categoryType, int waveCount, List<int> l_Index)
+    {
+        for (int i = 0; i < l_Index.Count; i++)
+        {
+            HistoricalModeResourceFilter(categoryType, i, waveCount, l_Index[i]);
+        }
+    }
+
+    //Historical mode: one plane; the squad (1) and the enemy wave (2) wear the wave's per-plane models, the aces (0, 4) their own
+    public void HistoricalModeResourceFilter(int categoryType, int listNum, int waveCount, int index)
+    {
+        Plane_Data newData = Load_Manager._Load_Manager.SetHM_PlaneData(categoryType, index, waveCount);
+        string _resource = newData._PlaneResource;
+
+        HistoricalModeLevelBalance_Data balanceData = Load_Manager._Load_Manager._LocalGame_Data.l_HistoricalModeLevelBalance_Data[waveCount];
+        if (categoryType == 1)
+            _resource = balanceData.l_PlaneResource[listNum];
+        if (categoryType == 2)
+            _resource = balanceData.l_EnemyPlaneResource[listNum];
+
+        l_Plane_Data.Add(newData);
+        l_PlaneOBJ.Add(Load_Manager._Load_Manager.SelectOBJ(SelectResourceType(categoryType), _resource));
+    }
+
+    static ResourceType SelectResourceType(int categoryType)
+    {
+        switch (categoryType)
+        {
+            case 0: return ResourceType.AllyAttacker;
+            case 2: return ResourceType.EnemyFighter;
+            case 3: return ResourceType.EnemyBomber;
+            case 4: return ResourceType.Ace;
+            case 5: return ResourceType.Zeppelin;
+            case 6: return ResourceType.Balloon;
+            case 7: return ResourceType.Balloon;
+            default: return ResourceType.AllyFighter;
+        }
     }
 
     public void FormationPointSetting(int count, float width, float height)

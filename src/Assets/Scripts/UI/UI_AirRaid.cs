@@ -3,7 +3,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using System.Text;
 
-using MyMethod;
 
 [System.Serializable]
 public class UI_AirRaid

@@ -694,7 +694,7 @@ public class LocalGame_Data
                     if (_StageNum >= 15)
                     {
                         a_BomberSlot[i].NewPlane(0);
-                        a_BomberSlot[1]._Air_Method.Retry();
+                        if (a_BomberSlot[i]._Air_Method != null) a_BomberSlot[i]._Air_Method.Retry();
                         _UnlockSlotData = a_BomberSlot[i];
                     }
                 }
@@ -703,7 +703,7 @@ public class LocalGame_Data
                     if (_StageNum >= 30)
                     {
                         a_BomberSlot[i].NewPlane(0);
-                        a_BomberSlot[1]._Air_Method.Retry();
+                        if (a_BomberSlot[i]._Air_Method != null) a_BomberSlot[i]._Air_Method.Retry();
                         _UnlockSlotData = a_BomberSlot[i];
                     }
                 }
@@ -718,7 +718,7 @@ public class LocalGame_Data
                     if (_StageNum >= 10)
                     {
                         a_FighterSlot[i].NewPlane(1);
-                        a_FighterSlot[1]._Air_Method.Retry();
+                        if (a_FighterSlot[i]._Air_Method != null) a_FighterSlot[i]._Air_Method.Retry();
                         _UnlockSlotData = a_FighterSlot[i];
                     }
                 }
@@ -727,7 +727,7 @@ public class LocalGame_Data
                     if (_StageNum >= 20)
                     {
                         a_FighterSlot[i].NewPlane(1);
-                        a_FighterSlot[1]._Air_Method.Retry();
+                        if (a_FighterSlot[i]._Air_Method != null) a_FighterSlot[i]._Air_Method.Retry();
                         _UnlockSlotData = a_FighterSlot[i];
                     }
                 }

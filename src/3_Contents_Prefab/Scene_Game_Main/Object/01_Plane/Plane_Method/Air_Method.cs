@@ -1333,7 +1333,7 @@ public class Air_Method : MonoBehaviour
     bool TargetSelect()
     {
         //유저 비행기이며, AntiAir_Type가 Manual이 아니면,
-        if (_LegionListNum < 2 && AntiAir_Manager._AntiAir_Manager.GetAiMode() != AntiAirTargetAiMode.None)
+        if (_LegionListNum < 2 && AntiAir_Manager._AntiAir_Manager.GetAiMode() != AiMode._AM_Manual)
         {
             _TargetT = AntiAir_Manager._AntiAir_Manager._SelectedTargetT;
             _TargetMethod = AntiAir_Manager._AntiAir_Manager._SelectedTargetMethod;

@@ -1,9 +1,7 @@
 using UnityEngine;
 using System.Collections;
-using ROW;
 using System.Collections.Generic;
 using UnityEngine.Advertisements;
-using UnityStandardAssets.CrossPlatformInput;
 
 public struct BuffCheckUI {
 	public Transform _RootT;

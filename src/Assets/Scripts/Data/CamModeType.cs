@@ -1,0 +1,7 @@
+//Camera_Manager modes (CamModeUI buttons 0, 1, 2).
+public enum CamModeType
+{
+    Normal,
+    Dynamic,
+    Tail
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+[System.Serializable]
+public class DailyReward_Data
+{
+    public int _RewardCount;
+    public int _RewardOrders;
+}

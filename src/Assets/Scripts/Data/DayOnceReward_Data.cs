@@ -1,0 +1,57 @@
+using System;
+
+// Daily login reward: one row of SODailyReward_Data per day the player comes back.
+[System.Serializable]
+public class DayOnceReward_Data
+{
+    public int _Stack;          // days already taken
+    public DateTime _LastDate;  // network time of the last reward taken
+
+    public DayOnceReward_Data()
+    {
+        _Stack = 0;
+        _LastDate = new DateTime();
+    }
+
+    public DayOnceReward_Data(DayOnceReward_Data data)
+    {
+        _Stack = data._Stack;
+        _LastDate = data._LastDate;
+    }
+
+    // The stack counting today: one more than _Stack while today's reward is still to take
+    // (after the last day of the table the calendar starts again at the first).
+    public int DailyStackCheck()
+    {
+        if (NTP_Manager._NTP_Manager == null || NTP_Manager._NTP_Manager.IsInitNTP() == false)
+        {
+            return _Stack;
+        }
+        if (NTP_Manager._NTP_Manager.GetNowTime().ToLocalTime().Date == _LastDate.ToLocalTime().Date)
+        {
+            return _Stack;
+        }
+        if (_Stack >= Load_Manager._Load_Manager._SODailyReward_Data.l_Data.Count)
+        {
+            _Stack = 0;
+        }
+        return _Stack + 1;
+    }
+
+    public bool RewardReady()
+    {
+        return DailyStackCheck() > _Stack;
+    }
+
+    public void GetReward()
+    {
+        if (RewardReady() == false)
+        {
+            return;
+        }
+        Load_Manager._Load_Manager._LocalGame_Data._OrderMD.Plus(Load_Manager._Load_Manager._SODailyReward_Data.l_Data[_Stack]._RewardOrders);
+        _Stack++;
+        _LastDate = NTP_Manager._NTP_Manager.GetNowTime();
+        Load_Manager._Load_Manager.SaveGameData();
+    }
+}

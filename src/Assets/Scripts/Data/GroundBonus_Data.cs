@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+[System.Serializable]
+public class GroundBonus_Data
+{
+    public int _Index;
+    public int _Bonus;
+}

@@ -1,0 +1,8 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+[System.Serializable]
+public class HistoricalModeSkillGroup_Data
+{
+    public List<HistoricalModeSkill_Data> l_SortByType = new List<HistoricalModeSkill_Data>();
+}

@@ -1,0 +1,8 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+[System.Serializable]
+public class HowToPlayGroup_Data
+{
+    public List<HowToPlay_Data> l_SortByData = new List<HowToPlay_Data>();
+}

@@ -1,0 +1,10 @@
+// One row of the localisation table (Resources/Localization.json): a key and its text in each language of the game.
+[System.Serializable]
+public class Localization_Data
+{
+    public string _Key;
+    public string _Korean;
+    public string _English;
+    public string _Russian;
+    public string _German;
+}

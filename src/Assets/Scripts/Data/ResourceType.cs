@@ -1,0 +1,14 @@
+//Prefab folder kinds of Load_Manager.SelectOBJ.
+public enum ResourceType
+{
+    AllyAttacker,
+    AllyFighter,
+    EnemyBomber,
+    EnemyFighter,
+    Ace,
+    Zeppelin,
+    Balloon,
+    Terrain,
+    TargetPoint,
+    HistoricalModeOpening
+}

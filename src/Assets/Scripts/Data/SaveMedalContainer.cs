@@ -1,0 +1,13 @@
+// What a save keeps of a medal (ES2UserType_SaveMedalContainer): its index and level.
+[System.Serializable]
+public class SaveMedalContainer
+{
+    public int _MedalIndex;
+    public int _Medal_DataLevel;
+
+    public SaveMedalContainer()
+    {
+        _MedalIndex = 0;
+        _Medal_DataLevel = 0;
+    }
+}

@@ -1,0 +1,5 @@
+//Air_Method._TargetPriority.
+public enum TargetPriority
+{
+    _TP_Bomber
+}

@@ -1,0 +1,8 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+[System.Serializable]
+public class ToolTip_Data
+{
+    public string _NameIndex = string.Empty;
+}

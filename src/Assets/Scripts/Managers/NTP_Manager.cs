@@ -1,0 +1,178 @@
+using System;
+using System.Globalization;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using UnityEngine;
+
+// 네트워크 시간 관리 (SNTP, RFC 4330).
+// 서버가 답하지 않으면 시간은 초기화되지 않고 (IsInitNTP false: 일일 보상/퀘스트/역사 모드는 열리지 않음) _RetryInterval 후 다시 묻는다.
+public class NTP_Manager : MonoBehaviour
+{
+    public static NTP_Manager _NTP_Manager;
+
+    // SNTP 서버.
+    public string _NTPHost = "pool.ntp.org";
+    public int _NTPPort = 123;
+    public int _TimeoutMS = 3000;
+    public float _RetryInterval = 60f;
+
+    // 보급 외형 명령서 할인 이벤트 (할인율 %, 기간 yyyy-MM-dd, 비어 있으면 제한 없음).
+    public int _ExteriorOrderDiscount = 0;
+    public string _ExteriorOrderDiscountStart = string.Empty;
+    public string _ExteriorOrderDiscountEnd = string.Empty;
+
+    private readonly object _Lock = new object();
+    private bool _IsInitNTP = false;
+    private bool _IsRequesting = false;
+    private DateTime _NTPTimeUtc;
+    private System.Diagnostics.Stopwatch _SinceNTP = new System.Diagnostics.Stopwatch();
+    private float _NextRequestTime = 0f;
+
+    void Awake()
+    {
+        if (_NTP_Manager == null)
+        {
+            _NTP_Manager = this;
+            DontDestroyOnLoad(this.gameObject);
+        }
+        else
+        {
+            Destroy(this.gameObject);
+        }
+    }
+
+    void Update()
+    {
+        lock (_Lock)
+        {
+            if (_IsInitNTP || _IsRequesting || Time.unscaledTime < _NextRequestTime)
+                return;
+
+            _IsRequesting = true;
+        }
+
+        _NextRequestTime = Time.unscaledTime + _RetryInterval;
+
+        string host = _NTPHost;
+        int port = _NTPPort;
+        int timeout = _TimeoutMS;
+        ThreadPool.QueueUserWorkItem(state => RequestNTP(host, port, timeout));
+    }
+
+    public bool IsInitNTP()
+    {
+        lock (_Lock)
+            return _IsInitNTP;
+    }
+
+    // 현재 네트워크 시간 (UTC): 마지막 NTP 응답 + 그 뒤 흐른 실제 시간. 초기화 전에는 기기 시간.
+    public DateTime GetNowTime()
+    {
+        lock (_Lock)
+        {
+            if (_IsInitNTP == false)
+                return DateTime.UtcNow;
+
+            return _NTPTimeUtc + _SinceNTP.Elapsed;
+        }
+    }
+
+    // 보급 외형 명령서 할인율 (%). 이벤트 기간이 아니면 0.
+    public int SupplyExteriorOrderDiscount()
+    {
+        if (IsInitNTP() == false || _ExteriorOrderDiscount <= 0)
+            return 0;
+
+        DateTime now = GetNowTime().ToLocalTime();
+        DateTime date;
+
+        if (DateTime.TryParse(_ExteriorOrderDiscountStart, CultureInfo.InvariantCulture, DateTimeStyles.AssumeLocal, out date) && now < date)
+            return 0;
+
+        if (DateTime.TryParse(_ExteriorOrderDiscountEnd, CultureInfo.InvariantCulture, DateTimeStyles.AssumeLocal, out date) && now >= date)
+            return 0;
+
+        return _ExteriorOrderDiscount;
+    }
+
+    void RequestNTP(string host, int port, int timeout)
+    {
+        try
+        {
+            using (UdpClient udp = new UdpClient())
+            {
+                udp.Client.SendTimeout = timeout;
+                udp.Client.ReceiveTimeout = timeout;
+                udp.Connect(host, port);
+
+                // LI 0, VN 4, Mode 3 (client); 보낸 시각을 transmit timestamp 로.
+                byte[] request = new byte[48];
+                request[0] = 0x23;
+                System.Diagnostics.Stopwatch roundTrip = System.Diagnostics.Stopwatch.StartNew();
+                WriteTimestamp(request, 40, DateTime.UtcNow);
+                udp.Send(request, request.Length);
+
+                IPEndPoint remote = null;
+                byte[] reply = udp.Receive(ref remote);
+                roundTrip.Stop();
+
+                // 서버 응답 확인: Mode 4 (server), stratum 1~15, originate = 보낸 transmit timestamp.
+                if (reply.Length < 48 || (reply[0] & 0x07) != 4 || reply[1] == 0 || reply[1] > 15)
+                    return;
+                for (int i = 0; i < 8; i++)
+                {
+                    if (reply[24 + i] != request[40 + i])
+                        return;
+                }
+
+                DateTime receive = ReadTimestamp(reply, 32);
+                DateTime transmit = ReadTimestamp(reply, 40);
+
+                // 응답을 받은 순간의 서버 시간 = transmit + 왕복 지연 / 2.
+                TimeSpan delay = roundTrip.Elapsed - (transmit - receive);
+                DateTime now = transmit + TimeSpan.FromTicks(Math.Max(0L, delay.Ticks) / 2);
+
+                lock (_Lock)
+                {
+                    _NTPTimeUtc = now;
+                    _SinceNTP.Restart();
+                    _IsInitNTP = true;
+                }
+            }
+        }
+        catch (Exception)
+        {
+            // 응답 없음 (이름 풀이 실패, 시간 초과): 초기화하지 않고 _RetryInterval 후 다시 묻는다.
+        }
+        finally
+        {
+            lock (_Lock)
+                _IsRequesting = false;
+        }
+    }
+
+    static readonly DateTime _NTPEpoch = new DateTime(1900, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+
+    static void WriteTimestamp(byte[] buffer, int offset, DateTime utc)
+    {
+        ulong ticks = (ulong)(utc - _NTPEpoch).Ticks;
+        ulong value = ((ticks / TimeSpan.TicksPerSecond) << 32) | ((ticks % TimeSpan.TicksPerSecond) * 0x100000000UL / TimeSpan.TicksPerSecond);
+
+        for (int i = 7; i >= 0; i--)
+        {
+            buffer[offset + i] = (byte)(value & 0xFF);
+            value >>= 8;
+        }
+    }
+
+    static DateTime ReadTimestamp(byte[] buffer, int offset)
+    {
+        ulong value = 0;
+        for (int i = 0; i < 8; i++)
+            value = (value << 8) | buffer[offset + i];
+
+        ulong ticks = (value >> 32) * TimeSpan.TicksPerSecond + ((value & 0xFFFFFFFFUL) * TimeSpan.TicksPerSecond >> 32);
+        return _NTPEpoch.AddTicks((long)ticks);
+    }
+}

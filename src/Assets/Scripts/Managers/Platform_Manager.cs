@@ -1,0 +1,215 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using Firebase.Analytics;
+
+// 플랫폼 관리: 스토어 설정, 구글 플레이 게임즈 (로그인, 업적, 리더보드, 클라우드 저장), 인앱 결제, 파이어베이스 로그.
+public class Platform_Manager : MonoBehaviour
+{
+    public static Platform_Manager _Platform_Manager;
+
+    public enum StoreOption
+    {
+        GooglePlayStore,
+        AppStore,
+        OneStore,
+        Debug
+    }
+
+    public StoreOption _StoreOption = StoreOption.GooglePlayStore;
+
+    // 명령서 상품 (UI_Supply OrderCell01~06 순서): 상품 ID 와 지급 명령서 수.
+    public string[] a_OrderProductID = new string[] { "order_01", "order_02", "order_03", "order_04", "order_05", "order_06" };
+    public int[] a_OrderProductCount = new int[] { 100, 300, 550, 1200, 2500, 6500 };
+
+    // 클라우드 저장 파일 (C_ 로 받아 Load_Manager / Tutorial_Manager 가 읽는다).
+    private readonly string[] a_CloudSaveFile = new string[] { "BT_SGD", "BT_Tutorial" };
+
+    private GP_Snapshot _CloudSave;
+    private bool _IsSaveUploadEnd = false;
+    private bool _IsSaveDownloadEnd = false;
+    private bool _IsInitAchievement = false;
+
+    void Awake()
+    {
+        if (_Platform_Manager == null)
+        {
+            _Platform_Manager = this;
+            DontDestroyOnLoad(this.gameObject);
+
+            AndroidInAppPurchaseManager.Client.ActionProductPurchased += OnProductPurchased;
+        }
+        else
+        {
+            Destroy(this.gameObject);
+        }
+    }
+
+    void Start()
+    {
+        if (IsStoreOptionCheck() == true)
+            GP_Login();
+    }
+
+    void Update()
+    {
+        // 로그인 후 업적 목록을 업적 관리에 넘긴다.
+        if (_IsInitAchievement == false && GooglePlayConnection.State == GPConnectionState.STATE_CONNECTED && Achievement_Manager._Achievement_Manager != null)
+        {
+            _IsInitAchievement = true;
+
+            List<AchievementData> l_AD = new List<AchievementData>();
+            for (int i = 0; i < GooglePlayManager.Instance.Achievements.Count; i++)
+            {
+                l_AD.Add(new AchievementData(GooglePlayManager.Instance.Achievements[i]));
+            }
+
+            Achievement_Manager._Achievement_Manager.InitAchievement(IsStoreOptionCheck(), l_AD);
+        }
+    }
+
+    // 스토어 빌드인지 (Debug 가 아니면 플랫폼 기능 사용).
+    public bool IsStoreOptionCheck()
+    {
+        return _StoreOption != StoreOption.Debug;
+    }
+
+    public bool NetworkConnected()
+    {
+        return Application.internetReachability != NetworkReachability.NotReachable;
+    }
+
+    public void GP_Login()
+    {
+        GooglePlayConnection.Instance.Connect();
+    }
+
+    //============================================================================================
+    // 업적, 리더보드
+
+    public void Platform_RevealAchievement(string id)
+    {
+        GooglePlayManager.Instance.RevealAchievementById(id);
+    }
+
+    // 단계 업적: currentSteps 에서 nextSteps 로 (totalSteps 중).
+    public void Platform_IncrementAchievement(string id, int currentSteps, int nextSteps, int totalSteps)
+    {
+        GooglePlayManager.Instance.SetStepsAchievementById(id, Mathf.Min(nextSteps, totalSteps));
+    }
+
+    public void Platform_ReportAchievement(string id)
+    {
+        GooglePlayManager.Instance.UnlockAchievementById(id);
+    }
+
+    public void Platform_OpenAchievement()
+    {
+        GooglePlayManager.Instance.ShowAchievementsUI();
+    }
+
+    public void Platform_ShowLeaderBoard()
+    {
+        GooglePlayManager.Instance.ShowLeaderBoardsUI();
+    }
+
+    //============================================================================================
+    // 클라우드 저장
+
+    // 클라우드 저장 정보 가져오기.
+    public void Platform_Fetch()
+    {
+        _CloudSave = GooglePlaySavedGamesManager.Instance.LoadSnapshotByName(a_CloudSaveFile[0]);
+    }
+
+    public string Platform_LastGameSaveDate()
+    {
+        if (_CloudSave == null)
+            return string.Empty;
+
+        return _CloudSave.LastModified.ToString("yyyy-MM-dd HH:mm");
+    }
+
+    public bool Platform_IsLoadReady()
+    {
+        return _CloudSave != null;
+    }
+
+    public void Platform_SaveReady()
+    {
+        _IsSaveUploadEnd = false;
+    }
+
+    public void Platform_LoadReady()
+    {
+        _IsSaveDownloadEnd = false;
+    }
+
+    // 현재 저장 파일 올리기.
+    public void Platform_Save()
+    {
+        for (int i = 0; i < a_CloudSaveFile.Length; i++)
+        {
+            if (ES2.Exists(a_CloudSaveFile[i]))
+                GooglePlaySavedGamesManager.Instance.CreateNewSnapshot(a_CloudSaveFile[i], ES2.LoadRaw(a_CloudSaveFile[i]));
+        }
+
+        Platform_Fetch();
+        _IsSaveUploadEnd = true;
+    }
+
+    // 클라우드 저장 받기: C_ 파일로 쓰고 게임 데이터를 다시 불러온다.
+    public void Platform_Load()
+    {
+        if (GooglePlaySavedGamesManager.Instance.LoadSnapshotByName(a_CloudSaveFile[0]) != null)
+        {
+            for (int i = 0; i < a_CloudSaveFile.Length; i++)
+            {
+                GP_Snapshot snapshot = GooglePlaySavedGamesManager.Instance.LoadSnapshotByName(a_CloudSaveFile[i]);
+                if (snapshot != null)
+                    ES2.SaveRaw(snapshot.bytes, "C_" + a_CloudSaveFile[i]);
+            }
+
+            Load_Manager._Load_Manager.LoadEmergencyData();
+        }
+
+        _IsSaveDownloadEnd = true;
+    }
+
+    public bool Platform_IsSaveUploadEnd()
+    {
+        return _IsSaveUploadEnd;
+    }
+
+    public bool Platform_IsSaveDownloadEnd()
+    {
+        return _IsSaveDownloadEnd;
+    }
+
+    //============================================================================================
+    // 인앱 결제
+
+    public void Platform_InAppPurchase(int orderType)
+    {
+        AndroidInAppPurchaseManager.Client.Purchase(a_OrderProductID[orderType]);
+    }
+
+    void OnProductPurchased(BillingResult result)
+    {
+        int orderType = Array.IndexOf(a_OrderProductID, result.Sku);
+
+        if (result.IsSuccess == false || orderType < 0)
+            return;
+
+        Load_Manager._Load_Manager._LocalGame_Data._OrderMD.Plus(a_OrderProductCount[orderType]);
+        Load_Manager._Load_Manager.SaveGameData();
+    }
+
+    //============================================================================================
+    // 파이어베이스
+
+    public void GPGS_FireBaseSendLog(string log)
+    {
+        FirebaseAnalytics.LogEvent(log);
+    }
+}

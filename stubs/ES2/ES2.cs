@@ -1,0 +1,59 @@
+// Stand-in for Easy Save 2 (Moodkie): the static ES2 class the game calls (Save, Load, Exists, Delete, Rename, SaveRaw, LoadRaw).
+// Whole-file saves under Application.persistentDataPath (a path is a file name relative to it), in this stand-in's own binary
+// form (see ES2Writer / ES2Reader); the ES2Type of each value is found by ES2TypeManager.
+using System.IO;
+using UnityEngine;
+
+public static class ES2
+{
+	public static void Save<T>(T param, string path)
+	{
+		Save<T>(param, path, new ES2Settings(ES2Settings.SaveLocation.File));
+	}
+
+	public static void Save<T>(T param, string path, ES2Settings settings)
+	{
+		MemoryStream stream = new MemoryStream();
+		ES2Writer writer = new ES2Writer(stream);
+		writer.Write<T>(param);
+		writer.writer.Flush();
+		SaveRaw(stream.ToArray(), path);
+	}
+
+	public static T Load<T>(string path)
+	{
+		return new ES2Reader(new MemoryStream(LoadRaw(path))).Read<T>();
+	}
+
+	public static void SaveRaw(byte[] bytes, string path)
+	{
+		string file = FilePath(path);
+		Directory.CreateDirectory(Path.GetDirectoryName(file));
+		File.WriteAllBytes(file, bytes);
+	}
+
+	public static byte[] LoadRaw(string path)
+	{
+		return File.ReadAllBytes(FilePath(path));
+	}
+
+	public static bool Exists(string path)
+	{
+		return File.Exists(FilePath(path));
+	}
+
+	public static void Delete(string path)
+	{
+		File.Delete(FilePath(path));
+	}
+
+	public static void Rename(string path, string newPath)
+	{
+		File.Move(FilePath(path), FilePath(newPath), true);
+	}
+
+	static string FilePath(string path)
+	{
+		return Path.Combine(Application.persistentDataPath, path);
+	}
+}

@@ -1,0 +1,16 @@
+// Stand-in for Firebase Analytics (Firebase.Analytics.FirebaseAnalytics.LogEvent). Nothing is sent: the events are kept.
+using System.Collections.Generic;
+
+namespace Firebase.Analytics
+{
+	public static class FirebaseAnalytics
+	{
+		public static readonly List<string> Events = new List<string>();
+
+		public static void LogEvent(string name)
+		{
+			lock (Events)
+				Events.Add(name);
+		}
+	}
+}

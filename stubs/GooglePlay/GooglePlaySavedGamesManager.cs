@@ -1,0 +1,34 @@
+// Stand-in for Stan's Assets Android Native GooglePlaySavedGamesManager (Google Play Games saved games, the cloud save).
+// Snapshots are kept here, in memory, for the signed-in player; nothing is kept or found while not signed in.
+using System;
+using System.Collections.Generic;
+
+public class GP_Snapshot
+{
+	public string Name;
+	public DateTime LastModified;
+	public byte[] bytes;
+}
+
+public class GooglePlaySavedGamesManager
+{
+	public static readonly GooglePlaySavedGamesManager Instance = new GooglePlaySavedGamesManager();
+
+	readonly Dictionary<string, GP_Snapshot> snapshots = new Dictionary<string, GP_Snapshot>();
+
+	public bool CreateNewSnapshot(string name, byte[] data)
+	{
+		if (GooglePlayConnection.IsConnected == false)
+			return false;
+		snapshots[name] = new GP_Snapshot { Name = name, LastModified = DateTime.Now, bytes = (byte[])data.Clone() };
+		return true;
+	}
+
+	public GP_Snapshot LoadSnapshotByName(string name)
+	{
+		GP_Snapshot snapshot;
+		if (GooglePlayConnection.IsConnected == false || snapshots.TryGetValue(name, out snapshot) == false)
+			return null;
+		return snapshot;
+	}
+}

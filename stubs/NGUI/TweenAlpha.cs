@@ -1,0 +1,30 @@
+// Stand-in for NGUI's TweenAlpha: tweens the alpha of the UIWidget/UIPanel on its object (or the first one below it).
+using UnityEngine;
+
+public class TweenAlpha : UITweener
+{
+    public float from = 1f;
+    public float to = 1f;
+
+    [System.NonSerialized] UIRect mRect;
+
+    UIRect rect
+    {
+        get
+        {
+            if (mRect == null) mRect = GetComponent<UIRect>();
+            if (mRect == null) mRect = GetComponentInChildren<UIRect>();
+            return mRect;
+        }
+    }
+
+    public float value
+    {
+        get { return rect != null ? rect.alpha : 1f; }
+        set { if (rect != null) rect.alpha = value; }
+    }
+
+    protected override void OnUpdate(float factor) { value = Mathf.Lerp(from, to, factor); }
+
+    public void SetEndToCurrentValue() { to = value; }
+}

@@ -1,0 +1,17 @@
+// Stand-in for NGUI's TweenColor: tweens the colour of the UIWidget on its object (or the first one below it).
+using UnityEngine;
+
+public class TweenColor : UITweener
+{
+    public Color from = Color.white;
+    public Color to = Color.white;
+
+    [System.NonSerialized] UIWidget mWidget;
+
+    protected override void OnUpdate(float factor)
+    {
+        if (mWidget == null) mWidget = GetComponent<UIWidget>();
+        if (mWidget == null) mWidget = GetComponentInChildren<UIWidget>();
+        if (mWidget != null) mWidget.color = Color.Lerp(from, to, factor);
+    }
+}

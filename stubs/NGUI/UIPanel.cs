@@ -1,0 +1,12 @@
+// Stand-in for NGUI's UIPanel: keeps its alpha (0..1) and its clip region (whose height is the panel's view height).
+using UnityEngine;
+
+public class UIPanel : UIRect
+{
+    [SerializeField] float mAlpha = 1f;
+    [SerializeField] Vector4 mClipRange = new Vector4(0f, 0f, 300f, 200f);
+
+    public override float alpha { get { return mAlpha; } set { mAlpha = Mathf.Clamp01(value); } }
+    public Vector4 baseClipRegion { get { return mClipRange; } set { mClipRange = value; } }
+    public float height { get { return mClipRange.w; } }
+}

@@ -1,0 +1,21 @@
+// Stand-in for NGUI's UIRect: the base of widgets and panels (alpha, anchor points).
+using UnityEngine;
+
+public abstract class UIRect : MonoBehaviour
+{
+    [System.Serializable]
+    public class AnchorPoint
+    {
+        public Transform target;
+        public float relative = 0f;
+        public int absolute = 0;
+
+        public AnchorPoint() { }
+        public AnchorPoint(float relative) { this.relative = relative; }
+    }
+
+    public AnchorPoint leftAnchor = new AnchorPoint();
+    public AnchorPoint topAnchor = new AnchorPoint(1f);
+
+    public abstract float alpha { get; set; }
+}

@@ -1,0 +1,26 @@
+// Stand-in for NGUI's UIScrollView: movement direction and scroll bars; the drag amount (0..1 along each axis) is shown on the
+// scroll bars. No content bounds or dragging here.
+using UnityEngine;
+
+public class UIScrollView : MonoBehaviour
+{
+    public enum Movement { Horizontal, Vertical, Unrestricted, Custom }
+
+    public Movement movement = Movement.Horizontal;
+    public UIProgressBar horizontalScrollBar;
+    public UIProgressBar verticalScrollBar;
+
+    public void SetDragAmount(float x, float y, bool updateScrollbars)
+    {
+        if (!updateScrollbars) return;
+        if (horizontalScrollBar != null) horizontalScrollBar.value = x;
+        if (verticalScrollBar != null) verticalScrollBar.value = y;
+    }
+
+    // Back to the start of the content (NGUI's default content pivot is the top left).
+    public void ResetPosition()
+    {
+        if (!isActiveAndEnabled) return;
+        SetDragAmount(0f, 0f, true);
+    }
+}

@@ -1,0 +1,33 @@
+// Stand-in for the Naver Cafe SDK's GLink (the in-game community widget). Nothing opens here: what the game asks is recorded.
+using System.Collections.Generic;
+
+public class GLink
+{
+	static readonly GLink instance = new GLink();
+
+	public bool _WidgetStartLeft;
+	public int _WidgetStartHeightPercent;
+	public bool _IsWidgetStarted;
+	public readonly List<string> l_OpenedPage = new List<string>();
+
+	public static GLink sharedInstance()
+	{
+		return instance;
+	}
+
+	public void setWidgetStartPosition(bool isLeft, int heightPercentage)
+	{
+		_WidgetStartLeft = isLeft;
+		_WidgetStartHeightPercent = heightPercentage;
+	}
+
+	public void startWidget()
+	{
+		_IsWidgetStarted = true;
+	}
+
+	public void executeHome()
+	{
+		l_OpenedPage.Add("Home");
+	}
+}

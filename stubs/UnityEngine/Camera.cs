@@ -1,0 +1,82 @@
+// Stands in for UnityEngine.Camera: projections between world, viewport and screen computed from its transform.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Camera : Behaviour
+    {
+        public bool orthographic;
+        public float orthographicSize = 5f;
+        public float fieldOfView = 60f;
+        public float nearClipPlane = 0.3f;
+        public float farClipPlane = 1000f;
+        public int cullingMask = -1;
+        public Color backgroundColor = new Color(0.19f, 0.3f, 0.47f, 0f);
+        float aspectSet = -1f;
+
+        public float aspect { get { return aspectSet > 0f ? aspectSet : (float)Screen.width / Screen.height; } set { aspectSet = value; } }
+        int pixelWidth { get { return Screen.width; } }
+        int pixelHeight { get { return Screen.height; } }
+
+        // The first enabled camera tagged "MainCamera".
+        public static Camera main
+        {
+            get
+            {
+                foreach (GameObject go in Engine.objects)
+                    if (!go.destroyed && go.tag == "MainCamera" && go.activeInHierarchy)
+                        foreach (Component c in go.components) if (c is Camera && ((Camera)c).enabled && !c.destroyed) return (Camera)c;
+                return null;
+            }
+        }
+        public static Camera[] allCameras
+        {
+            get
+            {
+                List<Camera> all = new List<Camera>();
+                foreach (Object o in Engine.FindObjectsOfType(typeof(Camera))) if (((Camera)o).enabled) all.Add((Camera)o);
+                return all.ToArray();
+            }
+        }
+
+        // Half the view's height at distance z.
+        float HalfHeight(float z) { return orthographic ? orthographicSize : Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad) * z; }
+
+        public Vector3 WorldToViewportPoint(Vector3 position)
+        {
+            Vector3 local = Quaternion.Inverse(transform.rotation) * (position - transform.position);
+            float h = HalfHeight(local.z), w = h * aspect;
+            return new Vector3(local.x / (2f * w) + 0.5f, local.y / (2f * h) + 0.5f, local.z);
+        }
+        public Vector3 ViewportToWorldPoint(Vector3 position)
+        {
+            float h = HalfHeight(position.z), w = h * aspect;
+            Vector3 local = new Vector3((position.x - 0.5f) * 2f * w, (position.y - 0.5f) * 2f * h, position.z);
+            return transform.position + transform.rotation * local;
+        }
+        public Vector3 WorldToScreenPoint(Vector3 position)
+        {
+            Vector3 v = WorldToViewportPoint(position);
+            return new Vector3(v.x * pixelWidth, v.y * pixelHeight, v.z);
+        }
+        public Vector3 ScreenToWorldPoint(Vector3 position) { return ViewportToWorldPoint(ScreenToViewportPoint(position)); }
+        Vector3 ScreenToViewportPoint(Vector3 position) { return new Vector3(position.x / pixelWidth, position.y / pixelHeight, position.z); }
+
+        public Ray ViewportPointToRay(Vector3 position)
+        {
+            Vector3 origin = ViewportToWorldPoint(new Vector3(position.x, position.y, nearClipPlane));
+            Vector3 dir = orthographic ? transform.forward : origin - transform.position;
+            return new Ray(origin, dir);
+        }
+        public Ray ScreenPointToRay(Vector3 position) { return ViewportPointToRay(ScreenToViewportPoint(position)); }
+    }
+
+    public struct Ray
+    {
+        Vector3 o, d;
+        public Ray(Vector3 origin, Vector3 direction) { o = origin; d = direction.normalized; }
+        public Vector3 origin { get { return o; } set { o = value; } }
+        public Vector3 direction { get { return d; } set { d = value.normalized; } }
+        internal Vector3 GetPoint(float distance) { return o + d * distance; }
+    }
+}

@@ -1,0 +1,559 @@
+// The engine's inner workings behind the stand-in (not Unity API): objects, life calls by name, frame loop,
+// coroutines, invokes, delayed Destroy, Instantiate's copy, scene loading. EngineHost is its public face.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine.SceneManagement;
+
+namespace UnityEngine
+{
+    internal sealed class InvokeEntry
+    {
+        public MonoBehaviour owner;
+        public string method;
+        public float time, repeat;
+    }
+
+    internal static class Engine
+    {
+        internal static readonly List<GameObject> objects = new List<GameObject>();
+        internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
+        internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
+        internal static readonly List<InvokeEntry> invokes = new List<InvokeEntry>();
+        static readonly List<KeyValuePair<Object, float>> destroys = new List<KeyValuePair<Object, float>>();
+        static readonly List<AsyncOperation> loads = new List<AsyncOperation>();
+        internal static readonly Dictionary<string, Action> sceneBuilders = new Dictionary<string, Action>();
+        internal static readonly List<string> sceneOrder = new List<string>();
+        static int sceneHandles = 1;
+        internal static Scene activeScene = new Scene(1, "", -1);
+
+        internal static float frameStep = 1f / 60f, timeScale = 1f;
+        internal static float time, unscaledTime, deltaTime, unscaledDeltaTime;
+        internal static int frameCount;
+
+        const BindingFlags All = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+
+        // ---- life calls by name -------------------------------------------------------------
+        static readonly Dictionary<string, MethodInfo> methodCache = new Dictionary<string, MethodInfo>();
+
+        // The most derived method of that name declared by the script's own classes (public or private).
+        static MethodInfo FindMethod(Type type, string name, object arg)
+        {
+            string key = type.FullName + "|" + name + "|" + (arg == null ? "" : arg.GetType().FullName);
+            MethodInfo found;
+            if (methodCache.TryGetValue(key, out found)) return found;
+            for (Type t = type; found == null && t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+            {
+                foreach (MethodInfo m in t.GetMethods(All))
+                {
+                    if (m.Name != name || m.IsGenericMethodDefinition) continue;
+                    ParameterInfo[] ps = m.GetParameters();
+                    if (ps.Length == 1 && arg != null && ps[0].ParameterType.IsInstanceOfType(arg)) { found = m; break; }
+                    if (ps.Length == 0 && found == null) found = m;
+                    if (ps.Length == 1 && arg == null && found == null && !ps[0].ParameterType.IsValueType) found = m;
+                }
+            }
+            methodCache[key] = found;
+            return found;
+        }
+
+        // Calls a life method by name; an exception is logged and the caller goes on, as in Unity.
+        static bool Call(MonoBehaviour mb, string name)
+        {
+            object result;
+            return Invoke(mb, FindMethod(mb.GetType(), name, null), null, out result);
+        }
+
+        static bool Invoke(MonoBehaviour mb, MethodInfo m, object arg, out object result)
+        {
+            result = null;
+            if (m == null) return false;
+            try { result = m.Invoke(mb, m.GetParameters().Length == 0 ? null : new object[] { arg }); }
+            catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); return true; }
+            catch (Exception e) { Debug.LogException(e); return true; }
+            if (result is IEnumerator && m.ReturnType == typeof(IEnumerator) && mb.gameObject.activeInHierarchy)
+                StartCoroutine(mb, (IEnumerator)result, m.Name);
+            return true;
+        }
+
+        // For StartCoroutine(string) and Invoke: returns what the method returned (the routine) without starting it.
+        internal static object CallByName(MonoBehaviour mb, string name, object arg)
+        {
+            MethodInfo m = FindMethod(mb.GetType(), name, arg);
+            if (m == null) { Debug.LogError("Trying to call method " + mb.GetType().Name + "." + name + " couldn't be called."); return null; }
+            try { return m.Invoke(mb, m.GetParameters().Length == 0 ? null : new object[] { arg }); }
+            catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); }
+            catch (Exception e) { Debug.LogException(e); }
+            return null;
+        }
+
+        internal static bool SendMessage(GameObject go, string name, object arg)
+        {
+            bool any = false;
+            foreach (Component c in go.components.ToArray())
+            {
+                MonoBehaviour mb = c as MonoBehaviour;
+                if (mb == null || mb.destroyed) continue;
+                object result;
+                any |= Invoke(mb, FindMethod(mb.GetType(), name, arg), arg, out result);
+            }
+            return any;
+        }
+
+        // ---- components and activation ------------------------------------------------------
+        internal static Component AttachComponent(GameObject go, Type type) { return AttachComponent(go, type, true); }
+
+        static Component AttachComponent(GameObject go, Type type, bool addRequired)
+        {
+            if (type == typeof(Transform)) return go.transform;
+            if (addRequired)
+                foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
+                    foreach (Type need in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
+                        if (need != null && go.GetComponent(need) == null) AttachComponent(go, need, true);
+            Component c = (Component)Activator.CreateInstance(type, true);
+            SerializerDefaults(c, 0);
+            c.gameObject = go;
+            go.components.Add(c);
+            MonoBehaviour mb = c as MonoBehaviour;
+            if (mb != null && !go.isAsset) behaviours.Add(mb);
+            return c;
+        }
+
+        // Brings every script under root in line with its object's state: Awake once active, OnEnable / OnDisable
+        // as the script becomes active and enabled or stops being so; coroutines stop when the object goes inactive.
+        internal static void Refresh(GameObject root)
+        {
+            if (root.isAsset || root.destroyed) return;
+            foreach (Component c in root.components.ToArray())
+            {
+                MonoBehaviour mb = c as MonoBehaviour;
+                if (mb == null || mb.destroyed) continue;
+                if (!mb.awoken && root.activeInHierarchy) { mb.awoken = true; Call(mb, "Awake"); }
+                bool on = mb.enabled && root.activeInHierarchy && !mb.destroyed;
+                if (on && !mb.onEnableCalled) { mb.onEnableCalled = true; Call(mb, "OnEnable"); }
+                else if (!on && mb.onEnableCalled) { mb.onEnableCalled = false; Call(mb, "OnDisable"); }
+                if (!root.activeInHierarchy) StopCoroutines(mb, co => true);
+            }
+            foreach (Transform child in root.transform.children.ToArray()) Refresh(child.gameObject);
+        }
+
+        internal static T[] Collect<T>(GameObject go, bool children, bool includeInactive)
+        {
+            List<Component> found = new List<Component>();
+            Action<GameObject> visit = null;
+            visit = g =>
+            {
+                if (!includeInactive && !g.activeInHierarchy) return;
+                foreach (Component c in g.components) if (!c.destroyed && c is T) found.Add(c);
+                if (children) foreach (Transform ch in g.transform.children) visit(ch.gameObject);
+            };
+            visit(go);
+            T[] result = new T[found.Count];
+            for (int i = 0; i < result.Length; i++) result[i] = (T)(object)found[i];
+            return result;
+        }
+
+        internal static Object[] FindObjectsOfType(Type type)
+        {
+            List<Object> found = new List<Object>();
+            foreach (GameObject go in objects)
+            {
+                if (go.destroyed || !go.activeInHierarchy) continue;
+                if (type.IsInstanceOfType(go)) found.Add(go);
+                foreach (Component c in go.components) if (!c.destroyed && type.IsInstanceOfType(c)) found.Add(c);
+            }
+            return found.ToArray();
+        }
+
+        // ---- coroutines ---------------------------------------------------------------------
+        internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine) { return StartCoroutine(mb, routine, null); }
+
+        static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine, string methodName)
+        {
+            if (routine == null) throw new NullReferenceException("routine is null");
+            if (mb.destroyed || !mb.gameObject.activeInHierarchy)
+            {
+                Debug.LogError("Coroutine couldn't be started because the the game object '" + mb.name + "' is inactive!");
+                return null;
+            }
+            Coroutine c = new Coroutine { routine = routine, owner = mb, methodName = methodName };
+            coroutines.Add(c);
+            Advance(c);
+            return c;
+        }
+
+        // Runs the routine to its next yield and notes what it waits for.
+        static void Advance(Coroutine c)
+        {
+            object current;
+            try
+            {
+                if (!c.routine.MoveNext()) { Finish(c); return; }
+                current = c.routine.Current;
+            }
+            catch (Exception e) { Debug.LogException(e); Finish(c); return; }
+            if (c.done) return;
+            c.waitFrame = frameCount;
+            IEnumerator nested = current as IEnumerator;
+            if (nested != null)
+            {
+                Coroutine child = new Coroutine { routine = nested, owner = c.owner };
+                c.wait = child;
+                coroutines.Add(child);
+                Advance(child);
+                return;
+            }
+            Coroutine other = current as Coroutine;
+            if (other != null && other.done) { Advance(c); return; }
+            WaitForSeconds wfs = current as WaitForSeconds;
+            if (wfs != null) c.waitUntil = time + wfs.seconds;
+            c.wait = current;
+        }
+
+        static void Finish(Coroutine c)
+        {
+            c.done = true;
+            coroutines.Remove(c);
+            foreach (Coroutine waiter in coroutines.ToArray())
+                if (waiter.wait == c && !waiter.done) Advance(waiter);
+        }
+
+        internal static void StopCoroutines(MonoBehaviour mb, Predicate<Coroutine> which)
+        {
+            foreach (Coroutine c in coroutines.ToArray())
+                if (c.owner == mb && which(c)) { c.done = true; coroutines.Remove(c); }
+        }
+
+        static void RunCoroutines(bool endOfFrame)
+        {
+            foreach (Coroutine c in coroutines.ToArray())
+            {
+                if (c.done) continue;
+                if (c.owner.destroyed || !c.owner.gameObject.activeInHierarchy) { c.done = true; coroutines.Remove(c); continue; }
+                bool ready;
+                if (c.wait is WaitForEndOfFrame) ready = endOfFrame;
+                else if (endOfFrame) ready = false;
+                else if (c.wait is WaitForSeconds) ready = c.waitFrame < frameCount && time >= c.waitUntil;
+                else if (c.wait is Coroutine) ready = ((Coroutine)c.wait).done;
+                else if (c.wait is AsyncOperation) ready = ((AsyncOperation)c.wait).isDone;
+                else ready = c.waitFrame < frameCount;
+                if (ready) Advance(c);
+            }
+        }
+
+        internal static void AddInvoke(MonoBehaviour mb, string method, float delay, float repeat)
+        {
+            invokes.Add(new InvokeEntry { owner = mb, method = method, time = time + delay, repeat = repeat });
+        }
+
+        static void RunInvokes()
+        {
+            foreach (InvokeEntry i in invokes.ToArray())
+            {
+                if (i.owner.destroyed) { invokes.Remove(i); continue; }
+                if (i.time > time) continue;
+                if (i.repeat < 0f) invokes.Remove(i); else i.time += i.repeat;
+                CallByName(i.owner, i.method, null);
+            }
+        }
+
+        // ---- destroy ------------------------------------------------------------------------
+        internal static void Destroy(Object obj, float delay)
+        {
+            if (obj == null) return;
+            destroys.Add(new KeyValuePair<Object, float>(obj, time + delay));
+        }
+
+        internal static void DestroyNow(Object obj)
+        {
+            if (obj == null) return;
+            GameObject go = obj as GameObject;
+            if (go != null)
+            {
+                List<GameObject> tree = new List<GameObject>();
+                Action<GameObject> gather = null;
+                gather = g => { tree.Add(g); foreach (Transform ch in g.transform.children) gather(ch.gameObject); };
+                gather(go);
+                foreach (GameObject g in tree) foreach (Component c in g.components.ToArray()) Disable(c);
+                foreach (GameObject g in tree) foreach (Component c in g.components.ToArray()) Release(c);
+                foreach (GameObject g in tree) { g.destroyed = true; objects.Remove(g); }
+                if (go.transform.parentT != null) go.transform.parentT.children.Remove(go.transform);
+                return;
+            }
+            Component comp = obj as Component;
+            if (comp is Transform) { Debug.LogError("Destroying the transform component is not allowed."); return; }
+            if (comp != null)
+            {
+                Disable(comp);
+                Release(comp);
+                if (comp.gameObject != null) comp.gameObject.components.Remove(comp);
+                return;
+            }
+            obj.destroyed = true;
+        }
+
+        static void Disable(Component c)
+        {
+            MonoBehaviour mb = c as MonoBehaviour;
+            if (mb != null && mb.onEnableCalled) { mb.onEnableCalled = false; Call(mb, "OnDisable"); }
+        }
+
+        static void Release(Component c)
+        {
+            if (c.destroyed) return;
+            MonoBehaviour mb = c as MonoBehaviour;
+            if (mb != null)
+            {
+                if (mb.awoken) Call(mb, "OnDestroy");
+                StopCoroutines(mb, co => true);
+                invokes.RemoveAll(i => i.owner == mb);
+                behaviours.Remove(mb);
+            }
+            c.destroyed = true;
+        }
+
+        static void RunDestroys()
+        {
+            foreach (KeyValuePair<Object, float> d in destroys.ToArray())
+            {
+                if (d.Value > time) continue;
+                destroys.Remove(d);
+                DestroyNow(d.Key);
+            }
+        }
+
+        internal static void DontDestroyOnLoad(Object target)
+        {
+            GameObject go = target as GameObject;
+            if (go == null && target is Component) go = ((Component)target).gameObject;
+            if (go == null) return;
+            if (go.transform.parent != null) { Debug.LogWarning("DontDestroyOnLoad only works for root GameObjects or components on root GameObjects."); return; }
+            go.dontDestroyOnLoad = true;
+        }
+
+        // ---- Instantiate: a copy of the hierarchy ----------------------------------------------
+        internal static Object Instantiate(Object original, Transform parent, bool worldPositionStays, Pose? pose)
+        {
+            if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
+            GameObject src = original as GameObject;
+            if (src == null && original is Component) src = ((Component)original).gameObject;
+            if (src == null)
+            {
+                Object copy = original is Material ? new Material((Material)original) : (Object)Activator.CreateInstance(original.GetType(), true);
+                if (!(original is Material)) CopyFields(original, copy, new Dictionary<object, object>());
+                copy.name = original.name + "(Clone)";
+                return copy;
+            }
+            Dictionary<object, object> map = new Dictionary<object, object>();
+            GameObject root = CloneTree(src, map);
+            root.name = src.name + "(Clone)";
+            foreach (KeyValuePair<object, object> pair in map)
+                if (pair.Key is Component && !(pair.Key is Transform)) CopyFields(pair.Key, pair.Value, map);
+            Transform rt = root.transform;
+            if (pose.HasValue)
+            {
+                rt.SetParentInternal(parent, false);
+                rt.position = pose.Value.position;
+                rt.rotation = pose.Value.rotation;
+            }
+            else
+            {
+                rt.position = src.transform.position;
+                rt.rotation = src.transform.rotation;
+                if (parent != null) rt.SetParentInternal(parent, worldPositionStays);
+            }
+            Refresh(root);
+            return original is GameObject ? root : (Object)map[original];
+        }
+
+        static GameObject CloneTree(GameObject src, Dictionary<object, object> map)
+        {
+            GameObject go = new GameObject(src.name);
+            go.activeSelfFlag = src.activeSelfFlag;
+            go.tag = src.tag;
+            go.layer = src.layer;
+            map[src] = go;
+            map[src.transform] = go.transform;
+            go.transform.localPosition = src.transform.localPosition;
+            go.transform.localRotation = src.transform.localRotation;
+            go.transform.localScale = src.transform.localScale;
+            foreach (Component c in src.components)
+                if (!(c is Transform) && !c.destroyed) map[c] = AttachComponent(go, c.GetType(), false);
+            foreach (Transform ch in src.transform.children)
+            {
+                GameObject cc = CloneTree(ch.gameObject, map);
+                cc.transform.parentT = go.transform;
+                go.transform.children.Add(cc.transform);
+            }
+            return go;
+        }
+
+        static bool IsEngineBase(Type t)
+        {
+            return t == typeof(Object) || t == typeof(Component) || t == typeof(Behaviour) || t == typeof(MonoBehaviour) || t == typeof(Transform);
+        }
+
+        // Copies the fields Unity serializes (public or [SerializeField], not [NonSerialized]), re-pointing references
+        // to objects inside the copied hierarchy at their copies; other fields keep the new object's defaults.
+        static void CopyFields(object src, object dst, Dictionary<object, object> map)
+        {
+            if (src is Behaviour) ((Behaviour)dst).enabledFlag = ((Behaviour)src).enabledFlag;
+            for (Type t = src.GetType(); t != null && !IsEngineBase(t); t = t.BaseType)
+                foreach (FieldInfo f in t.GetFields(All))
+                {
+                    object value;
+                    if (Serialized(f) && CloneValue(f.GetValue(src), map, 0, out value)) f.SetValue(dst, value);
+                }
+        }
+
+        internal static bool Serialized(FieldInfo f)
+        {
+            if (f.IsStatic || f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false)) return false;
+            return f.IsPublic || f.IsDefined(typeof(SerializeField), true);
+        }
+
+        // A class of the game's (or the stand-ins') marked [Serializable]: Unity serializes it by value.
+        static bool SerializableClass(Type type)
+        {
+            return type.IsClass && !type.IsAbstract && type.Assembly != typeof(object).Assembly && !typeof(Object).IsAssignableFrom(type)
+                && !typeof(Delegate).IsAssignableFrom(type) && type.IsDefined(typeof(SerializableAttribute), false);
+        }
+
+        static bool CloneValue(object v, Dictionary<object, object> map, int depth, out object result)
+        {
+            result = v;
+            if (v == null || v is string || v.GetType().IsValueType) return true;
+            object mapped;
+            if (v is Object) { if (map.TryGetValue(v, out mapped)) result = mapped; return true; }
+            if (depth > 7) return false;
+            Type type = v.GetType();
+            if (type.IsArray)
+            {
+                Array a = (Array)v, copy = Array.CreateInstance(type.GetElementType(), a.Length);
+                for (int i = 0; i < a.Length; i++) { object e; if (CloneValue(a.GetValue(i), map, depth + 1, out e)) copy.SetValue(e, i); }
+                result = copy;
+                return true;
+            }
+            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+            {
+                IList l = (IList)v, copy = (IList)Activator.CreateInstance(type);
+                foreach (object item in l) { object e; CloneValue(item, map, depth + 1, out e); copy.Add(e); }
+                result = copy;
+                return true;
+            }
+            if (!SerializableClass(type)) return false;
+            object clone = Activator.CreateInstance(type, true);
+            for (Type t = type; t != null && t != typeof(object); t = t.BaseType)
+                foreach (FieldInfo f in t.GetFields(All))
+                {
+                    object e;
+                    if (Serialized(f) && CloneValue(f.GetValue(v), map, depth + 1, out e)) f.SetValue(clone, e);
+                }
+            result = clone;
+            return true;
+        }
+
+        // What Unity's serializer gives a new script or asset: serialized strings "", lists and arrays empty,
+        // [Serializable] class fields an instance, never null (object references stay null).
+        internal static void SerializerDefaults(object o, int depth)
+        {
+            if (depth > 7) return;
+            for (Type t = o.GetType(); t != null && t != typeof(object) && !IsEngineBase(t); t = t.BaseType)
+                foreach (FieldInfo f in t.GetFields(All))
+                {
+                    if (!Serialized(f)) continue;
+                    Type ft = f.FieldType;
+                    object v = f.GetValue(o);
+                    if (v == null)
+                    {
+                        if (ft == typeof(string)) v = "";
+                        else if (ft.IsArray) v = Array.CreateInstance(ft.GetElementType(), 0);
+                        else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) v = Activator.CreateInstance(ft);
+                        else if (SerializableClass(ft) && depth < 7) v = Activator.CreateInstance(ft, true);
+                        else continue;
+                        f.SetValue(o, v);
+                    }
+                    if (SerializableClass(ft)) SerializerDefaults(v, depth + 1);
+                }
+        }
+
+        // ---- scenes -------------------------------------------------------------------------
+        internal static bool KnownScene(string name)
+        {
+            if (sceneBuilders.ContainsKey(name)) return true;
+            Debug.LogError("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings or the AssetBundle has not been loaded.\nTo add a scene to the build settings use the menu File->Build Settings...");
+            return false;
+        }
+
+        internal static AsyncOperation QueueLoad(string name, bool async)
+        {
+            if (!KnownScene(name)) return null;
+            AsyncOperation op = new AsyncOperation(name, frameCount, async);
+            loads.Add(op);
+            return op;
+        }
+
+        // Single-mode load: every object not marked DontDestroyOnLoad goes, then the scene's builder runs.
+        internal static void LoadSceneNow(string name)
+        {
+            if (!KnownScene(name)) return;
+            foreach (GameObject go in objects.ToArray())
+                if (!go.destroyed && go.transform.parent == null && !go.dontDestroyOnLoad && !go.isAsset) DestroyNow(go);
+            activeScene = new Scene(++sceneHandles, name, sceneOrder.IndexOf(name));
+            try { sceneBuilders[name](); }
+            catch (Exception e) { Debug.LogException(e); }
+        }
+
+        static void RunLoads()
+        {
+            foreach (AsyncOperation op in loads.ToArray())
+            {
+                if (op.async && op.requestFrame >= frameCount) continue;
+                loads.Remove(op);
+                LoadSceneNow(op.sceneName);
+                op.Complete();
+            }
+        }
+
+        // ---- the frame ------------------------------------------------------------------------
+        internal static void Frame()
+        {
+            frameCount++;
+            unscaledDeltaTime = frameStep;
+            deltaTime = frameStep * timeScale;
+            unscaledTime += unscaledDeltaTime;
+            time += deltaTime;
+            Input.BeginFrame();
+            RunDestroys();   // those asked for between frames (a scene's Awake, a test) go before this frame's Start
+            foreach (MonoBehaviour mb in behaviours.ToArray())
+                if (!mb.started && !mb.destroyed && mb.onEnableCalled) { mb.started = true; Call(mb, "Start"); }
+            foreach (MonoBehaviour mb in behaviours.ToArray())
+                if (mb.started && !mb.destroyed && mb.onEnableCalled) Call(mb, "Update");
+            RunInvokes();
+            RunCoroutines(false);
+            foreach (MonoBehaviour mb in behaviours.ToArray())
+                if (mb.started && !mb.destroyed && mb.onEnableCalled) Call(mb, "LateUpdate");
+            RunCoroutines(true);
+            RunDestroys();
+            RunLoads();
+        }
+
+        internal static void Reset()
+        {
+            foreach (GameObject go in objects)
+            {
+                go.destroyed = true;
+                foreach (Component c in go.components) c.destroyed = true;
+            }
+            objects.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear(); destroys.Clear(); loads.Clear();
+            activeScene = new Scene(++sceneHandles, "", -1);
+            time = unscaledTime = deltaTime = unscaledDeltaTime = 0f;
+            frameCount = 0;
+            timeScale = 1f;
+            frameStep = 1f / 60f;
+            Input.Clear();
+            Resources.Clear();
+        }
+    }
+}

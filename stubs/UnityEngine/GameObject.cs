@@ -1,0 +1,106 @@
+// Stands in for UnityEngine.GameObject: name, tag, layer, active state, components.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public sealed class GameObject : Object
+    {
+        internal readonly List<Component> components = new List<Component>();
+        internal bool activeSelfFlag = true;
+        internal bool isAsset;          // a Resources placeholder: not in any scene, runs nothing
+        internal bool dontDestroyOnLoad;
+        Transform t;
+
+        public GameObject() : this("New Game Object") { }
+        public GameObject(string name) : this(name, false) { }
+        public GameObject(string name, params Type[] components) : this(name, false)
+        {
+            foreach (Type c in components) AddComponent(c);
+        }
+        internal GameObject(string name, bool asset)
+        {
+            this.name = name;
+            isAsset = asset;
+            t = new Transform();
+            t.gameObject = this;
+            this.components.Add(t);
+            if (!asset) Engine.objects.Add(this);
+        }
+
+        public Transform transform { get { return t; } }
+        public GameObject gameObject { get { return this; } }
+        public string tag = "Untagged";
+        public int layer;
+
+        public bool activeSelf { get { return activeSelfFlag; } }
+        public bool activeInHierarchy
+        {
+            get { return activeSelfFlag && (t.parent == null || t.parent.gameObject.activeInHierarchy); }
+        }
+        public void SetActive(bool value)
+        {
+            if (activeSelfFlag == value) return;
+            activeSelfFlag = value;
+            Engine.Refresh(this);
+        }
+
+        public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
+        public Component AddComponent(Type type)
+        {
+            Component c = Engine.AttachComponent(this, type);
+            Engine.Refresh(this);
+            return c;
+        }
+
+        public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
+        public Component GetComponent(Type type)
+        {
+            foreach (Component c in components) if (!c.destroyed && type.IsInstanceOfType(c)) return c;
+            return null;
+        }
+        public T[] GetComponents<T>() { return Engine.Collect<T>(this, false, true); }
+        public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
+        public T GetComponentInChildren<T>(bool includeInactive)
+        {
+            T[] all = Engine.Collect<T>(this, true, includeInactive);
+            return all.Length > 0 ? all[0] : default(T);
+        }
+        public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
+        public T[] GetComponentsInChildren<T>(bool includeInactive) { return Engine.Collect<T>(this, true, includeInactive); }
+
+        public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
+        public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
+        public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
+        public void SendMessage(string methodName, object value, SendMessageOptions options)
+        {
+            if (!Engine.SendMessage(this, methodName, value) && options == SendMessageOptions.RequireReceiver)
+                Debug.LogError("SendMessage " + methodName + " has no receiver!");
+        }
+        public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
+        public void BroadcastMessage(string methodName, object parameter) { BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver); }
+        public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
+        {
+            bool any = false;
+            foreach (Transform c in GetComponentsInChildren<Transform>()) any |= Engine.SendMessage(c.gameObject, methodName, parameter);
+            if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
+        }
+
+        // Finds an active GameObject by name, or by path "root/child".
+        public static GameObject Find(string name)
+        {
+            string path = name.TrimStart('/');
+            int slash = path.IndexOf('/');
+            string first = slash < 0 ? path : path.Substring(0, slash);
+            foreach (GameObject go in Engine.objects.ToArray())
+            {
+                if (go.destroyed || go.name != first || !go.activeInHierarchy) continue;
+                if (slash < 0) { if (!name.StartsWith("/") || go.transform.parent == null) return go; continue; }
+                if (name.StartsWith("/") && go.transform.parent != null) continue;
+                Transform found = go.transform.Find(path.Substring(slash + 1));
+                if (found != null && found.gameObject.activeInHierarchy) return found.gameObject;
+            }
+            return null;
+        }
+    }
+}

@@ -1,0 +1,93 @@
+// Stands in for Unity's rendering types. Nothing is drawn here: they keep their state (materials, colours, values).
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Texture : Object { }
+
+    public class Material : Object
+    {
+        readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
+        readonly Dictionary<string, float> floats = new Dictionary<string, float>();
+        readonly Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
+
+        public Material() { }
+        public Material(Material source)
+        {
+            name = source.name;
+            foreach (var p in source.colors) colors[p.Key] = p.Value;
+            foreach (var p in source.floats) floats[p.Key] = p.Value;
+            foreach (var p in source.textures) textures[p.Key] = p.Value;
+        }
+
+        public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
+        public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
+        public void SetColor(string name, Color value) { colors[name] = value; }
+        public Color GetColor(string name) { Color c; return colors.TryGetValue(name, out c) ? c : Color.white; }
+        public void SetFloat(string name, float value) { floats[name] = value; }
+        public float GetFloat(string name) { float f; return floats.TryGetValue(name, out f) ? f : 0f; }
+        public void SetTexture(string name, Texture value) { textures[name] = value; }
+        Texture GetTexture(string name) { Texture t; return textures.TryGetValue(name, out t) ? t : null; }
+    }
+
+    public class Mesh : Object
+    {
+        public Vector3[] vertices = new Vector3[0];
+        // The box around the vertices, as Unity keeps it.
+        public Bounds bounds
+        {
+            get
+            {
+                if (vertices.Length == 0) return new Bounds(Vector3.zero, Vector3.zero);
+                Vector3 min = vertices[0], max = vertices[0];
+                foreach (Vector3 v in vertices) { min = Vector3.Min(min, v); max = Vector3.Max(max, v); }
+                return new Bounds((min + max) * 0.5f, max - min);
+            }
+        }
+    }
+
+    public struct Bounds
+    {
+        public Vector3 center, size;
+        public Bounds(Vector3 center, Vector3 size) { this.center = center; this.size = size; }
+    }
+
+    public class MeshFilter : Component
+    {
+        [SerializeField] Mesh meshAsset;
+        public Mesh mesh { get { if (meshAsset == null) meshAsset = new Mesh(); return meshAsset; } set { meshAsset = value; } }
+    }
+
+    public class Renderer : Component
+    {
+        public bool enabled = true;
+        [SerializeField] Material[] mats = new Material[0];
+
+        public Material sharedMaterial { get { return mats.Length > 0 ? mats[0] : null; } set { SetFirst(value); } }
+        // As in Unity, .material / .materials give this renderer its own copies of the shared materials on first use.
+        public Material[] materials
+        {
+            get { MakeOwn(); return (Material[])mats.Clone(); }
+            set { mats = value == null ? new Material[0] : (Material[])value.Clone(); owned = true; }
+        }
+        public Material material
+        {
+            get { MakeOwn(); if (mats.Length == 0) SetFirst(new Material()); return mats[0]; }
+            set { SetFirst(value); owned = true; }
+        }
+        bool owned;
+        void MakeOwn()
+        {
+            if (owned) return;
+            owned = true;
+            for (int i = 0; i < mats.Length; i++) if (mats[i] != null) mats[i] = new Material(mats[i]) { name = mats[i].name + " (Instance)" };
+        }
+        void SetFirst(Material m)
+        {
+            if (mats.Length == 0) mats = new Material[1];
+            mats[0] = m;
+        }
+    }
+
+    public class MeshRenderer : Renderer { }
+}

@@ -1,0 +1,113 @@
+// Stands in for UnityEngine.Resources and ScriptableObject. A ScriptableObject type is read from
+// <EngineHost.ResourcesRoot>/<path>.json (fields filled by name); any other asset but a prefab is a blank placeholder
+// named after the path; a prefab (GameObject) that was never written is null, as Unity gives for a missing asset.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Text.Json;
+
+namespace UnityEngine
+{
+    public class ScriptableObject : Object
+    {
+        public static T CreateInstance<T>() where T : ScriptableObject { return (T)CreateInstance(typeof(T)); }
+        public static ScriptableObject CreateInstance(Type type)
+        {
+            ScriptableObject so = (ScriptableObject)Activator.CreateInstance(type, true);
+            Engine.SerializerDefaults(so, 0);
+            return so;
+        }
+    }
+
+    public static class Resources
+    {
+        // Unity hands out the same asset object for every load of a path.
+        static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
+        internal static void Clear() { loaded.Clear(); }
+
+        public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
+        public static Object Load(string path, Type systemTypeInstance)
+        {
+            string key = systemTypeInstance.FullName + "|" + path;
+            Object asset;
+            if (loaded.TryGetValue(key, out asset)) return asset;
+            asset = Read(path, systemTypeInstance);
+            if (asset != null) loaded[key] = asset;
+            return asset;
+        }
+
+        static Object Read(string path, Type type)
+        {
+            string assetName = Path.GetFileName(path);
+            if (typeof(ScriptableObject).IsAssignableFrom(type))
+            {
+                // An outside-code asset (an atlas) with no file is a blank placeholder; a game table with no file is missing.
+                string file = Path.Combine(EngineHost.ResourcesRoot, path + ".json");
+                bool outside = type.Assembly == typeof(Object).Assembly;
+                if (!File.Exists(file) && !outside) return null;
+                ScriptableObject so = ScriptableObject.CreateInstance(type);
+                if (File.Exists(file))
+                    using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(file), new JsonDocumentOptions { AllowTrailingCommas = true, CommentHandling = JsonCommentHandling.Skip }))
+                        Fill(so, doc.RootElement);
+                so.name = assetName;
+                return so;
+            }
+            if (type == typeof(GameObject) || type == typeof(Transform) || type == typeof(Object)) return null;
+            if (typeof(Component).IsAssignableFrom(type))
+            {
+                GameObject holder = new GameObject(assetName, true);
+                return Engine.AttachComponent(holder, type);
+            }
+            Object placeholder = (Object)Activator.CreateInstance(type, true);
+            placeholder.name = assetName;
+            return placeholder;
+        }
+
+        // Public fields and [SerializeField] private ones, by name; a missing field keeps its default (as the serializer gives it).
+        static void Fill(object target, JsonElement json)
+        {
+            for (Type t = target.GetType(); t != null && t != typeof(object); t = t.BaseType)
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    JsonElement value;
+                    if (Engine.Serialized(f) && json.TryGetProperty(f.Name, out value)) f.SetValue(target, Convert(value, f.FieldType));
+                }
+            if (!target.GetType().IsValueType) Engine.SerializerDefaults(target, 0);
+        }
+
+        static object Convert(JsonElement json, Type type)
+        {
+            if (json.ValueKind == JsonValueKind.Null) return type.IsValueType ? Activator.CreateInstance(type) : null;
+            if (type == typeof(string)) return json.ValueKind == JsonValueKind.String ? json.GetString() : json.GetRawText();
+            if (type.IsEnum)
+                return json.ValueKind == JsonValueKind.String ? Enum.Parse(type, json.GetString(), true) : Enum.ToObject(type, json.GetInt64());
+            if (type == typeof(bool)) return json.ValueKind == JsonValueKind.String ? bool.Parse(json.GetString()) : json.GetBoolean();
+            if (type.IsPrimitive || type == typeof(decimal))
+            {
+                string text = json.ValueKind == JsonValueKind.String ? json.GetString() : json.GetRawText();
+                return System.Convert.ChangeType(double.Parse(text, System.Globalization.CultureInfo.InvariantCulture), type, System.Globalization.CultureInfo.InvariantCulture);
+            }
+            if (type.IsArray)
+            {
+                Type e = type.GetElementType();
+                Array a = Array.CreateInstance(e, json.GetArrayLength());
+                int i = 0;
+                foreach (JsonElement item in json.EnumerateArray()) a.SetValue(Convert(item, e), i++);
+                return a;
+            }
+            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+            {
+                Type e = type.GetGenericArguments()[0];
+                IList l = (IList)Activator.CreateInstance(type);
+                foreach (JsonElement item in json.EnumerateArray()) l.Add(Convert(item, e));
+                return l;
+            }
+            if (typeof(Object).IsAssignableFrom(type)) return null;
+            object o = Activator.CreateInstance(type, true);
+            Fill(o, json);
+            return o;
+        }
+    }
+}

@@ -1,0 +1,48 @@
+// Stands in for UnityEngine.SceneManagement (SceneManager, Scene) and UnityEngine.AsyncOperation.
+// A scene is the builder the host registered under its name (EngineHost.RegisterScene); loading is single-mode.
+namespace UnityEngine.SceneManagement
+{
+    public struct Scene
+    {
+        readonly int handle;
+        readonly string sceneName;
+        readonly int index;
+        internal Scene(int handle, string name, int buildIndex) { this.handle = handle; sceneName = name; index = buildIndex; }
+
+        public string name { get { return sceneName; } }
+        public int buildIndex { get { return index; } }
+        public bool isLoaded { get { return handle != 0 && handle == Engine.activeScene.handle; } }
+        public bool IsValid() { return handle != 0; }
+        public override bool Equals(object other) { return other is Scene && ((Scene)other).handle == handle; }
+        public override int GetHashCode() { return handle; }
+        public static bool operator ==(Scene a, Scene b) { return a.handle == b.handle; }
+        public static bool operator !=(Scene a, Scene b) { return a.handle != b.handle; }
+    }
+
+    public static class SceneManager
+    {
+        public static Scene GetActiveScene() { return Engine.activeScene; }
+        // Only a loaded scene is found; otherwise an invalid Scene, as in Unity.
+        public static Scene GetSceneByName(string name) { return Engine.activeScene.name == name ? Engine.activeScene : new Scene(); }
+        // The load completes at the end of the current frame.
+        public static void LoadScene(string sceneName) { Engine.QueueLoad(sceneName, false); }
+        // The load completes in a later frame; null for an unknown scene.
+        public static AsyncOperation LoadSceneAsync(string sceneName) { return Engine.QueueLoad(sceneName, true); }
+    }
+}
+
+namespace UnityEngine
+{
+    public class AsyncOperation : YieldInstruction
+    {
+        internal readonly string sceneName;
+        internal readonly int requestFrame;
+        internal readonly bool async;
+        bool done;
+        internal AsyncOperation(string sceneName, int requestFrame, bool async) { this.sceneName = sceneName; this.requestFrame = requestFrame; this.async = async; }
+        internal void Complete() { done = true; }
+
+        public bool isDone { get { return done; } }
+        public float progress { get { return done ? 1f : 0f; } }
+    }
+}
