@@ -51,7 +51,6 @@ namespace UnityEngine
                     ParameterInfo[] ps = m.GetParameters();
                     if (ps.Length == 1 && arg != null && ps[0].ParameterType.IsInstanceOfType(arg)) { found = m; break; }
                     if (ps.Length == 0 && found == null) found = m;
-                    if (ps.Length == 1 && arg == null && found == null && !ps[0].ParameterType.IsValueType) found = m;
                 }
             }
             methodCache[key] = found;
@@ -72,7 +71,7 @@ namespace UnityEngine
             try { result = m.Invoke(mb, m.GetParameters().Length == 0 ? null : new object[] { arg }); }
             catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); return true; }
             catch (Exception e) { Debug.LogException(e); return true; }
-            if (result is IEnumerator && m.ReturnType == typeof(IEnumerator) && mb.gameObject.activeInHierarchy)
+            if (result is IEnumerator && m.ReturnType == typeof(IEnumerator))
                 StartCoroutine(mb, (IEnumerator)result, m.Name);
             return true;
         }

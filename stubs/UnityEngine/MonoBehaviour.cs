@@ -37,7 +37,6 @@ namespace UnityEngine
         internal object wait;          // what the routine yielded last
         internal int waitFrame;        // frame in which it yielded
         internal float waitUntil;      // for WaitForSeconds (scaled time)
-        internal Coroutine parent;     // routine waiting on this one
         internal bool done;
     }
 
