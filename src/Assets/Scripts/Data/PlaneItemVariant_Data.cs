@@ -1,6 +1,3 @@
-using System.Collections.Generic;
-using UnityEngine;
-
 [System.Serializable]
 public class PlaneItemVariant_Data
 {
