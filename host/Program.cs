@@ -104,10 +104,18 @@ public static class Program
 
     static void PrintLog()
     {
-        // One line per distinct message, with how often it came: the scenes' UI frames do not exist here.
+        // One line per distinct message (an exception by its first line and where it came from), with how often it came:
+        // the scenes' UI frames and the prefabs do not exist here.
         Console.WriteLine("== log ==");
-        foreach (IGrouping<string, string> line in EngineHost.Log.GroupBy(l => l))
+        foreach (IGrouping<string, string> line in EngineHost.Log.GroupBy(Headline))
             Console.WriteLine(line.Count() > 1 ? line.Key + "  (x" + line.Count() + ")" : line.Key);
+    }
+
+    static string Headline(string message)
+    {
+        string[] lines = message.Split('\n');
+        string where = lines.Skip(1).Select(l => l.Trim()).FirstOrDefault(l => !l.StartsWith("at System.") && !l.StartsWith("at UnityEngine."));
+        return where == null ? lines[0] : lines[0].Trim() + " " + where;
     }
 
     static void PrintSummary(string saveFolder)

@@ -1,6 +1,6 @@
 // Stand-in for the store's in-app billing (Stan's Assets Android Native AndroidInAppPurchaseManager over Google Play Billing).
 // No store here: every purchase answers unpaid (fails), unless a test's own call (SetPurchasePaid) pays the next purchase
-// of that product. The result comes back through ActionProductPurchased, as the plugin reports it.
+// of that product. The result comes back to the callback given with the purchase, as the plugin reports it.
 using System;
 using System.Collections.Generic;
 
@@ -14,8 +14,6 @@ public class AndroidInAppPurchaseManager
 {
 	public static readonly AndroidInAppPurchaseManager Client = new AndroidInAppPurchaseManager();
 
-	public event Action<BillingResult> ActionProductPurchased;
-
 	// Products the game asked to buy, in order.
 	public readonly List<string> l_PurchaseRequest = new List<string>();
 
@@ -27,11 +25,9 @@ public class AndroidInAppPurchaseManager
 		paid.Add(sku);
 	}
 
-	public void Purchase(string sku)
+	public void Purchase(string sku, Action<BillingResult> onResult)
 	{
 		l_PurchaseRequest.Add(sku);
-		BillingResult result = new BillingResult { Sku = sku, IsSuccess = paid.Remove(sku) };
-		if (ActionProductPurchased != null)
-			ActionProductPurchased(result);
+		onResult(new BillingResult { Sku = sku, IsSuccess = paid.Remove(sku) });
 	}
 }

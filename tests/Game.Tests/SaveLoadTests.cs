@@ -11,10 +11,19 @@ using Xunit;
 
 // Issue 5: the start, the save and the load, through the host's scenes, the stand-in's frames and ES2 files in a temporary
 // save folder.
-public class SaveLoadTests
+public class SaveLoadTests : IDisposable
 {
+    readonly List<string> folders = new List<string>();
+
+    public void Dispose()
+    {
+        EngineHost.Reset();
+        foreach (string folder in folders)
+            Directory.Delete(folder, true);
+    }
+
     // A new process of the game over the save folder (a fresh one unless given): no objects, no singletons.
-    static string NewProcess(string folder = null)
+    string NewProcess(string folder = null)
     {
         EngineHost.Reset();
         Load_Manager._Load_Manager = null;
@@ -27,6 +36,7 @@ public class SaveLoadTests
         {
             folder = Path.Combine(Path.GetTempPath(), "SaveLoadTests", Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
+            folders.Add(folder);
         }
         EngineHost.PersistentDataPath = folder;
         return folder;
@@ -52,6 +62,15 @@ public class SaveLoadTests
         EngineHost.Step();
         Assert.True(Load_Manager._Load_Manager.IsLoadEnd());
         return Load_Manager._Load_Manager._LocalGame_Data;
+    }
+
+    // Load_Manager.GetLastSaveFileName passes over save files of this size or less.
+    const int SmallestSave = 3000;
+
+    static void AssertLoadable(long saveSize)
+    {
+        Assert.True(saveSize > SmallestSave, "a save of " + saveSize + " bytes: Load_Manager.GetLastSaveFileName passes over files of "
+            + SmallestSave + " bytes or less");
     }
 
     // Load_Manager.SaveGameData, then the frames in which SaveSequence writes BT_SGD.
@@ -187,8 +206,7 @@ public class SaveLoadTests
             SaveAndRunFrames();
             before = Load_Manager._Load_Manager._LocalGame_Data.SaveGameData();
         }
-        long size = new FileInfo(Path.Combine(folder, "BT_SGD")).Length;
-        Assert.True(size > 3000, "BT_SGD of " + size + " bytes: Load_Manager.GetLastSaveFileName passes over files of 3000 bytes or less");
+        AssertLoadable(new FileInfo(Path.Combine(folder, "BT_SGD")).Length);
         List<string> unchanged = typeof(SaveGame_Data).GetFields()
             .Where(f => Differences(f.GetValue(before), f.GetValue(new SaveGame_Data()), f.Name).Count == 0).Select(f => f.Name).ToList();
         Assert.Equal(new[] { "_GameOverInterval", "_RetireInterval" }, unchanged);   // kept in the file, no longer filled by the game
@@ -250,7 +268,7 @@ public class SaveLoadTests
         w.Write(d._DiplomacyContainer); w.Write(d._ActiveSkillContainer);
         w.writer.Flush();
         ES2.SaveRaw(stream.ToArray(), file);
-        Assert.True(stream.Length > 3000, "a version 4 save of " + stream.Length + " bytes would be passed over");
+        AssertLoadable(stream.Length);
     }
 
     [Fact]
@@ -260,14 +278,15 @@ public class SaveLoadTests
         LoadGameScene()._StageNum = 12;
         SaveAndRunFrames();
         byte[] good = File.ReadAllBytes(Path.Combine(folder, "BT_SGD"));
-        File.WriteAllBytes(Path.Combine(folder, "E_BT_SGD"), good.Take(2000).ToArray());   // an emergency save cut short
+        AssertLoadable(good.Length);
+        File.WriteAllBytes(Path.Combine(folder, "E_BT_SGD"), good.Take(SmallestSave * 2 / 3).ToArray());   // an emergency save cut short
 
         NewProcess(folder);
         Assert.Equal(12, LoadGameScene()._StageNum);
         Assert.True(File.Exists(Path.Combine(folder, "E_BT_SGD")));
 
         File.Delete(Path.Combine(folder, "E_BT_SGD"));
-        File.WriteAllBytes(Path.Combine(folder, "BT_SGD"), good.Take(3000).ToArray());
+        File.WriteAllBytes(Path.Combine(folder, "BT_SGD"), good.Take(SmallestSave).ToArray());
         NewProcess(folder);
         LocalGame_Data game = LoadGameScene();
         Assert.Equal(0, game._StageNum);

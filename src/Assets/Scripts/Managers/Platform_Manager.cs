@@ -36,8 +36,6 @@ public class Platform_Manager : MonoBehaviour
         {
             _Platform_Manager = this;
             DontDestroyOnLoad(this.gameObject);
-
-            AndroidInAppPurchaseManager.Client.ActionProductPurchased += OnProductPurchased;
         }
         else
         {
@@ -191,7 +189,7 @@ public class Platform_Manager : MonoBehaviour
 
     public void Platform_InAppPurchase(int orderType)
     {
-        AndroidInAppPurchaseManager.Client.Purchase(a_OrderProductID[orderType]);
+        AndroidInAppPurchaseManager.Client.Purchase(a_OrderProductID[orderType], OnProductPurchased);
     }
 
     void OnProductPurchased(BillingResult result)
