@@ -137,14 +137,14 @@ public class Audio_Pool : MonoBehaviour {
             // 사용하고자 하는 Pool만큼 오브젝트를 생성 시켜준다
         }
 
+        Audio_Method _AudioMethod = l_UsedAudioPool[ 0 ];   // Pool one of the object
+        l_UsedAudioPool.RemoveAt (0);                     // We subtracted from the first list.
+        l_UseAudioPool.Add ( _AudioMethod );                 // The object is added to the used list.
+
         List<AudioClip> l_AudioClip = SelectClipList( l_ResourceIndex, type );
         if( l_AudioClip.Count == 0 ) {
             return null;
         }
-
-        Audio_Method _AudioMethod = l_UsedAudioPool[ 0 ];   // Pool one of the object
-        l_UsedAudioPool.RemoveAt (0);                     // We subtracted from the first list.
-        l_UseAudioPool.Add ( _AudioMethod );                 // The object is added to the used list.
 
         _AudioMethod.InitData( parentT, l_AudioClip, type, volumeType, isLoop, localUse );
 

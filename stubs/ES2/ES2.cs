@@ -6,12 +6,12 @@ using UnityEngine;
 
 public static class ES2
 {
-	public static void Save<T>(T param, string path)
+	public static void Save<T>(T param, string path, ES2Settings settings)
 	{
-		Save<T>(param, path, new ES2Settings(ES2Settings.SaveLocation.File));
+		Save<T>(param, path);
 	}
 
-	public static void Save<T>(T param, string path, ES2Settings settings)
+	public static void Save<T>(T param, string path)
 	{
 		MemoryStream stream = new MemoryStream();
 		ES2Writer writer = new ES2Writer(stream);

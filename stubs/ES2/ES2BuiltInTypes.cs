@@ -29,27 +29,6 @@ public sealed class ES2_string : ES2Type
 	public override object Read(ES2Reader reader) { return reader.reader.ReadString(); }
 }
 
-public sealed class ES2_long : ES2Type
-{
-	public ES2_long() : base(typeof(long)) { }
-	public override void Write(object data, ES2Writer writer) { writer.writer.Write((long)data); }
-	public override object Read(ES2Reader reader) { return reader.reader.ReadInt64(); }
-}
-
-public sealed class ES2_double : ES2Type
-{
-	public ES2_double() : base(typeof(double)) { }
-	public override void Write(object data, ES2Writer writer) { writer.writer.Write((double)data); }
-	public override object Read(ES2Reader reader) { return reader.reader.ReadDouble(); }
-}
-
-public sealed class ES2_byte : ES2Type
-{
-	public ES2_byte() : base(typeof(byte)) { }
-	public override void Write(object data, ES2Writer writer) { writer.writer.Write((byte)data); }
-	public override object Read(ES2Reader reader) { return reader.reader.ReadByte(); }
-}
-
 public sealed class ES2_DateTime : ES2Type
 {
 	public ES2_DateTime() : base(typeof(DateTime)) { }

@@ -1,12 +1,10 @@
-// Stand-in for Easy Save 2's ES2Settings: where a save goes. Only a file under Application.persistentDataPath is used here.
+// Stand-in for Easy Save 2's ES2Settings: where a save goes. Every save here is a file under Application.persistentDataPath,
+// so the settings keep nothing.
 public class ES2Settings
 {
 	public enum SaveLocation { File }
 
-	public SaveLocation saveLocation;
-
 	public ES2Settings(SaveLocation saveLocation)
 	{
-		this.saveLocation = saveLocation;
 	}
 }

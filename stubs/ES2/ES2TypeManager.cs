@@ -9,27 +9,23 @@ public static class ES2TypeManager
 {
 	static readonly Dictionary<Type, ES2Type> types = new Dictionary<Type, ES2Type>();
 	static readonly HashSet<Assembly> scanned = new HashSet<Assembly>();
-	static readonly object gate = new object();
 
 	public static ES2Type GetES2Type(Type type)
 	{
-		lock (gate)
+		ES2Type found;
+		if (types.TryGetValue(type, out found))
+			return found;
+
+		if (type.IsEnum)
 		{
-			ES2Type found;
-			if (types.TryGetValue(type, out found))
-				return found;
-
-			if (type.IsEnum)
-			{
-				found = new ES2_Enum(type);
-				types[type] = found;
-				return found;
-			}
-
-			ScanNewAssemblies();
-			if (types.TryGetValue(type, out found))
-				return found;
+			found = new ES2_Enum(type);
+			types[type] = found;
+			return found;
 		}
+
+		ScanNewAssemblies();
+		if (types.TryGetValue(type, out found))
+			return found;
 		throw new NotSupportedException("ES2: no ES2Type for " + type.FullName);
 	}
 

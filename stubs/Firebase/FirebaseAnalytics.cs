@@ -9,8 +9,7 @@ namespace Firebase.Analytics
 
 		public static void LogEvent(string name)
 		{
-			lock (Events)
-				Events.Add(name);
+			Events.Add(name);
 		}
 	}
 }

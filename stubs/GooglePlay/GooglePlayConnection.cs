@@ -25,10 +25,4 @@ public class GooglePlayConnection
 	{
 		State = GPConnectionState.STATE_CONNECTED;
 	}
-
-	// Test-only: the player signs out.
-	public static void SignOut()
-	{
-		State = GPConnectionState.STATE_UNCONNECTED;
-	}
 }

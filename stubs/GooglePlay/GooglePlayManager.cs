@@ -12,11 +12,6 @@ public class GooglePlayManager
 	public int _AchievementsUIOpenCount;
 	public int _LeaderBoardsUIOpenCount;
 
-	public GPAchievement GetAchievement(string id)
-	{
-		return Achievements.Find(a => a.Id == id);
-	}
-
 	public void RevealAchievementById(string id)
 	{
 		GPAchievement achievement = Signed(id);
@@ -60,6 +55,6 @@ public class GooglePlayManager
 
 	GPAchievement Signed(string id)
 	{
-		return GooglePlayConnection.IsConnected ? GetAchievement(id) : null;
+		return GooglePlayConnection.IsConnected ? Achievements.Find(a => a.Id == id) : null;
 	}
 }

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 
 public class GP_Snapshot
 {
-	public string Name;
 	public DateTime LastModified;
 	public byte[] bytes;
 }
@@ -20,7 +19,7 @@ public class GooglePlaySavedGamesManager
 	{
 		if (GooglePlayConnection.IsConnected == false)
 			return false;
-		snapshots[name] = new GP_Snapshot { Name = name, LastModified = DateTime.Now, bytes = (byte[])data.Clone() };
+		snapshots[name] = new GP_Snapshot { LastModified = DateTime.Now, bytes = (byte[])data.Clone() };
 		return true;
 	}
 

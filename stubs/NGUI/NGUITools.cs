@@ -6,20 +6,14 @@ public static class NGUITools
     // A copy of the prefab (or of any object) placed under the parent at zero position, no rotation, unit scale, on the parent's layer.
     public static GameObject AddChild(GameObject parent, GameObject prefab)
     {
-        GameObject go = Object.Instantiate(prefab) as GameObject;
-        if (go != null)
-        {
-            go.name = prefab.name;
-            if (parent != null)
-            {
-                Transform t = go.transform;
-                t.parent = parent.transform;
-                t.localPosition = Vector3.zero;
-                t.localRotation = Quaternion.identity;
-                t.localScale = Vector3.one;
-                go.layer = parent.layer;
-            }
-        }
+        GameObject go = Object.Instantiate(prefab);
+        go.name = prefab.name;
+        Transform t = go.transform;
+        t.parent = parent.transform;
+        t.localPosition = Vector3.zero;
+        t.localRotation = Quaternion.identity;
+        t.localScale = Vector3.one;
+        go.layer = parent.layer;
         return go;
     }
 
@@ -48,7 +42,7 @@ public static class NGUITools
         Camera cam = Camera.main;
         if (cam != null && (cam.cullingMask & layerMask) != 0) return cam;
         foreach (Camera c in Camera.allCameras)
-            if (c != null && c.enabled && (c.cullingMask & layerMask) != 0) return c;
+            if ((c.cullingMask & layerMask) != 0) return c;
         return null;
     }
 }

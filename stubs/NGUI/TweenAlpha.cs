@@ -18,13 +18,7 @@ public class TweenAlpha : UITweener
         }
     }
 
-    public float value
-    {
-        get { return rect != null ? rect.alpha : 1f; }
-        set { if (rect != null) rect.alpha = value; }
-    }
+    protected override void OnUpdate(float factor) { if (rect != null) rect.alpha = Mathf.Lerp(from, to, factor); }
 
-    protected override void OnUpdate(float factor) { value = Mathf.Lerp(from, to, factor); }
-
-    public void SetEndToCurrentValue() { to = value; }
+    public void SetEndToCurrentValue() { to = rect != null ? rect.alpha : 1f; }
 }

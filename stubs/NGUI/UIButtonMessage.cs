@@ -1,33 +1,19 @@
-// Stand-in for NGUI's UIButtonMessage: on the chosen trigger (the OnClick/OnPress/OnHover/OnDoubleClick messages NGUI's
-// UICamera sends to the touched object) it sends its function by name to its target (or its own object) with SendMessage.
+// Stand-in for NGUI's UIButtonMessage: on the chosen trigger (the OnPress message NGUI's UICamera sends to the touched
+// object, pressed or released) it sends its function by name to its target (or its own object) with SendMessage.
+// No UICamera here: the message comes only from a caller's own SendMessage("OnPress", bool).
 using UnityEngine;
 
 public class UIButtonMessage : MonoBehaviour
 {
-    public enum Trigger { OnClick, OnMouseOver, OnMouseOut, OnPress, OnRelease, OnDoubleClick }
+    public enum Trigger { OnClick, OnPress, OnRelease }
 
     public GameObject target;
     public string functionName;
     public Trigger trigger = Trigger.OnClick;
 
-    void OnHover(bool isOver)
-    {
-        if (enabled && ((isOver && trigger == Trigger.OnMouseOver) || (!isOver && trigger == Trigger.OnMouseOut))) Send();
-    }
-
     void OnPress(bool isPressed)
     {
         if (enabled && ((isPressed && trigger == Trigger.OnPress) || (!isPressed && trigger == Trigger.OnRelease))) Send();
-    }
-
-    void OnClick()
-    {
-        if (enabled && trigger == Trigger.OnClick) Send();
-    }
-
-    void OnDoubleClick()
-    {
-        if (enabled && trigger == Trigger.OnDoubleClick) Send();
     }
 
     void Send()

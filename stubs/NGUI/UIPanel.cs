@@ -7,6 +7,5 @@ public class UIPanel : UIRect
     [SerializeField] Vector4 mClipRange = new Vector4(0f, 0f, 300f, 200f);
 
     public override float alpha { get { return mAlpha; } set { mAlpha = Mathf.Clamp01(value); } }
-    public Vector4 baseClipRegion { get { return mClipRange; } set { mClipRange = value; } }
     public float height { get { return mClipRange.w; } }
 }

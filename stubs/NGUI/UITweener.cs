@@ -1,5 +1,5 @@
-// Stand-in for NGUI's UITweener: the base of the tweens. Played, it runs over the frames (real time unless ignoreTimeScale is
-// off) from its start value to its end value after its delay, then applies the end value and disables itself
+// Stand-in for NGUI's UITweener: the base of the tweens. Played, it runs over the frames (in real time: NGUI's default
+// ignoreTimeScale) from its start value to its end value after its delay, then applies the end value and disables itself
 // (NGUI's "Once" style, linear).
 using UnityEngine;
 
@@ -7,7 +7,6 @@ public abstract class UITweener : MonoBehaviour
 {
     public float delay = 0f;
     public float duration = 1f;
-    public bool ignoreTimeScale = true;
 
     bool mStarted = false;
     float mStartTime = 0f;
@@ -34,8 +33,8 @@ public abstract class UITweener : MonoBehaviour
 
     void DoUpdate()
     {
-        float delta = ignoreTimeScale ? RealTime.deltaTime : Time.deltaTime;
-        float time = ignoreTimeScale ? RealTime.time : Time.time;
+        float delta = RealTime.deltaTime;
+        float time = RealTime.time;
         if (!mStarted)
         {
             delta = 0f;

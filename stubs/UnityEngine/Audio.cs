@@ -41,7 +41,6 @@ namespace UnityEngine
         public void Play() { playing = clip != null; }
         public void Stop() { playing = false; }
         // A one-shot overlaps whatever plays and leaves the source's own state alone; nothing sounds here.
-        public void PlayOneShot(AudioClip clip) { }
         public void PlayOneShot(AudioClip clip, float volumeScale) { }
     }
 

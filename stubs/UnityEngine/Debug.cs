@@ -1,15 +1,11 @@
-// Stands in for UnityEngine.Debug: every message goes to EngineHost.Log (and to the console when EngineHost.EchoLog).
+// Stands in for UnityEngine.Debug: every message goes to EngineHost.Log.
 using System;
 
 namespace UnityEngine
 {
     public static class Debug
     {
-        static void Write(string line)
-        {
-            EngineHost.Log.Add(line);
-            if (EngineHost.EchoLog) Console.WriteLine(line);
-        }
+        static void Write(string line) { EngineHost.Log.Add(line); }
         static string Text(object message) { return message == null ? "Null" : message.ToString(); }
 
         public static void Log(object message) { Write(Text(message)); }

@@ -12,7 +12,7 @@ namespace UnityEngine
     {
         public MonoBehaviour owner;
         public string method;
-        public float time, repeat;
+        public float time;
     }
 
     internal static class Engine
@@ -21,7 +21,7 @@ namespace UnityEngine
         internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
         internal static readonly List<InvokeEntry> invokes = new List<InvokeEntry>();
-        static readonly List<KeyValuePair<Object, float>> destroys = new List<KeyValuePair<Object, float>>();
+        static readonly List<Object> destroys = new List<Object>();
         static readonly List<AsyncOperation> loads = new List<AsyncOperation>();
         internal static readonly Dictionary<string, Action> sceneBuilders = new Dictionary<string, Action>();
         internal static readonly List<string> sceneOrder = new List<string>();
@@ -57,33 +57,23 @@ namespace UnityEngine
             return found;
         }
 
-        // Calls a life method by name; an exception is logged and the caller goes on, as in Unity.
-        static bool Call(MonoBehaviour mb, string name)
-        {
-            object result;
-            return Invoke(mb, FindMethod(mb.GetType(), name, null), null, out result);
-        }
+        // Calls a life method by name.
+        static void Call(MonoBehaviour mb, string name) { Invoke(mb, FindMethod(mb.GetType(), name, null), null); }
 
-        static bool Invoke(MonoBehaviour mb, MethodInfo m, object arg, out object result)
+        // An exception is logged and the caller goes on, as in Unity; a method that returns a routine starts it.
+        static bool Invoke(MonoBehaviour mb, MethodInfo m, object arg)
         {
-            result = null;
             if (m == null) return false;
-            try { result = m.Invoke(mb, m.GetParameters().Length == 0 ? null : new object[] { arg }); }
-            catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); return true; }
-            catch (Exception e) { Debug.LogException(e); return true; }
+            object result = Run(mb, m, arg);
             if (result is IEnumerator && m.ReturnType == typeof(IEnumerator))
-                StartCoroutine(mb, (IEnumerator)result, m.Name);
+                StartCoroutine(mb, (IEnumerator)result);
             return true;
         }
 
-        // For StartCoroutine(string) and Invoke: returns what the method returned (the routine) without starting it.
-        internal static object CallByName(MonoBehaviour mb, string name, object arg)
+        static object Run(MonoBehaviour mb, MethodInfo m, object arg)
         {
-            MethodInfo m = FindMethod(mb.GetType(), name, arg);
-            if (m == null) { Debug.LogError("Trying to call method " + mb.GetType().Name + "." + name + " couldn't be called."); return null; }
             try { return m.Invoke(mb, m.GetParameters().Length == 0 ? null : new object[] { arg }); }
             catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); }
-            catch (Exception e) { Debug.LogException(e); }
             return null;
         }
 
@@ -94,8 +84,7 @@ namespace UnityEngine
             {
                 MonoBehaviour mb = c as MonoBehaviour;
                 if (mb == null || mb.destroyed) continue;
-                object result;
-                any |= Invoke(mb, FindMethod(mb.GetType(), name, arg), arg, out result);
+                any |= Invoke(mb, FindMethod(mb.GetType(), name, arg), arg);
             }
             return any;
         }
@@ -105,17 +94,15 @@ namespace UnityEngine
 
         static Component AttachComponent(GameObject go, Type type, bool addRequired)
         {
-            if (type == typeof(Transform)) return go.transform;
             if (addRequired)
                 foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
-                    foreach (Type need in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
-                        if (need != null && go.GetComponent(need) == null) AttachComponent(go, need, true);
+                    if (go.GetComponent(rc.m_Type0) == null) AttachComponent(go, rc.m_Type0, true);
             Component c = (Component)Activator.CreateInstance(type, true);
             SerializerDefaults(c, 0);
             c.gameObject = go;
             go.components.Add(c);
             MonoBehaviour mb = c as MonoBehaviour;
-            if (mb != null && !go.isAsset) behaviours.Add(mb);
+            if (mb != null) behaviours.Add(mb);
             return c;
         }
 
@@ -123,16 +110,16 @@ namespace UnityEngine
         // as the script becomes active and enabled or stops being so; coroutines stop when the object goes inactive.
         internal static void Refresh(GameObject root)
         {
-            if (root.isAsset || root.destroyed) return;
+            if (root.destroyed) return;
             foreach (Component c in root.components.ToArray())
             {
                 MonoBehaviour mb = c as MonoBehaviour;
                 if (mb == null || mb.destroyed) continue;
                 if (!mb.awoken && root.activeInHierarchy) { mb.awoken = true; Call(mb, "Awake"); }
-                bool on = mb.enabled && root.activeInHierarchy && !mb.destroyed;
+                bool on = mb.enabled && root.activeInHierarchy;
                 if (on && !mb.onEnableCalled) { mb.onEnableCalled = true; Call(mb, "OnEnable"); }
                 else if (!on && mb.onEnableCalled) { mb.onEnableCalled = false; Call(mb, "OnDisable"); }
-                if (!root.activeInHierarchy) StopCoroutines(mb, co => true);
+                if (!root.activeInHierarchy) StopCoroutines(mb);
             }
             foreach (Transform child in root.transform.children.ToArray()) Refresh(child.gameObject);
         }
@@ -159,24 +146,20 @@ namespace UnityEngine
             foreach (GameObject go in objects)
             {
                 if (go.destroyed || !go.activeInHierarchy) continue;
-                if (type.IsInstanceOfType(go)) found.Add(go);
                 foreach (Component c in go.components) if (!c.destroyed && type.IsInstanceOfType(c)) found.Add(c);
             }
             return found.ToArray();
         }
 
         // ---- coroutines ---------------------------------------------------------------------
-        internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine) { return StartCoroutine(mb, routine, null); }
-
-        static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine, string methodName)
+        internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine)
         {
-            if (routine == null) throw new NullReferenceException("routine is null");
             if (mb.destroyed || !mb.gameObject.activeInHierarchy)
             {
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + mb.name + "' is inactive!");
                 return null;
             }
-            Coroutine c = new Coroutine { routine = routine, owner = mb, methodName = methodName };
+            Coroutine c = new Coroutine { routine = routine, owner = mb };
             coroutines.Add(c);
             Advance(c);
             return c;
@@ -203,8 +186,6 @@ namespace UnityEngine
                 Advance(child);
                 return;
             }
-            Coroutine other = current as Coroutine;
-            if (other != null && other.done) { Advance(c); return; }
             WaitForSeconds wfs = current as WaitForSeconds;
             if (wfs != null) c.waitUntil = time + wfs.seconds;
             c.wait = current;
@@ -218,10 +199,10 @@ namespace UnityEngine
                 if (waiter.wait == c && !waiter.done) Advance(waiter);
         }
 
-        internal static void StopCoroutines(MonoBehaviour mb, Predicate<Coroutine> which)
+        static void StopCoroutines(MonoBehaviour mb)
         {
             foreach (Coroutine c in coroutines.ToArray())
-                if (c.owner == mb && which(c)) { c.done = true; coroutines.Remove(c); }
+                if (c.owner == mb) { c.done = true; coroutines.Remove(c); }
         }
 
         static void RunCoroutines(bool endOfFrame)
@@ -229,39 +210,39 @@ namespace UnityEngine
             foreach (Coroutine c in coroutines.ToArray())
             {
                 if (c.done) continue;
-                if (c.owner.destroyed || !c.owner.gameObject.activeInHierarchy) { c.done = true; coroutines.Remove(c); continue; }
                 bool ready;
                 if (c.wait is WaitForEndOfFrame) ready = endOfFrame;
                 else if (endOfFrame) ready = false;
                 else if (c.wait is WaitForSeconds) ready = c.waitFrame < frameCount && time >= c.waitUntil;
                 else if (c.wait is Coroutine) ready = ((Coroutine)c.wait).done;
-                else if (c.wait is AsyncOperation) ready = ((AsyncOperation)c.wait).isDone;
                 else ready = c.waitFrame < frameCount;
                 if (ready) Advance(c);
             }
         }
 
-        internal static void AddInvoke(MonoBehaviour mb, string method, float delay, float repeat)
+        internal static void AddInvoke(MonoBehaviour mb, string method, float delay)
         {
-            invokes.Add(new InvokeEntry { owner = mb, method = method, time = time + delay, repeat = repeat });
+            invokes.Add(new InvokeEntry { owner = mb, method = method, time = time + delay });
         }
 
+        // An invoked method is called, not started as a coroutine.
         static void RunInvokes()
         {
             foreach (InvokeEntry i in invokes.ToArray())
             {
-                if (i.owner.destroyed) { invokes.Remove(i); continue; }
                 if (i.time > time) continue;
-                if (i.repeat < 0f) invokes.Remove(i); else i.time += i.repeat;
-                CallByName(i.owner, i.method, null);
+                invokes.Remove(i);
+                MethodInfo m = FindMethod(i.owner.GetType(), i.method, null);
+                if (m == null) Debug.LogError("Trying to call method " + i.owner.GetType().Name + "." + i.method + " couldn't be called.");
+                else Run(i.owner, m, null);
             }
         }
 
         // ---- destroy ------------------------------------------------------------------------
-        internal static void Destroy(Object obj, float delay)
+        internal static void Destroy(Object obj)
         {
             if (obj == null) return;
-            destroys.Add(new KeyValuePair<Object, float>(obj, time + delay));
+            destroys.Add(obj);
         }
 
         internal static void DestroyNow(Object obj)
@@ -286,7 +267,7 @@ namespace UnityEngine
             {
                 Disable(comp);
                 Release(comp);
-                if (comp.gameObject != null) comp.gameObject.components.Remove(comp);
+                comp.gameObject.components.Remove(comp);
                 return;
             }
             obj.destroyed = true;
@@ -305,7 +286,7 @@ namespace UnityEngine
             if (mb != null)
             {
                 if (mb.awoken) Call(mb, "OnDestroy");
-                StopCoroutines(mb, co => true);
+                StopCoroutines(mb);
                 invokes.RemoveAll(i => i.owner == mb);
                 behaviours.Remove(mb);
             }
@@ -314,36 +295,25 @@ namespace UnityEngine
 
         static void RunDestroys()
         {
-            foreach (KeyValuePair<Object, float> d in destroys.ToArray())
+            foreach (Object d in destroys.ToArray())
             {
-                if (d.Value > time) continue;
                 destroys.Remove(d);
-                DestroyNow(d.Key);
+                DestroyNow(d);
             }
         }
 
         internal static void DontDestroyOnLoad(Object target)
         {
-            GameObject go = target as GameObject;
-            if (go == null && target is Component) go = ((Component)target).gameObject;
-            if (go == null) return;
+            GameObject go = (GameObject)target;
             if (go.transform.parent != null) { Debug.LogWarning("DontDestroyOnLoad only works for root GameObjects or components on root GameObjects."); return; }
             go.dontDestroyOnLoad = true;
         }
 
         // ---- Instantiate: a copy of the hierarchy ----------------------------------------------
-        internal static Object Instantiate(Object original, Transform parent, bool worldPositionStays, Pose? pose)
+        internal static Object Instantiate(Object original, Transform parent, Pose? pose)
         {
             if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
-            GameObject src = original as GameObject;
-            if (src == null && original is Component) src = ((Component)original).gameObject;
-            if (src == null)
-            {
-                Object copy = original is Material ? new Material((Material)original) : (Object)Activator.CreateInstance(original.GetType(), true);
-                if (!(original is Material)) CopyFields(original, copy, new Dictionary<object, object>());
-                copy.name = original.name + "(Clone)";
-                return copy;
-            }
+            GameObject src = original as GameObject ?? ((Component)original).gameObject;
             Dictionary<object, object> map = new Dictionary<object, object>();
             GameObject root = CloneTree(src, map);
             root.name = src.name + "(Clone)";
@@ -352,7 +322,6 @@ namespace UnityEngine
             Transform rt = root.transform;
             if (pose.HasValue)
             {
-                rt.SetParentInternal(parent, false);
                 rt.position = pose.Value.position;
                 rt.rotation = pose.Value.rotation;
             }
@@ -360,7 +329,7 @@ namespace UnityEngine
             {
                 rt.position = src.transform.position;
                 rt.rotation = src.transform.rotation;
-                if (parent != null) rt.SetParentInternal(parent, worldPositionStays);
+                if (parent != null) rt.SetParentInternal(parent, false);
             }
             Refresh(root);
             return original is GameObject ? root : (Object)map[original];
@@ -498,7 +467,7 @@ namespace UnityEngine
         {
             if (!KnownScene(name)) return;
             foreach (GameObject go in objects.ToArray())
-                if (!go.destroyed && go.transform.parent == null && !go.dontDestroyOnLoad && !go.isAsset) DestroyNow(go);
+                if (!go.destroyed && go.transform.parent == null && !go.dontDestroyOnLoad) DestroyNow(go);
             activeScene = new Scene(++sceneHandles, name, sceneOrder.IndexOf(name));
             try { sceneBuilders[name](); }
             catch (Exception e) { Debug.LogException(e); }

@@ -9,7 +9,6 @@ namespace UnityEngine
     public static class EngineHost
     {
         public static readonly List<string> Log = new List<string>();
-        public static bool EchoLog;
         public static string PersistentDataPath = Path.Combine(Path.GetTempPath(), "GameStandIn", "persistent");
         public static string ResourcesRoot = Path.Combine(AppContext.BaseDirectory, "Resources");
         public static int ScreenWidth = 1280, ScreenHeight = 720;

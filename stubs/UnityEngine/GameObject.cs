@@ -8,24 +8,17 @@ namespace UnityEngine
     {
         internal readonly List<Component> components = new List<Component>();
         internal bool activeSelfFlag = true;
-        internal bool isAsset;          // a Resources placeholder: not in any scene, runs nothing
         internal bool dontDestroyOnLoad;
         Transform t;
 
         public GameObject() : this("New Game Object") { }
-        public GameObject(string name) : this(name, false) { }
-        public GameObject(string name, params Type[] components) : this(name, false)
-        {
-            foreach (Type c in components) AddComponent(c);
-        }
-        internal GameObject(string name, bool asset)
+        public GameObject(string name)
         {
             this.name = name;
-            isAsset = asset;
             t = new Transform();
             t.gameObject = this;
             this.components.Add(t);
-            if (!asset) Engine.objects.Add(this);
+            Engine.objects.Add(this);
         }
 
         public Transform transform { get { return t; } }
@@ -45,12 +38,11 @@ namespace UnityEngine
             Engine.Refresh(this);
         }
 
-        public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
-        public Component AddComponent(Type type)
+        public T AddComponent<T>() where T : Component
         {
-            Component c = Engine.AttachComponent(this, type);
+            Component c = Engine.AttachComponent(this, typeof(T));
             Engine.Refresh(this);
-            return c;
+            return (T)c;
         }
 
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
@@ -60,30 +52,18 @@ namespace UnityEngine
             return null;
         }
         public T[] GetComponents<T>() { return Engine.Collect<T>(this, false, true); }
-        public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
-        public T GetComponentInChildren<T>(bool includeInactive)
+        public T GetComponentInChildren<T>()
         {
-            T[] all = Engine.Collect<T>(this, true, includeInactive);
+            T[] all = Engine.Collect<T>(this, true, false);
             return all.Length > 0 ? all[0] : default(T);
         }
         public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return Engine.Collect<T>(this, true, includeInactive); }
 
-        public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
             if (!Engine.SendMessage(this, methodName, value) && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
-        }
-        public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-        public void BroadcastMessage(string methodName, object parameter) { BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver); }
-        public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-        {
-            bool any = false;
-            foreach (Transform c in GetComponentsInChildren<Transform>()) any |= Engine.SendMessage(c.gameObject, methodName, parameter);
-            if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
         }
 
         // Finds an active GameObject by name, or by path "root/child".

@@ -91,8 +91,6 @@ namespace UnityEngine
     {
         internal Collider hitCollider;
         public Vector3 point { get; set; }
-        public float distance { get; set; }
-        public Collider collider { get { return hitCollider; } }
         public Transform transform { get { return hitCollider == null ? null : hitCollider.transform; } }
     }
 
@@ -100,8 +98,6 @@ namespace UnityEngine
     {
         public const int DefaultRaycastLayers = ~(1 << 2);
 
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Raycast(ray.origin, ray.direction, out hitInfo, Mathf.Infinity, DefaultRaycastLayers); }
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { return Raycast(ray.origin, ray.direction, out hitInfo, maxDistance, DefaultRaycastLayers); }
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask) { return Raycast(ray.origin, ray.direction, out hitInfo, maxDistance, layerMask); }
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance) { return Raycast(origin, direction, out hitInfo, maxDistance, DefaultRaycastLayers); }
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask)
@@ -117,7 +113,6 @@ namespace UnityEngine
                 if (t >= 0f && t <= maxDistance && (best < 0f || t < best)) { best = t; hitInfo.hitCollider = c; }
             }
             if (best < 0f) return false;
-            hitInfo.distance = best;
             hitInfo.point = ray.GetPoint(best);
             return true;
         }

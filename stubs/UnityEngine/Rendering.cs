@@ -20,14 +20,11 @@ namespace UnityEngine
             foreach (var p in source.textures) textures[p.Key] = p.Value;
         }
 
-        public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
-        public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
         public void SetColor(string name, Color value) { colors[name] = value; }
         public Color GetColor(string name) { Color c; return colors.TryGetValue(name, out c) ? c : Color.white; }
         public void SetFloat(string name, float value) { floats[name] = value; }
         public float GetFloat(string name) { float f; return floats.TryGetValue(name, out f) ? f : 0f; }
         public void SetTexture(string name, Texture value) { textures[name] = value; }
-        Texture GetTexture(string name) { Texture t; return textures.TryGetValue(name, out t) ? t : null; }
     }
 
     public class Mesh : Object
@@ -55,15 +52,13 @@ namespace UnityEngine
     public class MeshFilter : Component
     {
         [SerializeField] Mesh meshAsset;
-        public Mesh mesh { get { if (meshAsset == null) meshAsset = new Mesh(); return meshAsset; } set { meshAsset = value; } }
+        public Mesh mesh { get { if (meshAsset == null) meshAsset = new Mesh(); return meshAsset; } }
     }
 
     public class Renderer : Component
     {
-        public bool enabled = true;
         [SerializeField] Material[] mats = new Material[0];
 
-        public Material sharedMaterial { get { return mats.Length > 0 ? mats[0] : null; } set { SetFirst(value); } }
         // As in Unity, .material / .materials give this renderer its own copies of the shared materials on first use.
         public Material[] materials
         {

@@ -10,16 +10,7 @@ using System.Text.Json;
 
 namespace UnityEngine
 {
-    public class ScriptableObject : Object
-    {
-        public static T CreateInstance<T>() where T : ScriptableObject { return (T)CreateInstance(typeof(T)); }
-        public static ScriptableObject CreateInstance(Type type)
-        {
-            ScriptableObject so = (ScriptableObject)Activator.CreateInstance(type, true);
-            Engine.SerializerDefaults(so, 0);
-            return so;
-        }
-    }
+    public class ScriptableObject : Object { }
 
     public static class Resources
     {
@@ -27,7 +18,6 @@ namespace UnityEngine
         static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
         internal static void Clear() { loaded.Clear(); }
 
-        public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
         public static Object Load(string path, Type systemTypeInstance)
         {
             string key = systemTypeInstance.FullName + "|" + path;
@@ -47,19 +37,14 @@ namespace UnityEngine
                 string file = Path.Combine(EngineHost.ResourcesRoot, path + ".json");
                 bool outside = type.Assembly == typeof(Object).Assembly;
                 if (!File.Exists(file) && !outside) return null;
-                ScriptableObject so = ScriptableObject.CreateInstance(type);
+                ScriptableObject so = (ScriptableObject)Activator.CreateInstance(type, true);
                 if (File.Exists(file))
-                    using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(file), new JsonDocumentOptions { AllowTrailingCommas = true, CommentHandling = JsonCommentHandling.Skip }))
+                    using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(file)))
                         Fill(so, doc.RootElement);
                 so.name = assetName;
                 return so;
             }
-            if (type == typeof(GameObject) || type == typeof(Transform) || type == typeof(Object)) return null;
-            if (typeof(Component).IsAssignableFrom(type))
-            {
-                GameObject holder = new GameObject(assetName, true);
-                return Engine.AttachComponent(holder, type);
-            }
+            if (type == typeof(GameObject)) return null;
             Object placeholder = (Object)Activator.CreateInstance(type, true);
             placeholder.name = assetName;
             return placeholder;
@@ -79,16 +64,11 @@ namespace UnityEngine
 
         static object Convert(JsonElement json, Type type)
         {
-            if (json.ValueKind == JsonValueKind.Null) return type.IsValueType ? Activator.CreateInstance(type) : null;
-            if (type == typeof(string)) return json.ValueKind == JsonValueKind.String ? json.GetString() : json.GetRawText();
+            if (type == typeof(string)) return json.GetString();
             if (type.IsEnum)
                 return json.ValueKind == JsonValueKind.String ? Enum.Parse(type, json.GetString(), true) : Enum.ToObject(type, json.GetInt64());
-            if (type == typeof(bool)) return json.ValueKind == JsonValueKind.String ? bool.Parse(json.GetString()) : json.GetBoolean();
-            if (type.IsPrimitive || type == typeof(decimal))
-            {
-                string text = json.ValueKind == JsonValueKind.String ? json.GetString() : json.GetRawText();
-                return System.Convert.ChangeType(double.Parse(text, System.Globalization.CultureInfo.InvariantCulture), type, System.Globalization.CultureInfo.InvariantCulture);
-            }
+            if (type.IsPrimitive)
+                return System.Convert.ChangeType(json.GetDouble(), type, System.Globalization.CultureInfo.InvariantCulture);
             if (type.IsArray)
             {
                 Type e = type.GetElementType();
@@ -104,7 +84,6 @@ namespace UnityEngine
                 foreach (JsonElement item in json.EnumerateArray()) l.Add(Convert(item, e));
                 return l;
             }
-            if (typeof(Object).IsAssignableFrom(type)) return null;
             object o = Activator.CreateInstance(type, true);
             Fill(o, json);
             return o;

@@ -11,12 +11,8 @@ namespace UnityEngine.SceneManagement
 
         public string name { get { return sceneName; } }
         public int buildIndex { get { return index; } }
-        public bool isLoaded { get { return handle != 0 && handle == Engine.activeScene.handle; } }
-        public bool IsValid() { return handle != 0; }
         public override bool Equals(object other) { return other is Scene && ((Scene)other).handle == handle; }
         public override int GetHashCode() { return handle; }
-        public static bool operator ==(Scene a, Scene b) { return a.handle == b.handle; }
-        public static bool operator !=(Scene a, Scene b) { return a.handle != b.handle; }
     }
 
     public static class SceneManager
@@ -43,6 +39,5 @@ namespace UnityEngine
         internal void Complete() { done = true; }
 
         public bool isDone { get { return done; } }
-        public float progress { get { return done ? 1f : 0f; } }
     }
 }

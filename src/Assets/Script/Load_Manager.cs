@@ -1005,7 +1005,6 @@ public class Load_Manager : MonoBehaviour
         if (_IsReset)
         {
             _LocalGame_Data.ResetLocalGame_Data();
-            _IsLoadEnd = true;
             return;
         }
 
@@ -1020,7 +1019,6 @@ public class Load_Manager : MonoBehaviour
         if (tSaveDataFile == null)
         {
             _LocalGame_Data.ResetLocalGame_Data();
-            _IsLoadEnd = true;
             return;
         }
 

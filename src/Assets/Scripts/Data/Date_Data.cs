@@ -28,7 +28,7 @@ public class Date_Data
     // Every frame of the normal game: a gap since the last frame (app paused, closed, or another scene) counts as time away.
     public void FocusTimeCheck()
     {
-        if (NTP_Manager._NTP_Manager == null || NTP_Manager._NTP_Manager.IsInitNTP() == false)
+        if (NTP_Manager._NTP_Manager.IsInitNTP() == false)
         {
             return;
         }
@@ -47,7 +47,7 @@ public class Date_Data
 
     public void PauseCheck()
     {
-        if (NTP_Manager._NTP_Manager == null || NTP_Manager._NTP_Manager.IsInitNTP() == false)
+        if (NTP_Manager._NTP_Manager.IsInitNTP() == false)
         {
             return;
         }
@@ -56,7 +56,7 @@ public class Date_Data
 
     public IEnumerator ResumeCheck()
     {
-        while (NTP_Manager._NTP_Manager == null || NTP_Manager._NTP_Manager.IsInitNTP() == false)
+        while (NTP_Manager._NTP_Manager.IsInitNTP() == false)
         {
             yield return null;
         }
@@ -90,10 +90,6 @@ public class Date_Data
 
     public void GetReturnReward()
     {
-        if (_WaitMin <= 0)
-        {
-            return;
-        }
         Load_Manager._Load_Manager._LocalGame_Data._BudgetMD.Plus(ReturnReward());
         _WaitMin = 0;
         _IsBonus = false;

@@ -24,14 +24,14 @@ public class DayOnceQuest_Data
 
     bool IsToday()
     {
-        return NTP_Manager._NTP_Manager != null && NTP_Manager._NTP_Manager.IsInitNTP()
+        return NTP_Manager._NTP_Manager.IsInitNTP()
             && NTP_Manager._NTP_Manager.GetNowTime().ToLocalTime().Date == _LastDate.ToLocalTime().Date;
     }
 
     // Deals new quests once a new day has come.
     public void SetData()
     {
-        if (NTP_Manager._NTP_Manager == null || NTP_Manager._NTP_Manager.IsInitNTP() == false || IsToday())
+        if (NTP_Manager._NTP_Manager.IsInitNTP() == false || IsToday())
         {
             return;
         }

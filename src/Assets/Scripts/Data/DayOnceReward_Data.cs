@@ -23,7 +23,7 @@ public class DayOnceReward_Data
     // (after the last day of the table the calendar starts again at the first).
     public int DailyStackCheck()
     {
-        if (NTP_Manager._NTP_Manager == null || NTP_Manager._NTP_Manager.IsInitNTP() == false)
+        if (NTP_Manager._NTP_Manager.IsInitNTP() == false)
         {
             return _Stack;
         }

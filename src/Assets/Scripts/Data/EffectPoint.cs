@@ -5,7 +5,6 @@ using UnityEngine;
 public class EffectPoint
 {
     public Transform _BodyT;
-    public Transform _EffectRootT;
     public Transform _PointT;
     public Transform _EffectT;
     public ParticleSystem[] a_ParticleSystem = new ParticleSystem[0];
@@ -17,7 +16,6 @@ public class EffectPoint
     public EffectPoint(Transform bodyT, Transform effectRootT, Transform pointT)
     {
         _BodyT = bodyT;
-        _EffectRootT = effectRootT;
 
         _LocalPosition = bodyT.InverseTransformPoint(pointT.position);
         _LocalRotation = Quaternion.Inverse(bodyT.rotation) * pointT.rotation;

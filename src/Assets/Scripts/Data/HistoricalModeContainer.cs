@@ -49,7 +49,7 @@ public class HistoricalModeContainer
     // Deals a new event once its time has come; true when it did (the caller then reloads the event's tables).
     public bool RefreshControl()
     {
-        if (NTP_Manager._NTP_Manager == null || NTP_Manager._NTP_Manager.IsInitNTP() == false)
+        if (NTP_Manager._NTP_Manager.IsInitNTP() == false)
         {
             return false;
         }

@@ -7,18 +7,4 @@ public class HistoricalModeReward_Data
     public string _RewardStatusIndex = string.Empty;
     public int _Min;
     public int _Max;
-
-    public HistoricalModeReward_Data()
-    {
-    }
-
-    public HistoricalModeReward_Data(HistoricalModeReward_Data data)
-    {
-        _RewardType = data._RewardType;
-        _RandomType = data._RandomType;
-        _RewardRate = data._RewardRate;
-        _RewardStatusIndex = data._RewardStatusIndex;
-        _Min = data._Min;
-        _Max = data._Max;
-    }
 }

@@ -21,11 +21,6 @@ public class WeakPoint
     //Remaining part 0..1
     public float WeakPointHP()
     {
-        if (_MaxHP <= 0f)
-        {
-            return 0f;
-        }
-
         return _HP / _MaxHP;
     }
 

@@ -9,7 +9,6 @@ public class Audio_Method : MonoBehaviour
     public AudioSource _AudioSource;
     public List<AudioClip> l_AudioClip = new List<AudioClip>();
     public AudioType _AudioType;
-    public int _VolumeType;
     public bool _IsLoop;
 
     //localUse: the sound moves with parentT; else it stays in the world where parentT was
@@ -20,7 +19,6 @@ public class Audio_Method : MonoBehaviour
 
         l_AudioClip = l_Clip;
         _AudioType = type;
-        _VolumeType = volumeType;
         _IsLoop = isLoop;
 
         if (localUse)
@@ -68,11 +66,6 @@ public class Audio_Method : MonoBehaviour
     float Volume()
     {
         float volume = Audio_Pool._Audio_Pool._Volume * Audio_Pool._Audio_Pool._MixedVolume;
-
-        if (Option_Manager._Option_Manager == null)
-        {
-            return volume;
-        }
 
         if (_AudioType == AudioType.SE_Eff)
         {

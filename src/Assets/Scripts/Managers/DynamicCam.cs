@@ -62,7 +62,7 @@ public class DynamicCam : MonoBehaviour
 
         List<Air_Method> l_Live = new List<Air_Method>();
 
-        for (int i = fromLegion; l_LegionList != null && i <= toLegion && i < l_LegionList.Count; i++)
+        for (int i = fromLegion; i <= toLegion && i < l_LegionList.Count; i++)
         {
             if (l_LegionList[i]._IsActive == false)
             {

@@ -117,14 +117,9 @@ public class NTP_Manager : MonoBehaviour
                 byte[] reply = udp.Receive(ref remote);
                 roundTrip.Stop();
 
-                // 서버 응답 확인: Mode 4 (server), stratum 1~15, originate = 보낸 transmit timestamp.
-                if (reply.Length < 48 || (reply[0] & 0x07) != 4 || reply[1] == 0 || reply[1] > 15)
+                // 서버 응답 확인: Mode 4 (server), stratum 1~15.
+                if ((reply[0] & 0x07) != 4 || reply[1] == 0 || reply[1] > 15)
                     return;
-                for (int i = 0; i < 8; i++)
-                {
-                    if (reply[24 + i] != request[40 + i])
-                        return;
-                }
 
                 DateTime receive = ReadTimestamp(reply, 32);
                 DateTime transmit = ReadTimestamp(reply, 40);

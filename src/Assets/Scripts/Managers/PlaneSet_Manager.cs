@@ -64,7 +64,7 @@ public class PlaneSet_Manager : MonoBehaviour
     {
         foreach (GameObject effectG in l_Effect)
         {
-            if (effectG != null && effectG.name.Equals(effectName))
+            if (effectG.name.Equals(effectName))
             {
                 return effectG;
             }

@@ -196,7 +196,7 @@ public class Platform_Manager : MonoBehaviour
     {
         int orderType = Array.IndexOf(a_OrderProductID, result.Sku);
 
-        if (result.IsSuccess == false || orderType < 0)
+        if (result.IsSuccess == false)
             return;
 
         Load_Manager._Load_Manager._LocalGame_Data._OrderMD.Plus(a_OrderProductCount[orderType]);

@@ -45,7 +45,7 @@ public class Localization_Method : MonoBehaviour
 
     public static SystemLanguage CurrentLanguage()
     {
-        return Option_Manager._Option_Manager != null ? Option_Manager._Option_Manager._Option_Data._Language : Application.systemLanguage;
+        return Option_Manager._Option_Manager._Option_Data._Language;
     }
 
     // the text of a key in the current language; the key itself when the table lacks it
@@ -198,10 +198,7 @@ public class Localization_Method : MonoBehaviour
     {
         foreach (ReplaceText rt in l_ReplaceText)
         {
-            if (!string.IsNullOrEmpty(rt._Key))
-            {
-                _Localize.Replace(rt._Key, GetText(rt._Value));
-            }
+            _Localize.Replace(rt._Key, GetText(rt._Value));
         }
     }
 

@@ -1,0 +1,196 @@
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using Xunit;
+
+// The rules that run by the day and by the stage: the daily reward and quests, the reward for time away, policies and
+// telegrams of diplomacy, and the historical mode's event and rewards. Days are moved by setting the last date a day back.
+public class DailyAndDiplomacyRulesTests
+{
+    static string Text(int amount) { return amount.ToString("N0", CultureInfo.InvariantCulture); }
+
+    [Fact]
+    public void DailyReward_ANewDayGivesTheNextRow_TheSameDayNothingMore_AndAfterTheLastRowTheFirstAgain()
+    {
+        using (RulesGame g = new RulesGame())
+        {
+            DayOnceReward_Data daily = g.Game._DayOnceReward_Data;
+            List<DailyReward_Data> rows = g.Load._SODailyReward_Data.l_Data;
+            daily.GetReward();
+            daily.GetReward();
+            Assert.Equal(1, daily._Stack);
+            Assert.False(daily.RewardReady());
+
+            daily._Stack = rows.Count - 1;
+            daily._LastDate = RulesGame.Now.AddDays(-1);
+            daily.GetReward();
+            Assert.Equal(rows.Count, daily._Stack);
+            daily._LastDate = RulesGame.Now.AddDays(-1);
+            daily.GetReward();
+            Assert.Equal(1, daily._Stack);
+            Assert.Equal(Text(2 * rows[0]._RewardOrders + rows.Last()._RewardOrders), g.Game._OrderMD.ConvertTextNormal());
+        }
+    }
+
+    [Fact]
+    public void DailyQuest_CountsUpToItsCondition_PaysOnce_AndIsDealtAgainOnlyOnANewDay()
+    {
+        using (RulesGame g = new RulesGame())
+        {
+            DayOnceQuest_Data quests = g.Game._DayOnceQuest_Data;
+            quests.SetData();
+            DailyQuest_Data quest = quests.GetQuestByType(1);   // the Orders quest
+            for (int i = 1; i < quest._ConditionValue; i++)
+                quests.AddStack(quest._ConditionIndex);
+            Assert.False(quests.QuestCheck(1));
+            quests.AddStack(quest._ConditionIndex);
+            quests.AddStack(quest._ConditionIndex);
+            Assert.Equal(quest._ConditionValue, quests.a_Stack[1]);
+            Assert.True(quests.QuestCheck(1));
+
+            quests.GetReward(1);
+            quests.GetReward(1);
+            Assert.Equal(Text(quest._RewardValue), g.Game._OrderMD.ConvertTextNormal());
+            Assert.Equal("1", g.Game._QuestPointMD.ConvertTextNormal());
+            quests.SetData();
+            Assert.Equal(0, quests.a_QuestIndex[1]);
+
+            quests._LastDate = RulesGame.Now.AddDays(-1);
+            quests.SetData();
+            Assert.NotEqual(0, quests.a_QuestIndex[1]);
+            Assert.Equal(new[] { 0, 0, 0 }, quests.a_Stack);
+        }
+    }
+
+    [Fact]
+    public void TimeAway_CountsWholeMinutesUpToTheLimit_AndIsPaidOnce_DoubledByTheAd()
+    {
+        using (RulesGame g = new RulesGame())
+        {
+            Date_Data away = g.Game._Date_Data;
+            away._FocusTime = RulesGame.Now.AddMinutes(-10.5);
+            away.FocusTimeCheck();
+            Assert.Equal(10, away.ReturnRewardMin());
+            away.BonusReward();
+            away.GetReturnReward();
+            away.GetReturnReward();
+            Assert.Equal(Text(10 * g.Game.EnemyFightDefaultReward() * 2), g.Game._BudgetMD.ConvertTextNormal());
+            Assert.False(away.IsReturnRewardCheck());
+
+            away._FocusTime = RulesGame.Now.AddDays(-3);
+            away.FocusTimeCheck();
+            Assert.Equal((int)g.Game.GetGameReturnTimer(), away.ReturnRewardMin());
+        }
+    }
+
+    [Fact]
+    public void Policy_APointEveryFifthStage_BuysAPolicy_ThatLastsItsStages_ThenIsListedAsEnded()
+    {
+        using (RulesGame g = new RulesGame())
+        {
+            DiplomacyContainer diplomacy = g.Game._DiplomacyContainer;
+            BattleFrontCategory_Data category = g.Load._SOBattleFrontCategory_Data.l_Data[0];
+            BattleFrontBonus_Data policy = g.Load.SetBattleFrontBonusData(category.l_BonusIndex[0]);
+            for (int stage = 0; stage < 4; stage++)
+                diplomacy.PolicyPointCountControl();
+            Assert.False(diplomacy._NewPolicyPointAlarm);
+            diplomacy.PolicyPointCountControl();
+            Assert.True(diplomacy._NewPolicyPointAlarm);
+            Assert.Equal("1", diplomacy._PolicyPointMD.ConvertTextNormal());
+
+            diplomacy.SetPolicyResult(category._BonusCategory, 0);
+            Assert.Equal(Text(1 - policy._PolicyPoint), diplomacy._PolicyPointMD.ConvertTextNormal());
+            for (int stage = 1; stage < policy._StageLimit; stage++)
+                diplomacy.PolicyValidityControl();
+            Assert.Equal(policy._StatusValue, diplomacy.ResultDiplomacyBonus(policy._EffectIndex));
+            Assert.Empty(diplomacy.l_EffectEndIndex);
+            diplomacy.PolicyValidityControl();
+            Assert.Equal(0f, diplomacy.ResultDiplomacyBonus(policy._EffectIndex));
+            Assert.Equal(new[] { policy._EffectIndex }, diplomacy.l_EffectEndIndex);
+        }
+    }
+
+    [Fact]
+    public void Telegrams_ComeEveryFifthStage_PositiveAnswersCostBudget_AndAnswersMoveIntimacy()
+    {
+        using (RulesGame g = new RulesGame())
+        {
+            DiplomacyContainer diplomacy = g.Game._DiplomacyContainer;
+            for (int stage = 0; stage < 4; stage++)
+                diplomacy.WenigmaCountControl();
+            Assert.Empty(diplomacy.l_WenigmaIndex);
+            diplomacy.WenigmaCountControl();
+            Assert.Equal(3, diplomacy.l_WenigmaIndex.Distinct().Count());
+
+            g.Game._BudgetMD.Plus(100000);
+            int positive = diplomacy.l_WenigmaIndex[0], negative = diplomacy.l_WenigmaIndex[1];
+            diplomacy.SetWenigmaResult(positive, WenigmaChoiceType.Positive);
+            diplomacy.SetWenigmaResult(negative, WenigmaChoiceType.Negative);
+            Money_Data budget = new Money_Data(g.Game._BudgetMD);
+            budget.Minus(diplomacy.GetWenigmaCost(positive));
+            diplomacy.SelectWenigmaResult();
+            Assert.Equal(budget.ConvertTextNormal(), g.Game._BudgetMD.ConvertTextNormal());
+
+            Dictionary<int, float> intimacy = g.Load._SOBattleFrontNation_Data.l_Data.ToDictionary(n => n._NationIndex, n => 0f);
+            foreach (BattleFrontWenigmaAnswer_Data answer in new[] {
+                g.Load.SetBattleFrontWenigmaData(positive).a_AnswerResult[1], g.Load.SetBattleFrontWenigmaData(negative).a_AnswerResult[0] })
+            {
+                answer.l_PositiveNation.ForEach(n => intimacy[n] += answer._PositiveIntimacy);
+                answer.l_NegativeNation.ForEach(n => intimacy[n] -= answer._NegativeIntimacy);
+            }
+            Assert.Equal(intimacy.Values, intimacy.Keys.Select(diplomacy.GetNationIntimacy));
+            Assert.True(diplomacy._IsSelectWenigma);
+        }
+    }
+
+    [Fact]
+    public void IntimacyRank_RunsFromHostileToAllied_AndGoesNoFurther()
+    {
+        DiplomacyContainer diplomacy = new DiplomacyContainer();
+        string[] ranks = new[] { -1000f, -2.6f, -0.1f, 0f, 2.4f, 2.5f, 1000f }.Select(diplomacy.IntimacyStatus).ToArray();
+        Assert.Equal(new[] { "01", "01", "02", "03", "03", "04", "05" }, ranks.Select(key => key.Substring(key.Length - 2)));
+        Assert.Equal(2, diplomacy.IntimacyStatusCheckCount(new List<float> { 2.5f, 1000f, 0f, -1000f }, 1));
+    }
+
+    [Fact]
+    public void HistoricalEvent_IsDealtOncePerDay_AnotherOneEachTime_WithRewardsThatCanStillBeGiven()
+    {
+        using (RulesGame g = new RulesGame())
+        {
+            HistoricalModeContainer history = g.Game._HistoricalModeContainer;
+            Assert.True(history.RefreshControl());
+            Assert.False(history.RefreshControl());
+            Assert.Equal(RulesGame.Now.ToLocalTime().Date.AddDays(1).ToUniversalTime(), history._RefreshTime);
+            Assert.Equal(new[] { "HarfReward01", "HarfReward02", "FullReward01", "FullReward02" },
+                history.l_HarfReward.Concat(history.l_FullReward).Select(r => r._RewardType));
+
+            g.Game.l_DecalContainer.ForEach(decal => decal._IsGet = true);   // no camouflage left to give
+            for (int day = 0; day < 10; day++)
+            {
+                int last = history._StageNum;
+                history._RefreshTime = RulesGame.Now.AddSeconds(-1);
+                Assert.True(history.RefreshControl());
+                Assert.NotEqual(last, history._StageNum);
+                Assert.DoesNotContain(history.l_HarfReward.Concat(history.l_FullReward), r => r._RewardStatusIndex == "도색");
+            }
+        }
+    }
+
+    [Fact]
+    public void HistoricalReward_NothingBelow60Percent_TheHalfRewardsFrom60_AndTheFullOnesForAllWaves()
+    {
+        using (RulesGame g = new RulesGame())
+        {
+            HistoricalModeContainer history = g.Game._HistoricalModeContainer;
+            history.l_HarfReward = new List<HistoricalModeReward_Data> { new HistoricalModeReward_Data { _RewardStatusIndex = "명령서" } };
+            history.l_HarfRewardResult = new List<int> { 3 };
+            history.l_FullReward = new List<HistoricalModeReward_Data> { new HistoricalModeReward_Data { _RewardStatusIndex = "명성" } };
+            history.l_FullRewardResult = new List<int> { 7 };
+            history.GetReward(0.59f);
+            history.GetReward(3 / 5f);
+            history.GetReward(1f);
+            Assert.Equal("6", g.Game._OrderMD.ConvertTextNormal());
+            Assert.Equal("7", g.Game._FameMD.ConvertTextNormal());
+        }
+    }
+}
