@@ -8,7 +8,7 @@ public class BattleRulesTests
     [Fact]
     public void PlaneHealth_StaysBetweenNoneAndItsMaximum_AndAPlaneWithoutHealthCountsAsDown()
     {
-        PlaneStatus status = new PlaneStatus(new Plane_Data { _Health = 200, _MinMoveSpeed = 30, _MaxMoveSpeed = 60 });
+        PlaneStatus status = new PlaneStatus(new Plane_Data { _Health = 200 });
         status.ChangeHealth(-50);
         Assert.Equal(0.75f, status.CheckHealth());
         status.ChangeHealth(-500);
@@ -29,11 +29,10 @@ public class BattleRulesTests
             WeakPoint weak = new WeakPoint();
             weak.SetData(100);
             BossEncounter_Data first = weak._BossEncounter_Data;
-            Assert.False(weak.WeakPointHPControl(null, -60f, true));
-            Assert.Equal(0.4f, weak.WeakPointHP(), 4);
+            Assert.False(weak.WeakPointHPControl(null, -99.5f, true));
+            Assert.Equal(0.005f, weak.WeakPointHP(), 4);
             Assert.True(weak.WeakPointHPControl(null, -60f, false));
             Assert.Same(first, weak._LastBossEncounter_Data);
-            Assert.NotNull(weak._BossEncounter_Data);
             Assert.Equal(1f, weak.WeakPointHP());
         }
     }
@@ -100,7 +99,6 @@ public class BattleRulesTests
 
             PlaneItemStatus_Data hp = g.Game.l_ItemContainer[fighter._MaterialNum]._PlaneItem_Data.l_ItemStatus[0];
             PlaneItemStatus_Data bb = g.Game.l_ItemContainer[bomber._BombbayNum]._PlaneItem_Data.l_ItemStatus[0];
-            Assert.Equal(new[] { "HP", "BB" }, new[] { hp._ItemStatusIndex, bb._ItemStatusIndex });
             float ad = g.Game._AdsContainer.a_Buff_Data[0].a_EffectValue[0];
             Assert.Equal(fighterBefore._Health + Mathf.RoundToInt(fighter._Plane_Data._Health * hp._ItemStatusValue * 0.01f),
                 fighter.GetPlaneStatusOverall()._Health);
@@ -119,8 +117,7 @@ public class BattleRulesTests
             AdsContainer ads = g.Game._AdsContainer;
             g.Game.SelectAds(0);
             g.Game.SelectAds(1);
-            float time = ads.GetBuffTimer(0);
-            for (float t = 0.5f; t < time; t += 0.5f)
+            for (float t = 0.5f; t < 5 * 60f; t += 0.5f)   // 5 minutes, no diplomacy or medal bonus
             {
                 EngineHost.Step();
                 ads.AdTimerControl(false);

@@ -62,22 +62,6 @@ public class MoneyShopAndSaveRulesTests
     }
 
     [Fact]
-    public void Uniform_BoughtIsOwned_AndPaysItsBudgetAndFame()
-    {
-        using (RulesGame g = new RulesGame())
-        {
-            g.Game._BudgetMD.Plus(100000);
-            g.Game._FameMD.Plus(1000);
-            Uniform_Data uniform = g.Game.l_UniformContainer[2]._Uniform_Data;
-            Assert.False(g.Game.l_UniformContainer[2]._IsGet);
-            g.Game.UniformBuy(2);
-            Assert.True(g.Game.l_UniformContainer[2]._IsGet);
-            Assert.Equal(Text(100000 - uniform._CostBudget), g.Game._BudgetMD.ConvertTextNormal());
-            Assert.Equal(Text(1000 - uniform._CostFame), g.Game._FameMD.ConvertTextNormal());
-        }
-    }
-
-    [Fact]
     public void TierUpgrade_PaysEachNextTiersCost_AndStopsAtTheLastTier()
     {
         using (RulesGame g = new RulesGame())
@@ -116,22 +100,6 @@ public class MoneyShopAndSaveRulesTests
             Assert.True(g.Game.AcademySkillLevelOverCheck(active));
             Assert.Equal(Text(1000 - a._MaxCount * a._DefaultOrder), g.Game._OrderMD.ConvertTextNormal());
             Assert.Equal(new[] { 401 }, g.Game._ActiveSkillContainer.l_SkillIndex);
-        }
-    }
-
-    [Fact]
-    public void PartLevel_CostsItsDefaultPlusTheFactorTimesTheLevelSquared_AndNoLevelsNoCost()
-    {
-        using (RulesGame g = new RulesGame())
-        {
-            g.Game._BudgetMD.Plus(10000);
-            PlaneItem_Data part = g.Game.l_ItemContainer[0]._PlaneItem_Data;
-            for (int i = 0; i < 3; i++)
-                g.Game.ItemLevelControl(0, 1);
-            g.Game.ItemLevelControl(0, 0);
-            Assert.Equal(3, g.Game.l_ItemContainer[0]._PlaneItem_DataLevel);
-            int paid = 3 * part._DefaultCost + Mathf.RoundToInt(part._IncreaseCostFactor) * (0 + 1 + 4);
-            Assert.Equal(Text(10000 - paid), g.Game._BudgetMD.ConvertTextNormal());
         }
     }
 

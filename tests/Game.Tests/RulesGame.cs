@@ -5,10 +5,9 @@ using System.Threading;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
-// The game the rule tests play on: a new process (no objects, no singletons) over a temporary save folder, booted through the
-// host's scenes with the SNTP responder until LoadGameScene has loaded a new game and the network time is known (random draws seeded); then what the
-// game scene adds for the rules below it: Achievement_Manager and a plane (not flying: no body) in every slot, as Game_Manager
-// puts them.
+// The game the rule tests play on: a new process over a temporary save folder, booted through the host's scenes with the
+// SNTP responder until a new game is loaded and the network time known (random draws seeded); then what the game scene adds:
+// Achievement_Manager and a plane (no body) in every slot, as Game_Manager puts them.
 public sealed class RulesGame : IDisposable
 {
     public readonly string Folder = Path.Combine(Path.GetTempPath(), "RulesTests", Guid.NewGuid().ToString("N"));
@@ -16,8 +15,20 @@ public sealed class RulesGame : IDisposable
 
     public RulesGame()
     {
-        EngineHost.Reset();
         UnityEngine.Random.InitState(5);
+        Directory.CreateDirectory(Folder);
+        NewProcess(Folder);
+        Boot(sntp);
+        if (!NTP_Manager._NTP_Manager.IsInitNTP() || !Load.IsLoadEnd())
+            throw new InvalidOperationException("the game did not boot");
+        new GameObject("Achievement_Manager").AddComponent<Achievement_Manager>();
+        GivePlanes(Game);
+    }
+
+    // A new process of the game over the save folder: no objects, no singletons.
+    public static void NewProcess(string folder)
+    {
+        EngineHost.Reset();
         Load_Manager._Load_Manager = null;
         Option_Manager._Option_Manager = null;
         NTP_Manager._NTP_Manager = null;
@@ -25,9 +36,12 @@ public sealed class RulesGame : IDisposable
         Tutorial_Manager._Tutorial_Manager = null;
         Achievement_Manager._Achievement_Manager = null;
         Game_Manager._Game_Manager = null;
-        Directory.CreateDirectory(Folder);
-        EngineHost.PersistentDataPath = Folder;
+        EngineHost.PersistentDataPath = folder;
+    }
 
+    // The boot scene until LoadGameScene is active and the network time is known.
+    public static void Boot(SntpResponder sntp)
+    {
         Program.RegisterScenes(sntp.Port);
         EngineHost.LoadScene(Program.BootScene);
         for (int i = 0; i < 600 && (SceneManager.GetActiveScene().name != "LoadGameScene" || !NTP_Manager._NTP_Manager.IsInitNTP()); i++)
@@ -35,11 +49,12 @@ public sealed class RulesGame : IDisposable
             EngineHost.Step();
             Thread.Sleep(2);
         }
-        if (!NTP_Manager._NTP_Manager.IsInitNTP() || !Load.IsLoadEnd())
-            throw new InvalidOperationException("the game did not boot");
+    }
 
-        new GameObject("Achievement_Manager").AddComponent<Achievement_Manager>();
-        foreach (Slot_Data slot in Game.a_BomberSlot.Concat(Game.a_FighterSlot))
+    // A plane (no body) in every slot, as Game_Manager puts them.
+    public static void GivePlanes(LocalGame_Data game)
+    {
+        foreach (Slot_Data slot in game.a_BomberSlot.Concat(game.a_FighterSlot))
         {
             GameObject plane = new GameObject("Plane");
             plane.SetActive(false);

@@ -25,33 +25,14 @@ public class SaveLoadTests : IDisposable
     // A new process of the game over the save folder (a fresh one unless given): no objects, no singletons.
     string NewProcess(string folder = null)
     {
-        EngineHost.Reset();
-        Load_Manager._Load_Manager = null;
-        Option_Manager._Option_Manager = null;
-        NTP_Manager._NTP_Manager = null;
-        Platform_Manager._Platform_Manager = null;
-        Tutorial_Manager._Tutorial_Manager = null;
-        Achievement_Manager._Achievement_Manager = null;
         if (folder == null)
         {
             folder = Path.Combine(Path.GetTempPath(), "SaveLoadTests", Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
             folders.Add(folder);
         }
-        EngineHost.PersistentDataPath = folder;
+        RulesGame.NewProcess(folder);
         return folder;
-    }
-
-    // The boot scene until LoadGameScene is active and the network time is known.
-    static void Boot(SntpResponder sntp)
-    {
-        Program.RegisterScenes(sntp.Port);
-        EngineHost.LoadScene(Program.BootScene);
-        for (int i = 0; i < 600 && (SceneManager.GetActiveScene().name != "LoadGameScene" || !NTP_Manager._NTP_Manager.IsInitNTP()); i++)
-        {
-            EngineHost.Step();
-            Thread.Sleep(2);
-        }
     }
 
     // LoadGameScene alone (what a later launch reaches after the boot scene): its Load_Manager loads the save.
@@ -116,9 +97,9 @@ public class SaveLoadTests : IDisposable
         game._OrderMD.Plus(90000);
         game._FameMD.Plus(50000);
         game._QuestPointMD.Plus(77);
-        GivePlanes(game);
+        RulesGame.GivePlanes(game);
         game.CommanderReturn();
-        GivePlanes(game);
+        RulesGame.GivePlanes(game);
         game._BudgetMD.Plus(3000000);
         for (int i = 0; i < 8; i++)
         {
@@ -182,16 +163,6 @@ public class SaveLoadTests : IDisposable
     }
 
     // the planes Game_Manager puts in the slots (not flying here: no body), which upgrades, buffs and the return count
-    static void GivePlanes(LocalGame_Data game)
-    {
-        foreach (Slot_Data slot in game.a_BomberSlot.Concat(game.a_FighterSlot))
-        {
-            GameObject plane = new GameObject("Plane");
-            plane.SetActive(false);
-            slot._Air_Method = plane.AddComponent<Air_Method>();
-        }
-    }
-
     [Fact]
     public void SavedGame_ComesBackTheSame_InANewProcess()
     {
@@ -199,7 +170,7 @@ public class SaveLoadTests : IDisposable
         SaveGame_Data before;
         using (SntpResponder sntp = SntpResponder.Start())
         {
-            Boot(sntp);
+            RulesGame.Boot(sntp);
             Assert.True(NTP_Manager._NTP_Manager.IsInitNTP());
             PlayAWhile(Load_Manager._Load_Manager._LocalGame_Data, Load_Manager._Load_Manager);
             Assert.Empty(EngineHost.Log);
