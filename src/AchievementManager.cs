@@ -184,15 +184,6 @@ public class Achievement_Manager : MonoBehaviour {
         l_Id.Add( "CgkItKmB4ssTEAIQCg" );
         l_Id.Add( "CgkItKmB4ssTEAIQCw" );
 
-        l_Id.Add( "CgkItKmB4ssTEAIQMw" );
-        l_Id.Add( "CgkItKmB4ssTEAIQMw" );
-        l_Id.Add( "CgkItKmB4ssTEAIQMw" );
-        l_Id.Add( "CgkItKmB4ssTEAIQMw" );
-        l_Id.Add( "CgkItKmB4ssTEAIQMw" );
-        l_Id.Add( "CgkItKmB4ssTEAIQMw" );
-        l_Id.Add( "CgkItKmB4ssTEAIQMw" );
-        l_Id.Add( "CgkItKmB4ssTEAIQMw" );
-        l_Id.Add( "CgkItKmB4ssTEAIQMw" );
         RevealedAchievement( l_Id, tier );
     }
 
@@ -221,7 +212,7 @@ public class Achievement_Manager : MonoBehaviour {
         bool allFullTier = true;
 
         for ( int i = 0; i < Load_Manager._Load_Manager._LocalGame_Data.a_FighterSlot.Length; i++ ) {
-            if ( Load_Manager._Load_Manager._LocalGame_Data.a_FighterSlot[i]._CurrentTier_Data._Tier < Load_Manager._Load_Manager.UB_SOPlaneTier_Data.l_Data.Count ) {
+            if ( Load_Manager._Load_Manager._LocalGame_Data.a_FighterSlot[i]._CurrentTier_Data._Tier < Load_Manager._Load_Manager.UF_SOPlaneTier_Data.l_Data.Count ) {
                 allFullTier = false;
                 break;
             }
@@ -309,8 +300,6 @@ public class Achievement_Manager : MonoBehaviour {
         l_Id.Add( "CgkItKmB4ssTEAIQIA" );
         l_Id.Add( "CgkItKmB4ssTEAIQIQ" );
         l_Id.Add( "CgkItKmB4ssTEAIQIg" );
-        l_Id.Add( "CgkItKmB4ssTEAIQHQ" );
-        l_Id.Add( "CgkItKmB4ssTEAIQHg" );
         RevealedAchievement( l_Id, level );
     }
 
