@@ -1,8 +1,7 @@
-using System.Collections.Generic;
 using UnityEngine;
 
 //Camera_Manager's "Dynamic" mode (a component on the game camera, enabled in that mode): the camera flies beside a plane
-//and looks at it. Without a target (or when it falls) it takes a live plane of the battle.
+//and looks at it. Without a target (or when it falls) it takes one of the player's live planes.
 public class DynamicCam : MonoBehaviour
 {
     public Camera _Camera;
@@ -30,8 +29,8 @@ public class DynamicCam : MonoBehaviour
     {
         if (_TargetT == null || (_TargetAM != null && _TargetAM._PlaneStatus.CheckHealth() == 0f))
         {
-            _TargetAM = LivePlane(0, 7);
-            _TargetT = _TargetAM != null ? _TargetAM._ThisT : null;
+            _TargetT = Game_Manager._Game_Manager != null ? Game_Manager._Game_Manager.RandomSelectPlane() : null;
+            _TargetAM = _TargetT != null ? _TargetT.GetComponent<Air_Method>() : null;
         }
 
         if (_TargetT == null)
@@ -43,46 +42,5 @@ public class DynamicCam : MonoBehaviour
         _ThisT.position = Vector3.Lerp(_ThisT.position, pos, Mathf.Clamp01(Time.deltaTime * _FollowSpeed));
         _ThisT.LookAt(_TargetT.position);
         _Camera.fieldOfView = _FieldOfView;
-    }
-
-    //A live plane of the legions fromLegion..toLegion, at random
-    public static Air_Method LivePlane(int fromLegion, int toLegion)
-    {
-        List<LegionList> l_LegionList = null;
-
-        if (Game_Manager._Game_Manager != null)
-        {
-            l_LegionList = Game_Manager._Game_Manager.l_LegionList;
-        }
-
-        if (HistoricalMode_Manager._HistoricalMode_Manager != null)
-        {
-            l_LegionList = HistoricalMode_Manager._HistoricalMode_Manager.l_LegionList;
-        }
-
-        List<Air_Method> l_Live = new List<Air_Method>();
-
-        for (int i = fromLegion; i <= toLegion && i < l_LegionList.Count; i++)
-        {
-            if (l_LegionList[i]._IsActive == false)
-            {
-                continue;
-            }
-
-            foreach (Air_Method air in l_LegionList[i].l_Data)
-            {
-                if (air.CheckBody() && air._PlaneStatus.CheckHealth() > 0f)
-                {
-                    l_Live.Add(air);
-                }
-            }
-        }
-
-        if (l_Live.Count == 0)
-        {
-            return null;
-        }
-
-        return l_Live[Random.Range(0, l_Live.Count)];
     }
 }

@@ -28,8 +28,8 @@ public class TailCam : MonoBehaviour
     {
         if (_TargetT == null || (_TargetAM != null && _TargetAM._PlaneStatus.CheckHealth() == 0f))
         {
-            _TargetAM = DynamicCam.LivePlane(0, 1);
-            _TargetT = _TargetAM != null ? _TargetAM._ThisT : null;
+            _TargetT = Game_Manager._Game_Manager != null ? Game_Manager._Game_Manager.RandomSelectPlane() : null;
+            _TargetAM = _TargetT != null ? _TargetT.GetComponent<Air_Method>() : null;
         }
 
         if (_TargetT == null)
