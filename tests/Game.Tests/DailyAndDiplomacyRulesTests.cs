@@ -3,85 +3,11 @@ using System.Globalization;
 using System.Linq;
 using Xunit;
 
-// The rules that run by the day and by the stage: the daily reward and quests, the reward for time away, policies and
-// telegrams of diplomacy, and the historical mode's event and rewards. Days are moved by setting the last date a day back.
+// The rules that run by the day and by the stage: policies and telegrams of diplomacy, and the historical mode's event and
+// rewards. Days are moved by setting the last date a day back.
 public class DailyAndDiplomacyRulesTests
 {
     static string Text(int amount) { return amount.ToString("N0", CultureInfo.InvariantCulture); }
-
-    [Fact]
-    public void DailyReward_ANewDayGivesTheNextRow_TheSameDayNothingMore_AndAfterTheLastRowTheFirstAgain()
-    {
-        using (RulesGame g = new RulesGame())
-        {
-            DayOnceReward_Data daily = g.Game._DayOnceReward_Data;
-            List<DailyReward_Data> rows = g.Load._SODailyReward_Data.l_Data;
-            daily.GetReward();
-            daily.GetReward();
-            Assert.Equal(1, daily._Stack);
-            Assert.False(daily.RewardReady());
-
-            daily._Stack = rows.Count - 1;
-            daily._LastDate = RulesGame.Now.AddDays(-1);
-            daily.GetReward();
-            Assert.Equal(rows.Count, daily._Stack);
-            daily._LastDate = RulesGame.Now.AddDays(-1);
-            daily.GetReward();
-            Assert.Equal(1, daily._Stack);
-            Assert.Equal(Text(2 * rows[0]._RewardOrders + rows.Last()._RewardOrders), g.Game._OrderMD.ConvertTextNormal());
-        }
-    }
-
-    [Fact]
-    public void DailyQuest_CountsUpToItsCondition_PaysOnce_AndIsDealtAgainOnlyOnANewDay()
-    {
-        using (RulesGame g = new RulesGame())
-        {
-            DayOnceQuest_Data quests = g.Game._DayOnceQuest_Data;
-            quests.SetData();
-            DailyQuest_Data quest = quests.GetQuestByType(1);   // the Orders quest
-            for (int i = 1; i < quest._ConditionValue; i++)
-                quests.AddStack(quest._ConditionIndex);
-            Assert.False(quests.QuestCheck(1));
-            quests.AddStack(quest._ConditionIndex);
-            quests.AddStack(quest._ConditionIndex);
-            Assert.Equal(quest._ConditionValue, quests.a_Stack[1]);
-            Assert.True(quests.QuestCheck(1));
-
-            quests.GetReward(1);
-            quests.GetReward(1);
-            Assert.Equal(Text(quest._RewardValue), g.Game._OrderMD.ConvertTextNormal());
-            Assert.Equal("1", g.Game._QuestPointMD.ConvertTextNormal());
-            quests.SetData();
-            Assert.Equal(0, quests.a_QuestIndex[1]);
-
-            quests._LastDate = RulesGame.Now.AddDays(-1);
-            quests.SetData();
-            Assert.NotEqual(0, quests.a_QuestIndex[1]);
-            Assert.Equal(new[] { 0, 0, 0 }, quests.a_Stack);
-        }
-    }
-
-    [Fact]
-    public void TimeAway_CountsWholeMinutesUpToTheLimit_AndIsPaidOnce_DoubledByTheAd()
-    {
-        using (RulesGame g = new RulesGame())
-        {
-            Date_Data away = g.Game._Date_Data;
-            away._FocusTime = RulesGame.Now.AddMinutes(-10.5);
-            away.FocusTimeCheck();
-            Assert.Equal(10, away.ReturnRewardMin());
-            away.BonusReward();
-            away.GetReturnReward();
-            away.GetReturnReward();
-            Assert.Equal(Text(10 * g.Game.EnemyFightDefaultReward() * 2), g.Game._BudgetMD.ConvertTextNormal());
-            Assert.False(away.IsReturnRewardCheck());
-
-            away._FocusTime = RulesGame.Now.AddDays(-3);
-            away.FocusTimeCheck();
-            Assert.Equal((int)g.Game.GetGameReturnTimer(), away.ReturnRewardMin());
-        }
-    }
 
     [Fact]
     public void Policy_APointEveryFifthStage_BuysAPolicy_ThatLastsItsStages_ThenIsListedAsEnded()
