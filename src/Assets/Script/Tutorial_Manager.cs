@@ -718,7 +718,7 @@ public class Tutorial_Manager : MonoBehaviour {
 						if (button == null || method == null)
 							continue;
 
-						if (button.name.Equals ("ActiveButton") && method.Equals ("Info_ToggleActiveSkill"))
+						if (button.name.Equals ("ActiveSwitch") && method.Equals ("Bottom_ToggleActiveSkill"))
 						{
 							_TutorialType = TutorialType.TT_ActiveSkillUI;
 							NGUITools.SetActive (_BackgroundT.gameObject, true, false);
