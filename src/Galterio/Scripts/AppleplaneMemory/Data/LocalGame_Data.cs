@@ -506,6 +506,7 @@ public class LocalGame_Data
         a_FighterSlot[2].NewPlane(1);
         a_FighterSlot[3].ResetSlot(1);
         a_FighterSlot[4].ResetSlot(1);
+        SetPlaneBestTier();
         _DayOnceReward_Data = new DayOnceReward_Data();
         _DayOnceQuest_Data = new DayOnceQuest_Data();
         _Date_Data = new Date_Data();

@@ -1541,10 +1541,10 @@ public class UI_Supply {
                 {
                     if (Load_Manager._Load_Manager._LocalGame_Data.l_DecalContainer[this.l_CategoryDecalNum[i]]._IsGet)
                     {
+                        getCount++;
                         continue;
                     }
 
-                    getCount++;
                     cost += Load_Manager._Load_Manager._LocalGame_Data.l_DecalContainer[this.l_CategoryDecalNum[i]]._PlaneDecal_Data._DefaultOrders;
                 }
 
