@@ -194,11 +194,10 @@ public class Platform_Manager : MonoBehaviour
 
     void OnProductPurchased(BillingResult result)
     {
-        int orderType = Array.IndexOf(a_OrderProductID, result.Sku);
-
         if (result.IsSuccess == false)
             return;
 
+        int orderType = Array.IndexOf(a_OrderProductID, result.Sku);
         Load_Manager._Load_Manager._LocalGame_Data._OrderMD.Plus(a_OrderProductCount[orderType]);
         Load_Manager._Load_Manager.SaveGameData();
     }
