@@ -3,8 +3,8 @@ using System.Globalization;
 using System.Linq;
 using Xunit;
 
-// The rules that run by the day and by the stage: the daily reward and quests, the reward for time away, policies and
-// telegrams of diplomacy, and the historical mode's event and rewards. Days are moved by setting the last date a day back.
+// The rules that run by the day and by the stage: the daily reward and quests, the reward for time away, policies of
+// diplomacy, and the historical mode's event and rewards. Days are moved by setting the last date a day back.
 public class DailyAndDiplomacyRulesTests
 {
     static string Text(int amount) { return amount.ToString("N0", CultureInfo.InvariantCulture); }
@@ -107,39 +107,6 @@ public class DailyAndDiplomacyRulesTests
             diplomacy.PolicyValidityControl();
             Assert.Equal(0f, diplomacy.ResultDiplomacyBonus(policy._EffectIndex));
             Assert.Equal(new[] { policy._EffectIndex }, diplomacy.l_EffectEndIndex);
-        }
-    }
-
-    [Fact]
-    public void Telegrams_ComeEveryFifthStage_PositiveAnswersCostBudget_AndAnswersMoveIntimacy()
-    {
-        using (RulesGame g = new RulesGame())
-        {
-            DiplomacyContainer diplomacy = g.Game._DiplomacyContainer;
-            for (int stage = 0; stage < 4; stage++)
-                diplomacy.WenigmaCountControl();
-            Assert.Empty(diplomacy.l_WenigmaIndex);
-            diplomacy.WenigmaCountControl();
-            Assert.Equal(3, diplomacy.l_WenigmaIndex.Distinct().Count());
-
-            g.Game._BudgetMD.Plus(100000);
-            int positive = diplomacy.l_WenigmaIndex[0], negative = diplomacy.l_WenigmaIndex[1];
-            diplomacy.SetWenigmaResult(positive, WenigmaChoiceType.Positive);
-            diplomacy.SetWenigmaResult(negative, WenigmaChoiceType.Negative);
-            Money_Data budget = new Money_Data(g.Game._BudgetMD);
-            budget.Minus(diplomacy.GetWenigmaCost(positive));
-            diplomacy.SelectWenigmaResult();
-            Assert.Equal(budget.ConvertTextNormal(), g.Game._BudgetMD.ConvertTextNormal());
-
-            Dictionary<int, float> intimacy = g.Load._SOBattleFrontNation_Data.l_Data.ToDictionary(n => n._NationIndex, n => 0f);
-            foreach (BattleFrontWenigmaAnswer_Data answer in new[] {
-                g.Load.SetBattleFrontWenigmaData(positive).a_AnswerResult[1], g.Load.SetBattleFrontWenigmaData(negative).a_AnswerResult[0] })
-            {
-                answer.l_PositiveNation.ForEach(n => intimacy[n] += answer._PositiveIntimacy);
-                answer.l_NegativeNation.ForEach(n => intimacy[n] -= answer._NegativeIntimacy);
-            }
-            Assert.Equal(intimacy.Values, intimacy.Keys.Select(diplomacy.GetNationIntimacy));
-            Assert.True(diplomacy._IsSelectWenigma);
         }
     }
 

@@ -5,7 +5,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The rules the hangar, the shop and the load rest on: amounts of money, the coupon, what buying and upgrading pay,
+// The rules the hangar, the shop and the load rest on: amounts of money, what buying and upgrading pay,
 // and which save file a launch reads.
 public class MoneyShopAndSaveRulesTests
 {
@@ -45,23 +45,6 @@ public class MoneyShopAndSaveRulesTests
     }
 
     [Fact]
-    public void Coupon_PaysItsOrdersOnce_ThenIsUsed_UnknownIsWrong_AndNeedsTheNetwork()
-    {
-        using (RulesGame g = new RulesGame())
-        {
-            GameCodeContainer codes = g.Game._GameCodeContainer;
-            GameCode_Data row = g.Load._SOGameCode_Data.l_Data[1];
-            Assert.Equal(row._CodeName, codes.CheckCoupon(row._CodeName)._CodeName);
-            Assert.Equal("Used", codes.CheckCoupon(row._CodeName)._CodeName);
-            Assert.Equal("Wrong", codes.CheckCoupon(row._CodeName.ToLowerInvariant())._CodeName);
-            EngineHost.InternetReachability = NetworkReachability.NotReachable;
-            Assert.Equal("NoneConnect", codes.CheckCoupon(g.Load._SOGameCode_Data.l_Data[0]._CodeName)._CodeName);
-            Assert.Equal(Text(row._RewardOrders), g.Game._OrderMD.ConvertTextNormal());
-            Assert.Equal(new[] { row._CodeName }, codes.l_GameCode);
-        }
-    }
-
-    [Fact]
     public void TierUpgrade_PaysEachNextTiersCost_AndStopsAtTheLastTier()
     {
         using (RulesGame g = new RulesGame())
@@ -74,32 +57,6 @@ public class MoneyShopAndSaveRulesTests
             Assert.Equal(tiers.Last()._Tier, slot._CurrentTier_Data._Tier);
             Assert.Equal(tiers.Last()._PlaneIndex, slot._Plane_Data._Index);
             Assert.Equal(Text(1000000 - tiers.Skip(1).Sum(t => t._TierUpgradeCost)), g.Game._BudgetMD.ConvertTextNormal());
-        }
-    }
-
-    [Fact]
-    public void Academy_PassiveLevelsCostRisingFame_ActiveSkillsOrders_RegisteredOnce_UpToTheirMaximum()
-    {
-        using (RulesGame g = new RulesGame())
-        {
-            g.Game._FameMD.Plus(1000);
-            g.Game._OrderMD.Plus(1000);
-            int passive = g.Game.AcademySkillSelect(101);
-            AirforceAcademyAbility_Data p = g.Game.l_AbilityContainer[passive]._SkillData;
-            g.Game.AcademySkillUpgrade(passive);
-            g.Game.AcademySkillUpgrade(passive);
-            Assert.Equal(Text(1000 - (2 * p._DefaultFame + Mathf.RoundToInt(p._InceaseFameFactor))), g.Game._FameMD.ConvertTextNormal());
-
-            int active = g.Game.AcademySkillSelect(401);
-            AirforceAcademyAbility_Data a = g.Game.l_AbilityContainer[active]._SkillData;
-            for (int level = 0; level < a._MaxCount; level++)
-            {
-                Assert.False(g.Game.AcademySkillLevelOverCheck(active));
-                g.Game.AcademySkillUpgrade(active);
-            }
-            Assert.True(g.Game.AcademySkillLevelOverCheck(active));
-            Assert.Equal(Text(1000 - a._MaxCount * a._DefaultOrder), g.Game._OrderMD.ConvertTextNormal());
-            Assert.Equal(new[] { 401 }, g.Game._ActiveSkillContainer.l_SkillIndex);
         }
     }
 

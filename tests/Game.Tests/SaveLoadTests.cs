@@ -115,6 +115,7 @@ public class SaveLoadTests : IDisposable
         game._GameOverTimer = 12.25f;
         game.ReturnRewardBonusStack();
 
+        load._SOGameCode_Data.l_Data.Add(new GameCode_Data { _CodeName = "SAVETEST", _RewardOrders = 30 });   // the table ships empty
         game._GameCodeContainer.CheckCoupon(load._SOGameCode_Data.l_Data[0]._CodeName);
         game.UniformBuy(1);
         game.SelectUniform(1);

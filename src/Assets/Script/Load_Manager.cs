@@ -1082,9 +1082,9 @@ public class Load_Manager : MonoBehaviour
 
             if (_SaveGameStart)
             {
+                _SaveGameStart = false;
                 ES2.Save<SaveGame_Data>(_LocalGame_Data.SaveGameData(), "BT_SGD", new ES2Settings(ES2Settings.SaveLocation.File));
                 yield return new WaitForSecondsRealtime(0.5f);
-                _SaveGameStart = false;
             }
             else if (_IsGameScene && backupTime <= Time.time - backupInterval)
             {
