@@ -153,7 +153,7 @@ public class ResourceFilter_Data
 		l_PlaneOBJ.Add(Load_Manager._Load_Manager.SelectOBJ(resourceType, _resource));
     }
 
-    //One legion's planes again (an enemy customisation changed): the model of its planes' row, or of the selected enemy custom
+    //After an enemy custom change
     public void ResourceFilter(int categoryType)
     {
         int index = Game_Manager._Game_Manager.l_LegionList[categoryType].l_Data[0]._PlaneStatus._Index;
@@ -174,7 +174,6 @@ public class ResourceFilter_Data
         l_PlaneOBJ.Add(Load_Manager._Load_Manager.SelectOBJ(SelectResourceType(categoryType), _resource));
     }
 
-    //Historical mode: a wave's planes (listNum = place in the list)
     public void HistoricalModeResourceFilter(int categoryType, int waveCount, List<int> l_Index)
     {
         for (int i = 0; i < l_Index.Count; i++)
@@ -183,7 +182,7 @@ public class ResourceFilter_Data
         }
     }
 
-    //Historical mode: one plane; the squad (1) and the enemy wave (2) wear the wave's per-plane models, the aces (0, 4) their own
+    //Squad (1) and enemy wave (2) take the wave's models
     public void HistoricalModeResourceFilter(int categoryType, int listNum, int waveCount, int index)
     {
         Plane_Data newData = Load_Manager._Load_Manager.SetHM_PlaneData(categoryType, index, waveCount);

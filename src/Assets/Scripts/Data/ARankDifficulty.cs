@@ -1,4 +1,4 @@
-//Game_Manager.BossDifficulty: 0..3 choose UI_Manager's texts _07.._10.
+//Game_Manager.BossDifficulty 0..3
 public enum ARankDifficulty
 {
     EZ,

@@ -1,4 +1,3 @@
-// An air force academy ability (LocalGame_Data.l_AbilityContainer, built from its table) and its level (0 = not learnt).
 [System.Serializable]
 public class AbilityContainer
 {
@@ -13,7 +12,7 @@ public class AbilityContainer
         _SkillData = new AirforceAcademyAbility_Data();
     }
 
-    // a copy with its own row, so that LocalGame_Data.AcademySkillStatusConvert can add the level to it without touching the table
+    // own copy of the row: the level is added to it
     public AbilityContainer(AbilityContainer data)
     {
         _SkillIndex = data._SkillIndex;

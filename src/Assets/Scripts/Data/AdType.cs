@@ -1,4 +1,4 @@
-// The rewarded ad being shown (AdsControl._LastAdType decides the reward when it ends).
+// AdsControl._LastAdType: the reward when the ad ends
 public enum AdType
 {
     None,

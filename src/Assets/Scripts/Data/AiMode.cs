@@ -1,4 +1,4 @@
-//AntiAir_Manager's AI aim toggle: the allies follow the player's target (Auto) or choose their own (Manual).
+//Auto: allies follow the player's target
 public enum AiMode
 {
     _AM_Auto,

@@ -1,4 +1,3 @@
-//How the player's bomber turrets aim: no touch, held aim point, tapped target.
 public enum AntiAirType
 {
     None,

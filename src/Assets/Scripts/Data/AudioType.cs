@@ -1,4 +1,4 @@
-//The game's own sound kinds (Audio_Pool picks the clip folder by it); global, not UnityEngine's.
+//Audio_Pool's clip folders (not UnityEngine's)
 public enum AudioType
 {
     BGM_Air,

@@ -6,7 +6,7 @@ public class BattleFrontWenigma_Data
     public int _Num;
     public string _SenderText = string.Empty;
     public List<string> l_ThemeText = new List<string>();
-    public BattleFrontWenigmaAnswer_Data[] a_AnswerResult = new BattleFrontWenigmaAnswer_Data[0]; // [0] negative answer, [1] positive answer
+    public BattleFrontWenigmaAnswer_Data[] a_AnswerResult = new BattleFrontWenigmaAnswer_Data[0]; // [0] negative, [1] positive
 
     public BattleFrontWenigma_Data()
     {

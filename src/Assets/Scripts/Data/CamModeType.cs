@@ -1,4 +1,3 @@
-//Camera_Manager modes (CamModeUI buttons 0, 1, 2).
 public enum CamModeType
 {
     Normal,

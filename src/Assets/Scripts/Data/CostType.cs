@@ -1,4 +1,3 @@
-// The money a reward effect flies to (UI_Reward, MoneyCollet).
 public enum CostType
 {
     CT_Budget,

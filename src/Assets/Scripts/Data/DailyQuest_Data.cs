@@ -5,7 +5,7 @@ public class DailyQuest_Data
     public float _MissionRate;
     public string _NameIndex = string.Empty;
     public string _DescriptionIndex = string.Empty;
-    public string _ConditionIndex = string.Empty; // counter key: QUEST_Die, QUEST_Boss, QUEST_GroundAtk, QUEST_Upgrade
+    public string _ConditionIndex = string.Empty; // counter key, e.g. QUEST_Boss
     public int _ConditionValue;
     public int _RewardValue;
 

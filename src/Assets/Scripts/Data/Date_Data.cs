@@ -2,14 +2,13 @@ using System;
 using System.Collections;
 using UnityEngine;
 
-// Reward for the time away from the game: Budget for every whole minute the normal game was not running,
-// up to LocalGame_Data.GetGameReturnTimer() minutes; an ad doubles it.
+// Budget per minute away, doubled by an ad
 [System.Serializable]
 public class Date_Data
 {
-    public DateTime _FocusTime;  // network time the normal game was last seen running
-    public int _WaitMin;         // minutes away not yet rewarded
-    public bool _IsBonus;        // the ad bonus was taken for them
+    public DateTime _FocusTime;  // network time
+    public int _WaitMin;
+    public bool _IsBonus;
 
     public Date_Data()
     {
@@ -25,7 +24,7 @@ public class Date_Data
         _IsBonus = data._IsBonus;
     }
 
-    // Every frame of the normal game: a gap since the last frame (app paused, closed, or another scene) counts as time away.
+    // a gap since the last frame counts as time away
     public void FocusTimeCheck()
     {
         if (NTP_Manager._NTP_Manager.IsInitNTP() == false)

@@ -1,12 +1,11 @@
 using System;
 
-// Daily quests: one quest per reward type (0 Budget, 1 Orders, 2 Fame; Load_Manager.DailyQuestType), dealt again each day.
 [System.Serializable]
 public class DayOnceQuest_Data
 {
-    public DateTime _LastDate;  // network time the quests were dealt
-    public int[] a_Stack;       // progress of each quest
-    public int[] a_QuestIndex;  // DailyQuest_Data._Index of each quest, 0 once its reward is taken
+    public DateTime _LastDate;  // network time
+    public int[] a_Stack;
+    public int[] a_QuestIndex;  // 0 once rewarded
 
     public DayOnceQuest_Data()
     {
@@ -28,7 +27,6 @@ public class DayOnceQuest_Data
             && NTP_Manager._NTP_Manager.GetNowTime().ToLocalTime().Date == _LastDate.ToLocalTime().Date;
     }
 
-    // Deals new quests once a new day has come.
     public void SetData()
     {
         if (NTP_Manager._NTP_Manager.IsInitNTP() == false || IsToday())
@@ -49,7 +47,7 @@ public class DayOnceQuest_Data
         return IsToday();
     }
 
-    // Time left until the quests are dealt again (next midnight).
+    // until midnight
     public string TimeControl()
     {
         DateTime now = NTP_Manager._NTP_Manager.GetNowTime().ToLocalTime();
@@ -83,7 +81,6 @@ public class DayOnceQuest_Data
         return a_QuestIndex[type] != 0 && a_Stack[type] >= GetQuestByType(type)._ConditionValue;
     }
 
-    // Quests done and waiting for their reward.
     public int QuestCompleteCheck()
     {
         int retVal = 0;
@@ -97,7 +94,6 @@ public class DayOnceQuest_Data
         return retVal;
     }
 
-    // Quests whose reward was taken today.
     public int DailyStackCheck()
     {
         int retVal = 0;
@@ -111,7 +107,7 @@ public class DayOnceQuest_Data
         return retVal;
     }
 
-    // Reward of a quest type: 0 Budget, 1 Orders, 2 Fame; 3 the quest point every quest also gives.
+    // 0 Budget, 1 Orders, 2 Fame, 3 quest point
     public int RewardCheck(int type)
     {
         if (type == 3)

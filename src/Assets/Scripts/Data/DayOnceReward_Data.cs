@@ -1,11 +1,10 @@
 using System;
 
-// Daily login reward: one row of SODailyReward_Data per day the player comes back.
 [System.Serializable]
 public class DayOnceReward_Data
 {
-    public int _Stack;          // days already taken
-    public DateTime _LastDate;  // network time of the last reward taken
+    public int _Stack;
+    public DateTime _LastDate;  // network time
 
     public DayOnceReward_Data()
     {
@@ -19,8 +18,7 @@ public class DayOnceReward_Data
         _LastDate = data._LastDate;
     }
 
-    // The stack counting today: one more than _Stack while today's reward is still to take
-    // (after the last day of the table the calendar starts again at the first).
+    // +1 while today's reward is not taken
     public int DailyStackCheck()
     {
         if (NTP_Manager._NTP_Manager.IsInitNTP() == false)

@@ -1,16 +1,14 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-// Diplomacy (battle front): intimacy with each nation, policy points and the policies they buy
-// (BattleFrontBonus_Data, each lasting _StageLimit stages), and the telegrams (wenigma) whose answers change intimacy.
 [System.Serializable]
 public class DiplomacyContainer
 {
-    const int PolicyPointInterval = 5;  // stages between two policy points
+    const int PolicyPointInterval = 5;
     const int PolicyPointAmount = 1;
-    const int WenigmaInterval = 5;      // stages between two sets of telegrams
+    const int WenigmaInterval = 5;
     const int WenigmaCount = 3;
-    const int WenigmaCostFactor = 10;   // a Positive answer costs this many enemy-fighter rewards of the stage
+    const int WenigmaCostFactor = 10;   // times the stage's enemy fighter reward
     const float IntimacyRankStep = 2.5f;
 
     public List<int> l_NationIndex;
@@ -19,14 +17,14 @@ public class DiplomacyContainer
     public bool _NewPolicyPointAlarm;
     public Money_Data _PolicyPointMD;
     public int _BonusCategory;
-    public int _EffectIndex;            // save format mark read by ES2UserType_DiplomacyContainer: -2 = effect lists with limits
-    public List<int> l_EffectIndex;     // policies in force (BattleFrontBonus_Data._EffectIndex)
-    public List<int> l_EffectLimit;     // stages left for each
-    public List<int> l_EffectEndIndex;  // policies that ran out, not yet shown
+    public int _EffectIndex;            // save format mark: -2 = lists with limits
+    public List<int> l_EffectIndex;
+    public List<int> l_EffectLimit;     // stages left
+    public List<int> l_EffectEndIndex;  // ended, not yet shown
     public int _NextWenigmaCountDown;
     public bool _NewWenigmaAlarm;
-    public bool _IsSelectWenigma;       // the telegrams held are answered (or there are none)
-    public List<int> l_WenigmaIndex;    // BattleFrontWenigma_Data._Num
+    public bool _IsSelectWenigma;
+    public List<int> l_WenigmaIndex;
     public List<Money_Data> l_WenigmaCost;
     public List<WenigmaChoiceType> l_WenigmaResult;
     bool _IsViewEventEnd;
@@ -73,7 +71,7 @@ public class DiplomacyContainer
         _IsViewEventEnd = data._IsViewEventEnd;
     }
 
-    // After a load: every nation of the table has its intimacy, and telegrams are dealt once they are unlocked (stage 16).
+    // telegrams from stage 16
     public void SetData(int resetCount, int stageNum)
     {
         List<BattleFrontNation_Data> l_Nation = Load_Manager._Load_Manager._SOBattleFrontNation_Data.l_Data;
@@ -105,7 +103,7 @@ public class DiplomacyContainer
         return l_Intimacy[NationNum(nationIndex)];
     }
 
-    // -2 hostile, -1 unfriendly, 0 neutral, 1 friendly, 2 allied
+    // -2 hostile .. 2 allied
     int IntimacyRank(float intimacy)
     {
         return Mathf.Clamp(Mathf.FloorToInt(intimacy / IntimacyRankStep), -2, 2);
@@ -139,7 +137,6 @@ public class DiplomacyContainer
         return new Color32(41, 207, 255, 255);
     }
 
-    // Nations (by intimacy) at the rank or above.
     public int IntimacyStatusCheckCount(List<float> l_Status, int rank)
     {
         int retVal = 0;
@@ -178,7 +175,6 @@ public class DiplomacyContainer
         _NewPolicyPointAlarm = false;
     }
 
-    // Each stage cleared: a policy point every PolicyPointInterval stages.
     public void PolicyPointCountControl()
     {
         _NextPolicyPointCountDown--;
@@ -191,7 +187,6 @@ public class DiplomacyContainer
         _NewPolicyPointAlarm = true;
     }
 
-    // Buys the policy of the battle front line's slot with policy points.
     public void SetPolicyResult(int bonusCategory, int slotNum)
     {
         BattleFrontBonus_Data data = Load_Manager._Load_Manager.SetBattleFrontBonusData(SelectDiplomacyCategory(bonusCategory).l_BonusIndex[slotNum]);
@@ -212,7 +207,6 @@ public class DiplomacyContainer
         return (num < 0) ? 0 : l_EffectLimit[num];
     }
 
-    // Sum of the policies in force with this effect.
     public float ResultDiplomacyBonus(int effectIndex)
     {
         float retVal = 0;
@@ -226,7 +220,7 @@ public class DiplomacyContainer
         return retVal;
     }
 
-    // After a load: policies of an older save get their stage limit; policies run out are dropped.
+    // older saves: policies get their stage limit
     public void PolicyValidityCheck()
     {
         for (int i = l_EffectLimit.Count; i < l_EffectIndex.Count; i++)
@@ -243,7 +237,6 @@ public class DiplomacyContainer
         }
     }
 
-    // Each stage start: one stage less for every policy; those run out go to the end list.
     public void PolicyValidityControl()
     {
         for (int i = l_EffectIndex.Count - 1; i >= 0; i--)
@@ -270,7 +263,6 @@ public class DiplomacyContainer
         return _IsViewEventEnd;
     }
 
-    // Takes the ended policy out of the list.
     public int GetEventEndListIndex(int num)
     {
         int retVal = l_EffectEndIndex[num];
@@ -290,7 +282,7 @@ public class DiplomacyContainer
         _NewWenigmaAlarm = false;
     }
 
-    // Each stage cleared: new telegrams every WenigmaInterval stages (unanswered ones are dropped).
+    // unanswered telegrams are dropped
     public void WenigmaCountControl()
     {
         _NextWenigmaCountDown--;
@@ -338,7 +330,6 @@ public class DiplomacyContainer
         return l_WenigmaCost[l_WenigmaIndex.IndexOf(wenigmaIndex)];
     }
 
-    // Budget the Positive answers chosen so far cost.
     public Money_Data SelectedWenigmaCost()
     {
         Money_Data retVal = new Money_Data();
@@ -365,7 +356,6 @@ public class DiplomacyContainer
         return retVal;
     }
 
-    // Sends the answers: pays the Positive ones and changes the nations' intimacy as each answer says.
     public void SelectWenigmaResult()
     {
         Load_Manager._Load_Manager._LocalGame_Data._BudgetMD.Minus(SelectedWenigmaCost());

@@ -1,7 +1,5 @@
 using UnityEngine;
 
-//One effect spot of a plane: a point under the plane's effect root that keeps its place on the body, and the effect
-//(PlaneSet_Manager's prefab) under that point. Playing moves the point to its place on the body first.
 public class EffectPoint
 {
     public Transform _BodyT;
@@ -26,7 +24,6 @@ public class EffectPoint
         _PointT.rotation = pointT.rotation;
     }
 
-    //Puts an effect prefab (null: none) on the point
     public EffectPoint SetEffect(GameObject effectG)
     {
         if (_EffectT != null)
@@ -47,7 +44,6 @@ public class EffectPoint
         return this;
     }
 
-    //Follows the body (place and direction) while playing
     public void PlayEff(bool isPlay)
     {
         if (isPlay)
@@ -59,7 +55,7 @@ public class EffectPoint
         SetPlay(isPlay);
     }
 
-    //Follows the body's place only; the direction stays as set (turrets aim with _PointT.LookAt)
+    //direction stays as set (turrets aim with LookAt)
     public void NonRotPlayEff(bool isPlay)
     {
         if (isPlay)

@@ -1,4 +1,4 @@
-//Air_Method._EnemyType: the code names no value.
+//no value is named in the code
 public enum EnemyType
 {
 }

@@ -1,5 +1,4 @@
-// A field communication item bought with Orders (LocalGame_Data.l_FieldCommunicationContainer, built from its table);
-// _IsUsed for the permanent ones (see LocalGame_Data.UseFieldCommunication).
+// _IsUsed: permanent items only
 [System.Serializable]
 public class FieldCommunicationContainer
 {

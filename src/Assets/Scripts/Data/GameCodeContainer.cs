@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-// The coupon codes the player has used (saved by ES2UserType_GameCodeContainer), and the coupon check of the Settings screen.
 [System.Serializable]
 public class GameCodeContainer
 {
@@ -16,9 +15,7 @@ public class GameCodeContainer
         l_GameCode = new List<string>(data.l_GameCode);
     }
 
-    // A code typed in UI_Setting: null for an empty one; otherwise a row whose _CodeName tells the result for UI_Setting:
-    // "NoneConnect" (no network), "Wrong" (no such code), "Used" (already used), or the code's own row, whose Orders are
-    // then given, the code kept as used and the game saved.
+    // null for an empty code; else _CodeName tells the result
     public GameCode_Data CheckCoupon(string code)
     {
         if (string.IsNullOrEmpty(code))

@@ -1,4 +1,3 @@
-//Battle state of Game_Manager / HistoricalMode_Manager: waiting between waves, dog-fight, boss event, air raid.
 public enum GameStatus
 {
     S_Wate,

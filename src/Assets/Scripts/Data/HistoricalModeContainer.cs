@@ -2,21 +2,20 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-// Historical mode: one event (a HistoricalModeLevel_Data stage) at a time, dealt again every day with its rewards
-// (two for 60 % of the waves, two more for all of them); it can be played once per event.
+// one event a day, played once
 [System.Serializable]
 public class HistoricalModeContainer
 {
     public int _Version;
-    public bool _IsStart;    // the event was played
+    public bool _IsStart;
     public bool _WinCheck;
     public bool _LoseCheck;
     public List<HistoricalModeReward_Data> l_HarfReward;
     public List<int> l_HarfRewardResult;
     public List<HistoricalModeReward_Data> l_FullReward;
     public List<int> l_FullRewardResult;
-    public DateTime _RefreshTime;   // network time (UTC) of the next event
-    public int _StageNum;           // the event, -1 before the first
+    public DateTime _RefreshTime;   // network time (UTC)
+    public int _StageNum;           // -1 before the first
 
     public HistoricalModeContainer()
     {
@@ -46,7 +45,7 @@ public class HistoricalModeContainer
         _StageNum = data._StageNum;
     }
 
-    // Deals a new event once its time has come; true when it did (the caller then reloads the event's tables).
+    // true: the caller reloads the event's tables
     public bool RefreshControl()
     {
         if (NTP_Manager._NTP_Manager.IsInitNTP() == false)
@@ -84,8 +83,7 @@ public class HistoricalModeContainer
         return true;
     }
 
-    // One row of the reward group, drawn by _RewardRate; a row that has nothing left to give
-    // (every camouflage or enemy custom already owned) is drawn out and another one taken.
+    // rows with nothing left to give are skipped
     void SetReward(string rewardType, List<HistoricalModeReward_Data> l_Reward, List<int> l_Result)
     {
         List<HistoricalModeReward_Data> l_Row = new List<HistoricalModeReward_Data>(Load_Manager._Load_Manager.SetHistoricalModeRewardData(rewardType));
@@ -119,7 +117,6 @@ public class HistoricalModeContainer
         return _IsStart == false;
     }
 
-    // Time left until the next event.
     public string LastRefreshTime()
     {
         TimeSpan left = _RefreshTime - NTP_Manager._NTP_Manager.GetNowTime();
@@ -146,14 +143,13 @@ public class HistoricalModeContainer
         return _LoseCheck;
     }
 
-    // After the ad: the event is played again from the start.
     public void Retry()
     {
         _WinCheck = false;
         _LoseCheck = false;
     }
 
-    // progress: waves done / waves of the event; 60 % gives the half rewards, all of them the full ones too.
+    // 60 % of the waves: half the rewards; all: the rest
     public void GetReward(float progress)
     {
         LocalGame_Data localGame_Data = Load_Manager._Load_Manager._LocalGame_Data;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-// One group of SOHistoricalModeSkill_Data: the rows of one type (Load_Manager finds a group by its first row)
 [System.Serializable]
 public class HistoricalModeSkillGroup_Data
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-// A plane part (LocalGame_Data.l_ItemContainer, built from the UserPlaneItem table) with its level, and its variants with theirs.
 [System.Serializable]
 public class ItemContainer
 {

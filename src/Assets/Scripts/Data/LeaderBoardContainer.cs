@@ -1,5 +1,3 @@
-// The player's records for the leaderboards (saved by ES2UserType_LeaderBoardContainer): best stage, ads watched,
-// Fame earned in all and enemy planes downed in all.
 [System.Serializable]
 public class LeaderBoardContainer
 {
@@ -24,7 +22,6 @@ public class LeaderBoardContainer
         _DownCount = data._DownCount;
     }
 
-    // a stage cleared (LocalGame_Data.NextStage)
     public void MaxStageCheck(int stage)
     {
         if (stage > _MaxStage)
@@ -33,13 +30,12 @@ public class LeaderBoardContainer
         }
     }
 
-    // Fame earned by a commander return (LocalGame_Data.CommanderReturn)
     public void GetFameCheck(int fame)
     {
         _GetFameMD.Plus(fame);
     }
 
-    // ads watched so far (Achievement_Manager.AdView passes the achievement's step count)
+    // the achievement's step count
     public void ViewAdCountCheck(int count)
     {
         if (count > _ViewAdCount)
@@ -48,7 +44,6 @@ public class LeaderBoardContainer
         }
     }
 
-    // a wave's enemy planes, all downed (Game_Manager / HistoricalMode_Manager.WaveEndCheck)
     public void DownCountCheck(int count)
     {
         _DownCount += count;

@@ -1,4 +1,4 @@
-//Index of a legion in Game_Manager.l_LegionList (the order LevelSetting builds them; Air_Method uses the same raw numbers).
+//Index in Game_Manager.l_LegionList
 public enum LegionNumber
 {
     AllyBomber,

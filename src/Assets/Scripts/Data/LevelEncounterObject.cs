@@ -1,4 +1,3 @@
-//LevelEncounterObject_Data._Index of the random encounters (0 is an empty row).
 public enum LevelEncounterObject
 {
     Zeppelin = 1,

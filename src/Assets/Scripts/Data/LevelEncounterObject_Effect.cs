@@ -1,4 +1,4 @@
-//EnemyPlaneBuff_Data._Index of the zeppelin's buffs: heal, damage, HP, speed.
+//heal, damage, HP, speed
 public enum LevelEncounterObject_Effect
 {
     Eff_1 = 1,

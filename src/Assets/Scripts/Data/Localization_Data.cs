@@ -1,4 +1,3 @@
-// One row of the localisation table (Resources/Localization.json): a key and its text in each language of the game.
 [System.Serializable]
 public class Localization_Data
 {

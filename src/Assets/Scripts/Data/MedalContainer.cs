@@ -1,4 +1,4 @@
-// A commander's medal (LocalGame_Data.l_MedalContainer, built from the CommanderMedal table) and its level 0..3 (0 = not made).
+// level 0..3, 0 = not made
 [System.Serializable]
 public class MedalContainer
 {
@@ -13,7 +13,6 @@ public class MedalContainer
         _Medal_Data = new Medal_Data();
     }
 
-    // the bonus this medal gives for the effect `index` (its own index) at its level; 0 for another index or a medal not made
     public float ResultMedalBonus(int index)
     {
         if (index != _MedalIndex || _Medal_DataLevel <= 0)

@@ -5,5 +5,5 @@ public class Medal_Data
     public string _NameIndex = string.Empty;
     public string _DescriptionIndex = string.Empty;
     public string _ResourceIndex = string.Empty;
-    public float[] a_EffectValue = new float[0]; // bonus at level 1, 2, 3
+    public float[] a_EffectValue = new float[0]; // level 1, 2, 3
 }

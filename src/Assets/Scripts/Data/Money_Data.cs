@@ -1,10 +1,7 @@
 using System.Collections.Generic;
 using System.Text;
 
-// A currency amount of any size (Budget, Orders, Fame, quest points, policy points...), saved by ES2UserType_Money_Data.
-// l_Unit holds it in units of 1000, the lowest first: 1,234,567 is { 567, 234, 1 }; an empty list is 0. An amount never goes
-// below 0. ConvertText shortens it for the screen ("1.23M"), ConvertTextNormal writes every digit ("1,234,567"); the
-// overloads with a value write that value the same way.
+// l_Unit: units of 1000, lowest first; never below 0
 [System.Serializable]
 public class Money_Data
 {
@@ -66,7 +63,6 @@ public class Money_Data
         l_Unit.RemoveRange(top + 1, l_Unit.Count - top - 1);
     }
 
-    // enough to pay the cost?
     public bool PurchaseCheck(int cost)
     {
         return PurchaseCheck(ToMoney(cost));
@@ -126,7 +122,7 @@ public class Money_Data
         return ToMoney(value).ConvertTextNormal();
     }
 
-    // the highest unit that is not 0 (-1 for an amount of 0)
+    // -1 for 0
     int TopUnit()
     {
         int top = l_Unit.Count - 1;
@@ -137,7 +133,6 @@ public class Money_Data
         return top;
     }
 
-    // K, M, B, T, then aa, ab ... zz
     static string UnitName(int unit)
     {
         if (unit < a_UnitName.Length)

@@ -1,7 +1,5 @@
 using UnityEngine;
 
-// The player's options (Option_Manager, ES2UserType_Option_Data): sound volumes, popups, power saving, auto-ready for the
-// air raid and events, push vibrations, the opening skip and the language.
 [System.Serializable]
 public class Option_Data
 {
@@ -34,7 +32,7 @@ public class Option_Data
         _IsAutoReadyEvent = true;
     }
 
-    // the game's language for a system language: Korean, English, Russian or German (the Settings screen's choices), else English
+    // Korean, English, Russian or German, else English
     public SystemLanguage SetLanguage(SystemLanguage language)
     {
         switch (language)

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-//The sounds of one plane (Air_Method._PlaneAudio, set in the plane prefab): clip names per sound, and the Audio_Pool emitters
-//that SetPlaneAudio takes for them on the plane.
 [System.Serializable]
 public class PlaneAudio
 {
@@ -46,7 +44,6 @@ public class PlaneAudio
         return Audio_Pool._Audio_Pool.UseAudio(planeT, l_Clip, AudioType.SE_Eff, 1, isLoop, true);
     }
 
-    //A sound without clip (no emitter) stays silent
     public void PlayAudio(Audio_Method audioMethod)
     {
         if (audioMethod != null)
@@ -55,7 +52,7 @@ public class PlaneAudio
         }
     }
 
-    //rate 0..1 scales the volume (the engine follows its output of power)
+    //rate 0..1 scales the volume
     public void PlayAudio(Audio_Method audioMethod, float rate)
     {
         if (audioMethod != null)

@@ -27,7 +27,7 @@ public class PlaneCustom_Data
         _DefaultPrice = data._DefaultPrice;
     }
 
-    // Orders price after the supply event discount (NTP_Manager gives it in percent, 0 = no event)
+    // supply event discount (%)
     public int OrderDiscount()
     {
         return Mathf.RoundToInt(_DefaultOrders * (100 - NTP_Manager._NTP_Manager.SupplyExteriorOrderDiscount()) * 0.01f);

@@ -2,7 +2,7 @@
 public class PlaneItemStatus_Data
 {
     public string _StatusNameIndex = string.Empty;
-    public string _ItemStatusIndex = string.Empty; // which figure it raises: HP, AD, MS, TS, FS, CR, FR, BR, FA, BB
+    public string _ItemStatusIndex = string.Empty; // HP, AD, MS, TS, FS, CR, FR, BR, FA, BB
     public float _ItemStatusValue;
     public float _IncreaseValue;
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-//The battle stats of one plane (Air_Method._PlaneStatus), filled from a plane table row (Plane_Data); health is kept here.
 [System.Serializable]
 public class PlaneStatus
 {
@@ -20,7 +19,7 @@ public class PlaneStatus
     public float _MaxMoveSpeed;
     public float _CorrectionTurnSpeed;
     public float _OptimizedSpeedOfTurn;     //speed of the shortest turn radius
-    public float _OptimizedTurnAnglePerSec; //turn speed at that speed
+    public float _OptimizedTurnAnglePerSec;
     public float _GF_Regist;
 
     public float _AI_SearchAngle;
@@ -62,7 +61,6 @@ public class PlaneStatus
         SetPlaneStatus(data);
     }
 
-    //The row's stats, full health
     public void SetPlaneStatus(Plane_Data data)
     {
         _Index = data._Index;
@@ -103,7 +101,6 @@ public class PlaneStatus
         OptimizedTurnSpeedSetting();
     }
 
-    //A copy, health included
     public void SetPlaneStatus(PlaneStatus data)
     {
         _Index = data._Index;
@@ -144,7 +141,6 @@ public class PlaneStatus
         _BombEffect = data._BombEffect;
     }
 
-    //Health ratio 0..1 (a plane without health counts as down)
     public float CheckHealth()
     {
         if (_MaxHealth <= 0)
@@ -165,13 +161,11 @@ public class PlaneStatus
         _Health = _MaxHealth;
     }
 
-    //Keeps the health the plane had before its stats changed
     public void RefreshHealth(int lastHealth)
     {
         _Health = Mathf.Clamp(lastHealth, 0, _MaxHealth);
     }
 
-    //Finds, between the minimum and maximum speed, the speed with the shortest turn radius (Air_Method's flight model)
     public void OptimizedTurnSpeedSetting()
     {
         _OptimizedSpeedOfTurn = _MinMoveSpeed;

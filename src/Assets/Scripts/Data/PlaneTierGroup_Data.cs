@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-// One group of SOPlaneTier_Data: the rows of one tier (Load_Manager finds a group by its first row)
 [System.Serializable]
 public class PlaneTierGroup_Data
 {

@@ -8,7 +8,7 @@ public class Plane_Data
     public string _DescriptionIndex = string.Empty;
     public string _PlaneResource = "None"; // "None": no plane (empty slot, index 0)
     public string _PlanIconResource = "None";
-    public List<int> l_ItemIndex = new List<int>(); // PlaneItem_Data._Index of the parts the plane carries
+    public List<int> l_ItemIndex = new List<int>();
     public int _Health;
     public int _Atk_Damage01;
     public float _Atk_BulletSpeed01;

@@ -1,12 +1,11 @@
 using UnityEngine;
 
-//Where a plane will be: it keeps its speed and turn speed along a circle (Air_Method turns around its up axis).
 [System.Serializable]
 public class PredictionFlyingStatus
 {
     public Vector3 _Point;
     public Vector3 _Vec;
-    public float _ShortestRadius;   //turn radius at the maximum turn speed, negative when turning left
+    public float _ShortestRadius;   //negative when turning left
 
     public void MathfTurnRadius(Air_Method air)
     {
@@ -20,7 +19,6 @@ public class PredictionFlyingStatus
         }
     }
 
-    //Position after time seconds
     public void MathfLoation(Air_Method air, float time)
     {
         Transform t = air._ThisT;
@@ -39,7 +37,6 @@ public class PredictionFlyingStatus
         _Point = center + Quaternion.AngleAxis(turnSpeed * time, t.up) * (t.position - center);
     }
 
-    //Heading after time seconds
     public void MathfDirection(Air_Method air, float time)
     {
         _Vec = Quaternion.AngleAxis(air._FlyingStatus._TurnSpeed * time, air._ThisT.up) * air._ThisT.forward;

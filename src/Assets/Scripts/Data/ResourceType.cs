@@ -1,4 +1,3 @@
-//Prefab folder kinds of Load_Manager.SelectOBJ.
 public enum ResourceType
 {
     AllyAttacker,

@@ -1,4 +1,3 @@
-// What a save keeps of an academy ability (ES2UserType_SaveAbilityContainer): its index and level.
 [System.Serializable]
 public class SaveAbilityContainer
 {

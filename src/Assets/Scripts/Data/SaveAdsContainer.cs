@@ -1,4 +1,3 @@
-// What a save keeps of the ad buffs (ES2UserType_SaveAdsContainer): the 4 buff indexes, their levels and the shared timer.
 [System.Serializable]
 public class SaveAdsContainer
 {

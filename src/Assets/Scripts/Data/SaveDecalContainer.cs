@@ -1,4 +1,3 @@
-// What a save keeps of a camouflage (ES2UserType_SaveDecalContainer): its index, owned or not.
 [System.Serializable]
 public class SaveDecalContainer
 {

@@ -1,4 +1,3 @@
-// What a save keeps of a field communication item (ES2UserType_SaveFieldCommunicationContainer): its index, used or not.
 [System.Serializable]
 public class SaveFieldCommunicationContainer
 {

@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 
-// The save file (BT_SGD and its copies), written and read by ES2UserType_SaveGame_Data: built by LocalGame_Data.SaveGameData
-// and read back by LocalGame_Data.LoadGameData. Table rows are not kept, only indexes, levels and flags.
-// A new SaveGame_Data has _Version 0 = "no save": Load_Manager then starts a new game (LocalGame_Data.ResetLocalGame_Data,
-// which sets version 9); a saved game carries the version of the LocalGame_Data it came from.
+// _Version 0 = no save (a new game starts)
 [System.Serializable]
 public class SaveGame_Data
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-// What a save keeps of a plane part (ES2UserType_SaveItemContainer): its index and level, and its variants' indexes and levels.
 [System.Serializable]
 public class SaveItemContainer
 {

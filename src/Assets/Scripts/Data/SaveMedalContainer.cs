@@ -1,4 +1,3 @@
-// What a save keeps of a medal (ES2UserType_SaveMedalContainer): its index and level.
 [System.Serializable]
 public class SaveMedalContainer
 {

@@ -1,4 +1,3 @@
-// What a save keeps of one bomber/fighter slot (ES2UserType_SaveSlot_Data): its tier row and its timers.
 [System.Serializable]
 public class SaveSlot_Data
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-// What a save keeps of a uniform (ES2UserType_SaveUniformContainer): its index, the medals set on it, owned or not.
 [System.Serializable]
 public class SaveUniformContainer
 {

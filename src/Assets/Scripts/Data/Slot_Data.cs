@@ -1,10 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-// One of the player's plane slots (LocalGame_Data.a_BomberSlot[3] / a_FighterSlot[5]; type 0 = bomber, 1 = fighter, as
-// Load_Manager.SetPlaneTierData / SetPlaneData count them). It holds the slot's tier row, the rows of the next tier, the
-// plane of its tier, its parts (places in LocalGame_Data.l_ItemContainer, -1 for none), the plane flying for it in the
-// scene (_Air_Method, set by Game_Manager) and its timers. An empty slot (not unlocked yet) is at tier 0 with no plane.
+// type 0 = bomber, 1 = fighter; tier 0 = empty slot
 [System.Serializable]
 public class Slot_Data
 {
@@ -37,7 +34,6 @@ public class Slot_Data
         _RepairCoolTimer = 0;
     }
 
-    // a tier 1 plane in this slot (new game, commander return, slot unlocked)
     public void NewPlane(int type)
     {
         _CurrentTier_Data = new PlaneTier_Data();
@@ -45,14 +41,12 @@ public class Slot_Data
         SetSlot(type);
     }
 
-    // an empty slot
     public void ResetSlot(int type)
     {
         _CurrentTier_Data = new PlaneTier_Data();
         SetSlot(type);
     }
 
-    // the slot as saved
     public void LoadSlot_Data(int type, SaveSlot_Data data)
     {
         _CurrentTier_Data = new PlaneTier_Data(data._CurrentTier_Data);
@@ -72,7 +66,6 @@ public class Slot_Data
         _RepairCoolTimer = 0;
     }
 
-    // the tier row of _CurrentTier_Data._Tier (the one of the same plane if the tier has several) and the rows of the tier after
     public void SetTierData(int type)
     {
         _TypeNum = type;
@@ -103,8 +96,7 @@ public class Slot_Data
         _Plane_Data = Load_Manager._Load_Manager.SetPlaneData(type, planeIndex);
     }
 
-    // the plane's parts (Plane_Data.l_ItemIndex), by the 1st digit of a part index (1 fighter, 2 bomber) and the 2nd
-    // (1 weapon; 2 material / bombbay; 3 engine / bomb)
+    // 2nd digit: 1 weapon, 2 material / bombbay, 3 engine / bomb
     public void SetPlaneItem()
     {
         _WeaponNum = -1;
@@ -141,13 +133,11 @@ public class Slot_Data
         }
     }
 
-    // Budget to reach the next tier
     public int TierCost()
     {
         return (_NextTier_Data.Count > 0) ? _NextTier_Data[0]._TierUpgradeCost : 0;
     }
 
-    // pays the tier upgrade and puts the next tier's plane in the slot (and in the scene)
     public void NextTierPlane()
     {
         if (_NextTier_Data.Count == 0)
@@ -183,8 +173,7 @@ public class Slot_Data
         _RetireTimer = timer;
     }
 
-    // The slot's plane with everything that raises it: its parts at their levels, the academy abilities that always work
-    // (condition C01), the attack ad buff, field communication 3 (attack x2) and the elite bonus of the selected squadron custom.
+    // parts, academy, ad buff, field communication, elite bonus
     public Plane_Data GetPlaneStatusOverall()
     {
         LocalGame_Data localGame_Data = Load_Manager._Load_Manager._LocalGame_Data;
@@ -230,9 +219,7 @@ public class Slot_Data
         return retVal;
     }
 
-    // Adds a bonus named by a status code (the codes of part statuses, academy abilities and, after "CUSTOM_", elite bonuses):
-    // HP health, AD attack, MS speed, TS turn, FS fire suppression time: % of the plane's own figure;
-    // CR critical, FR fire, BR break rate, FA fire angle, BB budget bonus: added as they are. Other codes are not plane figures.
+    // HP, AD, MS, TS, FS: % of the plane's own; the rest added
     void AddStatus(Plane_Data data, string code, float value)
     {
         switch (code)

@@ -1,4 +1,3 @@
-//Air_Method._TargetPriority.
 public enum TargetPriority
 {
     _TP_Bomber

@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-// Which tutorials the player has finished (Tutorial_Manager, file BT_Tutorial, ES2UserType_Tutorial_Data): one flag per
-// Tutorial_Manager.TutorialType after TT_None (a_TutorialEndType[type - 1]). A new one is at the current version 6, so the
-// reader's migration steps (older files with 14, 22, 23, 24 flags) do not run on it.
+// one flag per TutorialType after TT_None
 [System.Serializable]
 public class Tutorial_Data
 {
@@ -18,13 +16,12 @@ public class Tutorial_Data
         _IsConvertData = false;
     }
 
-    // the flags as a list (for a migration step to reshape)
     public List<bool> CopyData()
     {
         return new List<bool>(a_TutorialEndType);
     }
 
-    // the flags from a list, into an array of `count` flags (missing ones are false, extra ones dropped)
+    // missing flags false, extra ones dropped
     public void PasteData(List<bool> l_Data, int count)
     {
         a_TutorialEndType = new bool[count];

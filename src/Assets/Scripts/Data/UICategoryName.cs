@@ -1,4 +1,3 @@
-// The category page open in the bottom bar (UI_Manager.CategoryControl); UI_NoneCategory = none open.
 public enum UICategoryName
 {
     UI_NoneCategory,

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 
-// A commander's uniform (LocalGame_Data.l_UniformContainer, built from the CommanderUniform table): owned or not, and the
-// medals set on it, by medal index (l_MedalIndex, saved) and by place in LocalGame_Data.l_MedalContainer (l_MedalListNum).
 [System.Serializable]
 public class UniformContainer
 {

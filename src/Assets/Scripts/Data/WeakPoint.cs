@@ -1,7 +1,6 @@
 using UnityEngine;
 
-//The boss's weak point in the boss event (legion 3): taps and bullets wear it down; when it breaks, its encounter effect
-//(_BossEncounter_Data, e.g. "BOSS_WEAPON" = the boss holds fire for _EffectValue seconds) becomes the last one and a new weak point comes.
+//Breaking it sets off its encounter effect
 [System.Serializable]
 public class WeakPoint
 {
@@ -18,13 +17,13 @@ public class WeakPoint
         _LastBossEncounter_Data = new BossEncounter_Data();
     }
 
-    //Remaining part 0..1
+    //0..1
     public float WeakPointHP()
     {
         return _HP / _MaxHP;
     }
 
-    //damage is negative; true when this hit broke the weak point
+    //damage is negative; true when it broke
     public bool WeakPointHPControl(Air_Method air, float damage, bool isTouch)
     {
         _HP = Mathf.Clamp(_HP + damage, 0f, _MaxHP);

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-//One pooled sound emitter of Audio_Pool (an AudioSource on the same object): InitData sets its clips and place, PlayAudio plays
-//one of the clips, ReturnPool gives it back.
 public class Audio_Method : MonoBehaviour
 {
     public Transform _ThisT;
@@ -11,7 +9,7 @@ public class Audio_Method : MonoBehaviour
     public AudioType _AudioType;
     public bool _IsLoop;
 
-    //localUse: the sound moves with parentT; else it stays in the world where parentT was
+    //localUse: the sound moves with parentT
     public void InitData(Transform parentT, List<AudioClip> l_Clip, AudioType type, int volumeType, bool isLoop, bool localUse)
     {
         _ThisT = transform;
@@ -40,7 +38,7 @@ public class Audio_Method : MonoBehaviour
         PlayAudio(1f);
     }
 
-    //rate scales the volume; a looping sound that plays already only follows the rate
+    //a looping sound already playing only follows the rate
     public void PlayAudio(float rate)
     {
         _AudioSource.volume = Volume() * rate;
@@ -62,7 +60,6 @@ public class Audio_Method : MonoBehaviour
         gameObject.SetActive(false);
     }
 
-    //Music follows the BGM option, the rest the sound-effect option
     float Volume()
     {
         float volume = Audio_Pool._Audio_Pool._Volume * Audio_Pool._Audio_Pool._MixedVolume;

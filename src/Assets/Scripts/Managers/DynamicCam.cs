@@ -1,7 +1,6 @@
 using UnityEngine;
 
-//Camera_Manager's "Dynamic" mode (a component on the game camera, enabled in that mode): the camera flies beside a plane
-//and looks at it. Without a target (or when it falls) it takes one of the player's live planes.
+//Camera_Manager's "Dynamic" mode: flies beside a plane
 public class DynamicCam : MonoBehaviour
 {
     public Camera _Camera;

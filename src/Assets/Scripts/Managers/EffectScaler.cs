@@ -1,9 +1,7 @@
 using UnityEngine;
 
-//Scales the particle effects of its object once (Bomb_Pool sizes its bomb effect with it).
 public class EffectScaler : MonoBehaviour
 {
-    //isChildren: the particle systems of the children too
     public void OneShotScaleChange(float scale, bool isChildren)
     {
         ParticleSystem[] a_ParticleSystem = isChildren ? GetComponentsInChildren<ParticleSystem>() : GetComponents<ParticleSystem>();

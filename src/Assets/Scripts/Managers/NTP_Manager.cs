@@ -5,19 +5,17 @@ using System.Net.Sockets;
 using System.Threading;
 using UnityEngine;
 
-// 네트워크 시간 관리 (SNTP, RFC 4330).
-// 서버가 답하지 않으면 시간은 초기화되지 않고 (IsInitNTP false: 일일 보상/퀘스트/역사 모드는 열리지 않음) _RetryInterval 후 다시 묻는다.
+// 네트워크 시간 (SNTP).
 public class NTP_Manager : MonoBehaviour
 {
     public static NTP_Manager _NTP_Manager;
 
-    // SNTP 서버.
     public string _NTPHost = "pool.ntp.org";
     public int _NTPPort = 123;
     public int _TimeoutMS = 3000;
     public float _RetryInterval = 60f;
 
-    // 보급 외형 명령서 할인 이벤트 (할인율 %, 기간 yyyy-MM-dd, 비어 있으면 제한 없음).
+    // 보급 외형 명령서 할인 (%, 기간 yyyy-MM-dd).
     public int _ExteriorOrderDiscount = 0;
     public string _ExteriorOrderDiscountStart = string.Empty;
     public string _ExteriorOrderDiscountEnd = string.Empty;
@@ -66,7 +64,7 @@ public class NTP_Manager : MonoBehaviour
             return _IsInitNTP;
     }
 
-    // 현재 네트워크 시간 (UTC): 마지막 NTP 응답 + 그 뒤 흐른 실제 시간. 초기화 전에는 기기 시간.
+    // UTC. 초기화 전에는 기기 시간.
     public DateTime GetNowTime()
     {
         lock (_Lock)
@@ -78,7 +76,6 @@ public class NTP_Manager : MonoBehaviour
         }
     }
 
-    // 보급 외형 명령서 할인율 (%). 이벤트 기간이 아니면 0.
     public int SupplyExteriorOrderDiscount()
     {
         if (IsInitNTP() == false || _ExteriorOrderDiscount <= 0)
@@ -106,7 +103,7 @@ public class NTP_Manager : MonoBehaviour
                 udp.Client.ReceiveTimeout = timeout;
                 udp.Connect(host, port);
 
-                // LI 0, VN 4, Mode 3 (client); 보낸 시각을 transmit timestamp 로.
+                // LI 0, VN 4, Mode 3 (client).
                 byte[] request = new byte[48];
                 request[0] = 0x23;
                 System.Diagnostics.Stopwatch roundTrip = System.Diagnostics.Stopwatch.StartNew();
@@ -117,14 +114,14 @@ public class NTP_Manager : MonoBehaviour
                 byte[] reply = udp.Receive(ref remote);
                 roundTrip.Stop();
 
-                // 서버 응답 확인: Mode 4 (server), stratum 1~15.
+                // Mode 4 (server), stratum 1~15.
                 if ((reply[0] & 0x07) != 4 || reply[1] == 0 || reply[1] > 15)
                     return;
 
                 DateTime receive = ReadTimestamp(reply, 32);
                 DateTime transmit = ReadTimestamp(reply, 40);
 
-                // 응답을 받은 순간의 서버 시간 = transmit + 왕복 지연 / 2.
+                // transmit + 왕복 지연 / 2.
                 TimeSpan delay = roundTrip.Elapsed - (transmit - receive);
                 DateTime now = transmit + TimeSpan.FromTicks(Math.Max(0L, delay.Ticks) / 2);
 
@@ -138,7 +135,7 @@ public class NTP_Manager : MonoBehaviour
         }
         catch (Exception)
         {
-            // 응답 없음 (이름 풀이 실패, 시간 초과): 초기화하지 않고 _RetryInterval 후 다시 묻는다.
+            // 응답 없음: _RetryInterval 후 다시 묻는다.
         }
         finally
         {

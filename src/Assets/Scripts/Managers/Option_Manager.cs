@@ -1,14 +1,11 @@
 using UnityEngine;
 
-// The player's options (Option_Data): a singleton of the boot scene that lives on through every scene. It loads the
-// options file at start (a new one when there is none) and saves it after each change made in the Settings screen.
 public class Option_Manager : MonoBehaviour
 {
     public static Option_Manager _Option_Manager;
 
     public Option_Data _Option_Data;
 
-    // pages opened by the Settings screen and the review prompt (set in the scene)
     public string _QnAURL = string.Empty;
     public string _FaceBookURL = string.Empty;
     public string _MarketURL = string.Empty;
@@ -103,7 +100,6 @@ public class Option_Manager : MonoBehaviour
         SaveOptionData();
     }
 
-    // the labels on screen (Localization_Method) show their keys again in the new language
     public void Language(SystemLanguage language)
     {
         _Option_Data._Language = _Option_Data.SetLanguage(language);

@@ -1,7 +1,6 @@
 using UnityEngine;
 
-//The parachute of a downed plane (Air_Method instantiates one per plane): it opens where the plane fell, sinks, and closes
-//after its life time — Air_Method waits for it to close before the kill counts for the wave.
+//Air_Method waits for it to close before the kill counts
 public class Parachute_Method : MonoBehaviour
 {
     public float _FallSpeed = 10f;

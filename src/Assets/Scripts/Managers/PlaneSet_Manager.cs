@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-//The plane set of a battle scene: the plane root prefab (an Air_Method) that Game_Manager / HistoricalMode_Manager instantiate,
-//and the effect prefabs that Air_Method puts on its effect points, found by name.
 public class PlaneSet_Manager : MonoBehaviour
 {
     public static PlaneSet_Manager _PlaneSet_Manager;
@@ -29,7 +27,7 @@ public class PlaneSet_Manager : MonoBehaviour
         return effectPoint.SetEffect(FindEffect(l_PlaneEffect, effectName));
     }
 
-    //type: "Bullet" or "Trail" (the customisation kind), index: the custom's resource name
+    //type: "Bullet" or "Trail"
     public EffectPoint SelectCustomPlaneEffect(string type, string index, EffectPoint effectPoint)
     {
         List<GameObject> l_Effect = type.Equals("Bullet") ? l_BulletCustomEffect : l_TrailCustomEffect;
@@ -37,7 +35,7 @@ public class PlaneSet_Manager : MonoBehaviour
         return effectPoint.SetEffect(FindEffect(l_Effect, index));
     }
 
-    //type: "Bomber", "Fighter", "Xaviet" (enemy custom) or "HistoricalMode"
+    //type: "Bomber", "Fighter", "Xaviet" or "HistoricalMode"
     public EffectPoint SelectPlaneDestroyEffect(string type, string effectName, EffectPoint effectPoint)
     {
         List<GameObject> l_Effect = l_HistoricalModeDestroyEffect;

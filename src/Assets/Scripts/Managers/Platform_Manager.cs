@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using Firebase.Analytics;
 
-// 플랫폼 관리: 스토어 설정, 구글 플레이 게임즈 (로그인, 업적, 리더보드, 클라우드 저장), 인앱 결제, 파이어베이스 로그.
 public class Platform_Manager : MonoBehaviour
 {
     public static Platform_Manager _Platform_Manager;
@@ -18,11 +17,11 @@ public class Platform_Manager : MonoBehaviour
 
     public StoreOption _StoreOption = StoreOption.GooglePlayStore;
 
-    // 명령서 상품 (UI_Supply OrderCell01~06 순서): 상품 ID 와 지급 명령서 수.
+    // UI_Supply OrderCell01~06 순서.
     public string[] a_OrderProductID = new string[] { "order_01", "order_02", "order_03", "order_04", "order_05", "order_06" };
     public int[] a_OrderProductCount = new int[] { 100, 300, 550, 1200, 2500, 6500 };
 
-    // 클라우드 저장 파일 (C_ 로 받아 Load_Manager / Tutorial_Manager 가 읽는다).
+    // C_ 로 받는다.
     private readonly string[] a_CloudSaveFile = new string[] { "BT_SGD", "BT_Tutorial" };
 
     private GP_Snapshot _CloudSave;
@@ -51,7 +50,6 @@ public class Platform_Manager : MonoBehaviour
 
     void Update()
     {
-        // 로그인 후 업적 목록을 업적 관리에 넘긴다.
         if (_IsInitAchievement == false && GooglePlayConnection.State == GPConnectionState.STATE_CONNECTED && Achievement_Manager._Achievement_Manager != null)
         {
             _IsInitAchievement = true;
@@ -66,7 +64,6 @@ public class Platform_Manager : MonoBehaviour
         }
     }
 
-    // 스토어 빌드인지 (Debug 가 아니면 플랫폼 기능 사용).
     public bool IsStoreOptionCheck()
     {
         return _StoreOption != StoreOption.Debug;
@@ -82,7 +79,6 @@ public class Platform_Manager : MonoBehaviour
         GooglePlayConnection.Instance.Connect();
     }
 
-    //============================================================================================
     // 업적, 리더보드
 
     public void Platform_RevealAchievement(string id)
@@ -90,7 +86,6 @@ public class Platform_Manager : MonoBehaviour
         GooglePlayManager.Instance.RevealAchievementById(id);
     }
 
-    // 단계 업적: currentSteps 에서 nextSteps 로 (totalSteps 중).
     public void Platform_IncrementAchievement(string id, int currentSteps, int nextSteps, int totalSteps)
     {
         GooglePlayManager.Instance.SetStepsAchievementById(id, Mathf.Min(nextSteps, totalSteps));
@@ -111,10 +106,8 @@ public class Platform_Manager : MonoBehaviour
         GooglePlayManager.Instance.ShowLeaderBoardsUI();
     }
 
-    //============================================================================================
     // 클라우드 저장
 
-    // 클라우드 저장 정보 가져오기.
     public void Platform_Fetch()
     {
         _CloudSave = GooglePlaySavedGamesManager.Instance.LoadSnapshotByName(a_CloudSaveFile[0]);
@@ -143,7 +136,6 @@ public class Platform_Manager : MonoBehaviour
         _IsSaveDownloadEnd = false;
     }
 
-    // 현재 저장 파일 올리기.
     public void Platform_Save()
     {
         for (int i = 0; i < a_CloudSaveFile.Length; i++)
@@ -156,7 +148,7 @@ public class Platform_Manager : MonoBehaviour
         _IsSaveUploadEnd = true;
     }
 
-    // 클라우드 저장 받기: C_ 파일로 쓰고 게임 데이터를 다시 불러온다.
+    // C_ 파일로 받고 다시 불러온다.
     public void Platform_Load()
     {
         if (GooglePlaySavedGamesManager.Instance.LoadSnapshotByName(a_CloudSaveFile[0]) != null)
@@ -184,7 +176,6 @@ public class Platform_Manager : MonoBehaviour
         return _IsSaveDownloadEnd;
     }
 
-    //============================================================================================
     // 인앱 결제
 
     public void Platform_InAppPurchase(int orderType)
@@ -202,7 +193,6 @@ public class Platform_Manager : MonoBehaviour
         Load_Manager._Load_Manager.SaveGameData();
     }
 
-    //============================================================================================
     // 파이어베이스
 
     public void GPGS_FireBaseSendLog(string log)

@@ -1,7 +1,6 @@
 using UnityEngine;
 
-//Camera_Manager's "Tail" mode (a component on the game camera, enabled in that mode): the camera sits behind a plane's tail
-//and looks where it flies. Without a target (or when it falls) it takes one of the player's live planes.
+//Camera_Manager's "Tail" mode: behind a plane's tail
 public class TailCam : MonoBehaviour
 {
     public Camera _Camera;

@@ -2,11 +2,7 @@ using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
 
-// Sits on an NGUI label and shows the text of _Key in the game's language (Option_Data._Language), read from the
-// localisation table Resources/Localization.json. A key the table lacks shows as it is (texts built by the caller pass
-// through). Placeholders: SetKey(key, value) puts value in place of "<#T>"; SetKey(key, List<ReplaceText>) replaces each
-// ReplaceText._Key with its _Value. A value is itself looked up (a plane's name key shows as the name, a number as it is).
-// When the language changes, the label shows the same key again in the new language.
+// A key the table lacks shows as it is.
 public class Localization_Method : MonoBehaviour
 {
     public string _Key;
@@ -15,7 +11,7 @@ public class Localization_Method : MonoBehaviour
 
     private List<ReplaceText> l_ReplaceText = new List<ReplaceText>();
     private StringBuilder _Localize = new StringBuilder();
-    private string _NameKey; // a name shown before the text (medal status line)
+    private string _NameKey;
     private bool _IsSet;
     private SystemLanguage _Language;
 
@@ -28,7 +24,6 @@ public class Localization_Method : MonoBehaviour
 
     private void Start()
     {
-        // the key given in the prefab
         if (!_IsSet && !string.IsNullOrEmpty(_Key))
         {
             Refresh();
@@ -48,7 +43,6 @@ public class Localization_Method : MonoBehaviour
         return Option_Manager._Option_Manager._Option_Data._Language;
     }
 
-    // the text of a key in the current language; the key itself when the table lacks it
     public static string GetText(string key)
     {
         if (_Table == null)
@@ -99,13 +93,11 @@ public class Localization_Method : MonoBehaviour
         Refresh();
     }
 
-    // weather debuff: its description with the effect value of the given level
     public void SetKey(Buff_Data data, int level)
     {
         SetKey(data._EffectDescriptionIndex, data.a_EffectValue[level].ToString());
     }
 
-    // elite bonus of a custom: its text with the rolled value (NXR) and the range (NR..XR), as CustomContainer.GetCustomEliteBonusDescription
     public void SetKey(PlaneCustomStatus_Data data, int status)
     {
         ResetLocalizeListNum();
@@ -116,14 +108,13 @@ public class Localization_Method : MonoBehaviour
         Refresh();
     }
 
-    // academy skill: its description with the value of its level (as LocalGame_Data.AcademySkillStatusConvert adds it up)
     public void SetKey(AbilityContainer data)
     {
         float value = data._SkillData._StatusValue[0] + data._SkillData._InceaseValue * (Mathf.Max(data._SkillLevel, 1) - 1);
         SetKey(data._SkillData._DescriptionIndex, value.ToString());
     }
 
-    // medal: its effect with the bonus of its level; in a status list (isDescription false) after the medal's name
+    // isDescription false: after the medal's name
     public void SetKey(MedalContainer data, bool isDescription)
     {
         ResetLocalizeListNum();
@@ -133,7 +124,6 @@ public class Localization_Method : MonoBehaviour
         Refresh();
     }
 
-    // historical mode reward: the kind of reward (_RewardStatusIndex) with what was drawn for it
     public void SetKey(HistoricalModeReward_Data data, int result)
     {
         string value;
@@ -155,13 +145,11 @@ public class Localization_Method : MonoBehaviour
         SetKey(data._RewardStatusIndex, value);
     }
 
-    // historical mode log line: the text of one of the situation's skills
     public void SetKey(HistoricalModeSituation_Data data, int num)
     {
         SetKey(data.l_SituationSkillTextIndex[num]);
     }
 
-    // historical mode skill: its description with its value
     public void SetKey(HistoricalModeSkill_Data data)
     {
         SetKey(data._DescriptionIndex, data._StatusValue01.ToString());
@@ -174,14 +162,12 @@ public class Localization_Method : MonoBehaviour
         _TextL.color = color;
     }
 
-    // forget the values of the last text
     public void ResetLocalizeListNum()
     {
         l_ReplaceText.Clear();
         _NameKey = null;
     }
 
-    // the text of _Key in the current language
     public void GetLocalize()
     {
         _Language = CurrentLanguage();
@@ -193,7 +179,6 @@ public class Localization_Method : MonoBehaviour
         _Localize.Append(GetText(_Key));
     }
 
-    // put the values in place of their placeholders
     public void LocalizeNum()
     {
         foreach (ReplaceText rt in l_ReplaceText)

@@ -1,7 +1,5 @@
 using UnityEngine;
 
-// A coin of the reward effect (UI_Reward): from where the reward was earned it flies to the money it adds to
-// ("OrderTarget" / "BudgetTarget" beside UI_Reward), then hides and goes back to UI_Reward's pool.
 public class MoneyCollet : MonoBehaviour
 {
     public float _FlyTime = 0.5f;

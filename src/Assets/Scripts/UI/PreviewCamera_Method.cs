@@ -1,7 +1,5 @@
 using UnityEngine;
 
-// The preview of a weapon or trail custom in the Supply shop ("PreviewCamRoot"): under its "Weapon" and "Trail" children
-// the effects are named after their resource; the one asked for is shown and every other effect hidden.
 public class PreviewCamera_Method : MonoBehaviour
 {
     public void SetWeaponEff(string resourceIndex)

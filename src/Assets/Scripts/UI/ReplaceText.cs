@@ -1,4 +1,3 @@
-// One placeholder of a localised text and the value put in its place (Localization_Method.SetKey(string, List<ReplaceText>)).
 [System.Serializable]
 public class ReplaceText
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 
-// Keeps a UI object over a world object: the target's position goes through the game camera to the viewport
-// and back out through the UI camera (as NGUI's UIFollowTarget). The cameras are those that draw each object's layer.
+// as NGUI's UIFollowTarget
 public class UI_FollowTarget : MonoBehaviour
 {
     public Transform target;

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-// One page of a tutorial (Tutorial_Manager shows the pages of a tutorial one after another).
 public class UI_TutorialDiscription : MonoBehaviour
 {
     public void Open()
