@@ -1,7 +1,4 @@
-// Stand-in for the AdColony 3.x Unity SDK (namespace AdColony): Ads.Configure / RequestInterstitialAd / ShowAd and their
-// events, AppOptions, AdOptions, InterstitialAd, Zone. There is no ad network here: configuration never completes and a
-// request fails, unless a test's own call (MakeReady) fills a zone and says how its ad ends; then the game's registered
-// events are called as the network would call them (request filled; on show opened then closed, or expiring if it fails).
+// Stands in for the AdColony SDK; no ad unless a test makes one ready.
 using System;
 using System.Collections.Generic;
 
@@ -45,7 +42,7 @@ namespace AdColony
 		static readonly Dictionary<string, AdEnd> fills = new Dictionary<string, AdEnd>();
 		static int lastAdId;
 
-		// Test-only: the next request for this zone is filled with an ad that ends with `end`.
+		// Test-only.
 		public static void MakeReady(string zoneId, AdEnd end)
 		{
 			fills[zoneId] = end;

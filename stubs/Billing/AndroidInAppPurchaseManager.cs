@@ -1,6 +1,4 @@
-// Stand-in for the store's in-app billing (Stan's Assets Android Native AndroidInAppPurchaseManager over Google Play Billing).
-// No store here: every purchase answers unpaid (fails), unless a test's own call (SetPurchasePaid) pays the next purchase
-// of that product. The result comes back to the callback given with the purchase, as the plugin reports it.
+// Stands in for the in-app billing plugin; unpaid unless a test pays.
 using System;
 using System.Collections.Generic;
 
@@ -14,12 +12,11 @@ public class AndroidInAppPurchaseManager
 {
 	public static readonly AndroidInAppPurchaseManager Client = new AndroidInAppPurchaseManager();
 
-	// Products the game asked to buy, in order.
 	public readonly List<string> l_PurchaseRequest = new List<string>();
 
 	readonly List<string> paid = new List<string>();
 
-	// Test-only: the next purchase of this product is paid.
+	// Test-only.
 	public void SetPurchasePaid(string sku)
 	{
 		paid.Add(sku);

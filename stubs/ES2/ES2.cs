@@ -1,6 +1,4 @@
-// Stand-in for Easy Save 2 (Moodkie): the static ES2 class the game calls (Save, Load, Exists, Delete, Rename, SaveRaw, LoadRaw).
-// Whole-file saves under Application.persistentDataPath (a path is a file name relative to it), in this stand-in's own binary
-// form (see ES2Writer / ES2Reader); the ES2Type of each value is found by ES2TypeManager.
+// Stands in for Easy Save 2's ES2 class.
 using System.IO;
 using UnityEngine;
 

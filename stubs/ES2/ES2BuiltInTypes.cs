@@ -1,4 +1,4 @@
-// Stand-in for Easy Save 2's built-in types (ES2_int, ES2_float, ... ES2_Enum): each writes and reads one value of its type.
+// Stands in for Easy Save 2's built-in types.
 using System;
 
 public sealed class ES2_int : ES2Type
@@ -36,7 +36,6 @@ public sealed class ES2_DateTime : ES2Type
 	public override object Read(ES2Reader reader) { return DateTime.FromBinary(reader.reader.ReadInt64()); }
 }
 
-// Any enum: its value as a long (ES2TypeManager makes one per enum type).
 public sealed class ES2_Enum : ES2Type
 {
 	public ES2_Enum(Type enumType) : base(enumType) { }

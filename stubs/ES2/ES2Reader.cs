@@ -1,4 +1,4 @@
-// Stand-in for Easy Save 2's ES2Reader: reads back what ES2Writer wrote, through each value's ES2Type, from a BinaryReader (`reader`).
+// Stands in for Easy Save 2's ES2Reader.
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,6 +1,4 @@
-// Stand-in for Easy Save 2's type registry (ES2TypeManager, filled in ES2 by the generated ES2Init): here it finds every
-// non-abstract ES2Type subclass with a parameterless constructor in the loaded assemblies that can see ES2Type, and keys the
-// instance by the type it serves. Enums are served by ES2_Enum. Assemblies loaded later are scanned when a type is not found.
+// Stands in for Easy Save 2's type registry.
 using System;
 using System.Collections.Generic;
 using System.Reflection;

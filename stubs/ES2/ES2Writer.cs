@@ -1,6 +1,5 @@
-// Stand-in for Easy Save 2's ES2Writer: writes values through their ES2Type onto a BinaryWriter (`writer`).
-// This stand-in's own form: a reference-type value (string, list, array, class) is preceded by a bool "present" (null
-// round-trips as null); a list or array is its count then its items; the rest is what each ES2Type writes.
+// Stands in for Easy Save 2's ES2Writer (this stand-in's own format).
+// A reference value is preceded by a "present" bool.
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,4 +1,4 @@
-// Stand-in for Firebase Analytics (Firebase.Analytics.FirebaseAnalytics.LogEvent). Nothing is sent: the events are kept.
+// Stands in for Firebase Analytics: the events are kept.
 using System.Collections.Generic;
 
 namespace Firebase.Analytics

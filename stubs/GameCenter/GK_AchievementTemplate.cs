@@ -1,5 +1,4 @@
-// Stand-in for Stan's Assets IOS Native GK_AchievementTemplate: one Game Center achievement as the plugin reports it
-// (progress in percent). Only AchievementData reads it.
+// Stands in for IOS Native's GK_AchievementTemplate.
 [System.Serializable]
 public class GK_AchievementTemplate
 {

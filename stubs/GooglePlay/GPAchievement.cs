@@ -1,5 +1,4 @@
-// Stand-in for Stan's Assets Android Native GPAchievement, GPAchievementState, GPAchievementType: one Google Play Games
-// achievement of the signed-in player as the service reports it.
+// Stands in for Android Native's GPAchievement types.
 public enum GPAchievementType { Standard, Incremental }
 
 public enum GPAchievementState { Unlocked, Revealed, Hidden }

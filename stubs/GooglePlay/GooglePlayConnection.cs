@@ -1,5 +1,4 @@
-// Stand-in for Stan's Assets Android Native GooglePlayConnection (Google Play Games sign-in). No Google account here: the
-// game's Connect() is recorded and stays unconnected; only a test's own call (SignIn) connects.
+// Stands in for Android Native's GooglePlayConnection; a test signs in.
 public enum GPConnectionState { STATE_UNCONNECTED, STATE_CONNECTED }
 
 public class GooglePlayConnection
@@ -20,7 +19,7 @@ public class GooglePlayConnection
 		_ConnectRequestCount++;
 	}
 
-	// Test-only: a player signs in.
+	// Test-only.
 	public static void SignIn()
 	{
 		State = GPConnectionState.STATE_CONNECTED;

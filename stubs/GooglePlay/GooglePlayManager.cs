@@ -1,6 +1,4 @@
-// Stand-in for Stan's Assets Android Native GooglePlayManager (Google Play Games achievements and leaderboards). It keeps the
-// signed-in player's achievements (a test that signs in gives them, as the service would list them) and changes them as the
-// game reports; leaderboard and achievement screens opened are counted. Nothing happens while not signed in.
+// Stands in for Android Native's GooglePlayManager.
 using System.Collections.Generic;
 
 public class GooglePlayManager
@@ -28,7 +26,6 @@ public class GooglePlayManager
 		achievement.State = GPAchievementState.Unlocked;
 	}
 
-	// Google Play Games setSteps: the achievement has at least `steps` steps.
 	public void SetStepsAchievementById(string id, int steps)
 	{
 		GPAchievement achievement = Signed(id);

@@ -1,5 +1,4 @@
-// Stand-in for Stan's Assets Android Native GooglePlaySavedGamesManager (Google Play Games saved games, the cloud save).
-// Snapshots are kept here, in memory, for the signed-in player; nothing is kept or found while not signed in.
+// Stands in for Android Native's GooglePlaySavedGamesManager.
 using System;
 using System.Collections.Generic;
 

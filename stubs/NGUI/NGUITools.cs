@@ -1,9 +1,8 @@
-// Stand-in for NGUI's NGUITools: the helpers the game calls (AddChild, SetActive, FindCameraForLayer), as NGUI does them.
+// Stands in for NGUI's NGUITools.
 using UnityEngine;
 
 public static class NGUITools
 {
-    // A copy of the prefab (or of any object) placed under the parent at zero position, no rotation, unit scale, on the parent's layer.
     public static GameObject AddChild(GameObject parent, GameObject prefab)
     {
         GameObject go = Object.Instantiate(prefab);
@@ -17,7 +16,7 @@ public static class NGUITools
         return go;
     }
 
-    // Activating also activates the children when all of them are inactive (NGUI's compatibility mode, the default).
+    // Also activates the children when all are inactive, as NGUI does.
     public static void SetActive(GameObject go, bool state, bool compatibilityMode = true)
     {
         if (go == null) return;
@@ -35,7 +34,6 @@ public static class NGUITools
             Activate(t.GetChild(i), true);
     }
 
-    // The camera that draws the given layer: the main camera if it does, else the first enabled camera that does.
     public static Camera FindCameraForLayer(int layer)
     {
         int layerMask = 1 << layer;

@@ -1,4 +1,4 @@
-// Stand-in for NGUI's RealTime: time that ignores Time.timeScale (Unity's unscaled time).
+// Stands in for NGUI's RealTime.
 using UnityEngine;
 
 public class RealTime : MonoBehaviour

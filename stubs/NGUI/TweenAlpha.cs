@@ -1,4 +1,4 @@
-// Stand-in for NGUI's TweenAlpha: tweens the alpha of the UIWidget/UIPanel on its object (or the first one below it).
+// Stands in for NGUI's TweenAlpha.
 using UnityEngine;
 
 public class TweenAlpha : UITweener

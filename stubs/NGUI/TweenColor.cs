@@ -1,4 +1,4 @@
-// Stand-in for NGUI's TweenColor: tweens the colour of the UIWidget on its object (or the first one below it).
+// Stands in for NGUI's TweenColor.
 using UnityEngine;
 
 public class TweenColor : UITweener

@@ -1,4 +1,4 @@
-// Stand-in for NGUI's TweenPosition: tweens its object's local position.
+// Stands in for NGUI's TweenPosition.
 using UnityEngine;
 
 public class TweenPosition : UITweener

@@ -1,4 +1,4 @@
-// Stand-in for NGUI's TweenRotation: tweens its object's local rotation between two sets of Euler angles.
+// Stands in for NGUI's TweenRotation.
 using UnityEngine;
 
 public class TweenRotation : UITweener

@@ -1,4 +1,4 @@
-// Stand-in for NGUI's TweenScale: tweens its object's local scale.
+// Stands in for NGUI's TweenScale.
 using UnityEngine;
 
 public class TweenScale : UITweener

@@ -1,4 +1,4 @@
-// Stand-in for NGUI's UIAtlas (a ScriptableObject, as in NGUI 2018+): the list of its sprites; no texture here.
+// Stands in for NGUI's UIAtlas (no texture).
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -1,7 +1,4 @@
-// Stand-in for NGUI's UIButton (with its UIButtonColor part): colours and sprites for the normal, hover, pressed and disabled
-// states. The hover, pressed and disabled ones are kept only: NGUI shows them on the OnHover/OnPress messages its UICamera
-// sends or when the button's collider is off, and neither happens here. The normal colour and sprite are applied to the
-// widget/sprite on the same object when set and when the button is disabled (at once; NGUI fades the colour over 0.2 s).
+// Stands in for NGUI's UIButton; only the normal state is shown.
 using UnityEngine;
 
 public class UIButton : MonoBehaviour
@@ -20,7 +17,6 @@ public class UIButton : MonoBehaviour
 
     void Awake() { Init(); }
 
-    // The widget's own colour and sprite (at Awake) are the normal ones until set otherwise.
     void Init()
     {
         if (mInitDone) return;

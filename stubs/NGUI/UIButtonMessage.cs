@@ -1,6 +1,4 @@
-// Stand-in for NGUI's UIButtonMessage: on the chosen trigger (the OnPress message NGUI's UICamera sends to the touched
-// object, pressed or released) it sends its function by name to its target (or its own object) with SendMessage.
-// No UICamera here: the message comes only from a caller's own SendMessage("OnPress", bool).
+// Stands in for NGUI's UIButtonMessage, on a caller's OnPress message.
 using UnityEngine;
 
 public class UIButtonMessage : MonoBehaviour

@@ -1,4 +1,4 @@
-// Stand-in for NGUI's UICenterOnClick: centres its scroll view on the item clicked; no scroll content layout here, so it only marks the item.
+// Stands in for NGUI's UICenterOnClick (a marker here).
 using UnityEngine;
 
 public class UICenterOnClick : MonoBehaviour

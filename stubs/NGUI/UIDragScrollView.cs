@@ -1,4 +1,4 @@
-// Stand-in for NGUI's UIDragScrollView: lets a drag on its object scroll the scroll view; no dragging here, so it only marks the item.
+// Stands in for NGUI's UIDragScrollView (a marker here).
 using UnityEngine;
 
 public class UIDragScrollView : MonoBehaviour

@@ -1,4 +1,4 @@
-// Stand-in for NGUI's UIInput: keeps the typed text.
+// Stands in for NGUI's UIInput.
 using UnityEngine;
 
 public class UIInput : MonoBehaviour

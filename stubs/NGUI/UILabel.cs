@@ -1,4 +1,4 @@
-// Stand-in for NGUI's UILabel: a widget that keeps its text (draws nothing).
+// Stands in for NGUI's UILabel.
 using UnityEngine;
 
 public class UILabel : UIWidget

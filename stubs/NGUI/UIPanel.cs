@@ -1,4 +1,4 @@
-// Stand-in for NGUI's UIPanel: keeps its alpha (0..1) and its clip region (whose height is the panel's view height).
+// Stands in for NGUI's UIPanel.
 using UnityEngine;
 
 public class UIPanel : UIRect

@@ -1,4 +1,4 @@
-// Stand-in for NGUI's UIProgressBar: keeps its value (0..1); its alpha is that of its foreground/background widgets.
+// Stands in for NGUI's UIProgressBar.
 using UnityEngine;
 
 public class UIProgressBar : MonoBehaviour

@@ -1,4 +1,4 @@
-// Stand-in for NGUI's UIRect: the base of widgets and panels (alpha, anchor points).
+// Stands in for NGUI's UIRect.
 using UnityEngine;
 
 public abstract class UIRect : MonoBehaviour

@@ -1,4 +1,4 @@
-// Stand-in for NGUI's UIScrollBar: a slider that shows and sets a scroll view's position; keeps its value.
+// Stands in for NGUI's UIScrollBar.
 public class UIScrollBar : UISlider
 {
 }

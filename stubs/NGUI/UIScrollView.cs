@@ -1,5 +1,4 @@
-// Stand-in for NGUI's UIScrollView: movement direction and scroll bars; the drag amount (0..1 along each axis) is shown on the
-// scroll bars. No content bounds or dragging here.
+// Stands in for NGUI's UIScrollView (no content bounds or dragging).
 using UnityEngine;
 
 public class UIScrollView : MonoBehaviour
@@ -17,7 +16,7 @@ public class UIScrollView : MonoBehaviour
         if (verticalScrollBar != null) verticalScrollBar.value = y;
     }
 
-    // Back to the start of the content (NGUI's default content pivot is the top left).
+    // NGUI's default content pivot is the top left.
     public void ResetPosition()
     {
         if (!isActiveAndEnabled) return;

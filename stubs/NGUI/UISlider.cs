@@ -1,4 +1,4 @@
-// Stand-in for NGUI's UISlider: a progress bar the player drags (no input here); keeps its value.
+// Stands in for NGUI's UISlider.
 public class UISlider : UIProgressBar
 {
 }

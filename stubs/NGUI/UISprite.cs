@@ -1,4 +1,4 @@
-// Stand-in for NGUI's UISprite: keeps atlas, sprite name and fill amount; MakePixelPerfect takes the sprite's size from the atlas.
+// Stands in for NGUI's UISprite.
 using UnityEngine;
 
 public class UISprite : UIWidget
@@ -16,7 +16,6 @@ public class UISprite : UIWidget
         base.MakePixelPerfect();
         UISpriteData sp = mAtlas != null ? mAtlas.GetSprite(mSpriteName) : null;
         if (sp == null) return;
-        // NGUI keeps pixel-perfect sizes even.
         width = sp.width + (sp.width & 1);
         height = sp.height + (sp.height & 1);
     }

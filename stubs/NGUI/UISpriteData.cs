@@ -1,4 +1,4 @@
-// Stand-in for NGUI's UISpriteData: one sprite of an atlas (name and pixel size).
+// Stands in for NGUI's UISpriteData.
 [System.Serializable]
 public class UISpriteData
 {

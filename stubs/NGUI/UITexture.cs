@@ -1,4 +1,4 @@
-// Stand-in for NGUI's UITexture: a widget that keeps the texture it shows.
+// Stands in for NGUI's UITexture.
 using UnityEngine;
 
 public class UITexture : UIWidget

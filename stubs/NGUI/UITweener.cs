@@ -1,6 +1,4 @@
-// Stand-in for NGUI's UITweener: the base of the tweens. Played, it runs over the frames (in real time: NGUI's default
-// ignoreTimeScale) from its start value to its end value after its delay, then applies the end value and disables itself
-// (NGUI's "Once" style, linear).
+// Stands in for NGUI's UITweener (linear, "Once", real time).
 using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
@@ -14,7 +12,7 @@ public abstract class UITweener : MonoBehaviour
     float mAmountPerDelta = 1000f;
     float mFactor = 0f;
 
-    // Factor change per second, negative when playing in reverse.
+    // negative in reverse
     float amountPerDelta
     {
         get
@@ -66,7 +64,6 @@ public abstract class UITweener : MonoBehaviour
     public void PlayForward() { Play(true); }
     public void PlayReverse() { Play(false); }
 
-    // Back to the start of the current direction (the end value when playing in reverse), applied at once.
     public void ResetToBeginning()
     {
         mStarted = false;

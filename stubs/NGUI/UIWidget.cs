@@ -1,4 +1,4 @@
-// Stand-in for NGUI's UIWidget: keeps colour, alpha, size and pivot; changing the pivot keeps the widget where it is drawn.
+// Stands in for NGUI's UIWidget.
 using UnityEngine;
 
 public class UIWidget : UIRect
@@ -28,7 +28,7 @@ public class UIWidget : UIRect
             Vector2 before = PivotOffset(mPivot);
             Vector2 after = PivotOffset(value);
             mPivot = value;
-            // NGUI moves the transform so that the widget's corners stay in place.
+            // NGUI keeps the corners in place.
             Transform t = transform;
             Vector3 shift = new Vector3((after.x - before.x) * mWidth, (after.y - before.y) * mHeight, 0f);
             t.localPosition += t.localRotation * Vector3.Scale(t.localScale, shift);
@@ -45,7 +45,7 @@ public class UIWidget : UIRect
         return v;
     }
 
-    // Rounds the position to whole pixels and takes the scale back to 1 (keeping its sign), as NGUI does.
+    // as NGUI does
     public virtual void MakePixelPerfect()
     {
         Transform t = transform;

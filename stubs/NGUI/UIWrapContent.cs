@@ -1,4 +1,4 @@
-// Stand-in for NGUI's UIWrapContent: keeps its item size and index range (the game lays its items out itself).
+// Stands in for NGUI's UIWrapContent (the game lays its items out).
 using UnityEngine;
 
 public class UIWrapContent : MonoBehaviour

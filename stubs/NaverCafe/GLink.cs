@@ -1,4 +1,4 @@
-// Stand-in for the Naver Cafe SDK's GLink (the in-game community widget). Nothing opens here: what the game asks is recorded.
+// Stands in for the Naver Cafe SDK's GLink: calls are recorded.
 using System.Collections.Generic;
 
 public class GLink

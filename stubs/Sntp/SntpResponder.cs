@@ -1,6 +1,4 @@
-// Stand-in for a public NTP server (the pool NTP_Manager asks for the time): a small SNTP responder (RFC 4330, server mode)
-// on 127.0.0.1 that answers every request with this machine's clock. The host and the tests start it on a given port or a
-// free one (port 0) and point NTP_Manager at it.
+// Stands in for an NTP server: this machine's clock on 127.0.0.1.
 using System;
 using System.Net;
 using System.Net.Sockets;
@@ -44,15 +42,15 @@ public sealed class SntpResponder : IDisposable
 				continue;
 
 			byte[] reply = new byte[48];
-			reply[0] = (byte)((request[0] & 0x38) | 4);     // LI 0, the client's version, mode 4 (server)
-			reply[1] = 1;                                   // stratum 1: a reference clock (this machine's)
-			reply[2] = request[2];                          // poll interval as asked
-			reply[3] = unchecked((byte)-20);                // precision about 1 microsecond
+			reply[0] = (byte)((request[0] & 0x38) | 4);     // mode 4 (server)
+			reply[1] = 1;                                   // stratum 1
+			reply[2] = request[2];
+			reply[3] = unchecked((byte)-20);                // about 1 microsecond
 			reply[12] = (byte)'L'; reply[13] = (byte)'O'; reply[14] = (byte)'C'; reply[15] = (byte)'L';
-			WriteTimestamp(reply, 16, received);            // reference timestamp
-			Array.Copy(request, 40, reply, 24, 8);          // originate = the client's transmit timestamp
-			WriteTimestamp(reply, 32, received);            // receive timestamp
-			WriteTimestamp(reply, 40, DateTime.UtcNow);     // transmit timestamp
+			WriteTimestamp(reply, 16, received);
+			Array.Copy(request, 40, reply, 24, 8);          // originate = client's transmit
+			WriteTimestamp(reply, 32, received);
+			WriteTimestamp(reply, 40, DateTime.UtcNow);
 
 			AnsweredCount++;
 			try { socket.Send(reply, reply.Length, client); }

@@ -1,6 +1,4 @@
-// Stand-in for Unity Ads 2.x (namespace UnityEngine.Advertisements): Advertisement.IsReady/Show, ShowOptions, ShowResult.
-// There is no ad network here: no placement is ready unless a test's own call (SetReady) makes one ready and says how the ad
-// ends; Show then plays that ad once and calls the game's resultCallback with that end, as the network would.
+// Stands in for Unity Ads; no ad unless a test makes one ready.
 using System;
 using System.Collections.Generic;
 
@@ -17,10 +15,9 @@ namespace UnityEngine.Advertisements
 	{
 		static readonly Dictionary<string, ShowResult> readyAds = new Dictionary<string, ShowResult>();
 
-		// Placements shown so far (what the game asked for).
 		public static readonly List<string> ShownPlacements = new List<string>();
 
-		// Test-only: the next ad of this placement is ready and ends with `end`.
+		// Test-only.
 		public static void SetReady(string placementId, ShowResult end)
 		{
 			readyAds[placementId] = end;

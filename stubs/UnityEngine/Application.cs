@@ -1,4 +1,4 @@
-// Stands in for UnityEngine.Application, Screen, Handheld and the enums they use; values come from EngineHost.
+// Stands in for UnityEngine.Application, Screen and Handheld.
 namespace UnityEngine
 {
     public static class Application
@@ -8,9 +8,9 @@ namespace UnityEngine
         public static SystemLanguage systemLanguage { get { return EngineHost.SystemLanguage; } }
         public static int targetFrameRate { get; set; }
         public static NetworkReachability internetReachability { get { return EngineHost.InternetReachability; } }
-        // Nothing opens here: the URL is recorded (EngineHost.OpenedURLs).
+        // recorded only
         public static void OpenURL(string url) { EngineHost.OpenedURLs.Add(url); }
-        // No process to end here: the request is recorded (EngineHost.QuitRequested).
+        // recorded only
         public static void Quit() { EngineHost.QuitRequested = true; }
     }
 
@@ -34,7 +34,7 @@ namespace UnityEngine
 
     public static class Handheld
     {
-        // No device here: each call is counted (EngineHost.VibrateCount).
+        // counted only
         public static void Vibrate() { EngineHost.VibrateCount++; }
     }
 

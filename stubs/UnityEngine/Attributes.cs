@@ -1,4 +1,4 @@
-// Stands in for the UnityEngine attributes the scripts carry. SerializeField and RequireComponent are read by the stand-in.
+// Stands in for the UnityEngine attributes.
 using System;
 
 namespace UnityEngine

@@ -1,4 +1,4 @@
-// Stands in for Unity's audio types. No sound is played here: sources and clips keep their state (clip, volume, samples).
+// Stands in for Unity's audio types (no sound).
 namespace UnityEngine
 {
     public class AudioClip : Object
@@ -40,7 +40,6 @@ namespace UnityEngine
         public bool isPlaying { get { return playing; } }
         public void Play() { playing = clip != null; }
         public void Stop() { playing = false; }
-        // A one-shot overlaps whatever plays and leaves the source's own state alone; nothing sounds here.
         public void PlayOneShot(AudioClip clip, float volumeScale) { }
     }
 

@@ -1,4 +1,4 @@
-// Stands in for UnityEngine.Camera: projections between world, viewport and screen computed from its transform.
+// Stands in for UnityEngine.Camera.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -14,7 +14,6 @@ namespace UnityEngine
 
         public float aspect { get { return (float)Screen.width / Screen.height; } }
 
-        // The first enabled camera tagged "MainCamera".
         public static Camera main
         {
             get
@@ -35,7 +34,6 @@ namespace UnityEngine
             }
         }
 
-        // Half the view's height at distance z.
         float HalfHeight(float z) { return orthographic ? orthographicSize : Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad) * z; }
 
         public Vector3 WorldToViewportPoint(Vector3 position)

@@ -1,4 +1,4 @@
-// Stands in for UnityEngine.Color, Color32 and ColorUtility, computed for real.
+// Stands in for UnityEngine.Color, Color32 and ColorUtility.
 using System;
 
 namespace UnityEngine

@@ -1,4 +1,4 @@
-// Stands in for UnityEngine.Component and UnityEngine.Behaviour: a part of a GameObject.
+// Stands in for UnityEngine.Component and Behaviour.
 namespace UnityEngine
 {
     public class Component : Object

@@ -1,4 +1,4 @@
-// Stands in for UnityEngine.Debug: every message goes to EngineHost.Log.
+// Stands in for UnityEngine.Debug.
 using System;
 
 namespace UnityEngine

@@ -1,5 +1,4 @@
-// The engine's inner workings behind the stand-in (not Unity API): objects, life calls by name, frame loop,
-// coroutines, invokes, delayed Destroy, Instantiate's copy, scene loading. EngineHost is its public face.
+// The stand-in engine's inner workings (not Unity API).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -34,10 +33,9 @@ namespace UnityEngine
 
         const BindingFlags All = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
-        // ---- life calls by name -------------------------------------------------------------
         static readonly Dictionary<string, MethodInfo> methodCache = new Dictionary<string, MethodInfo>();
 
-        // The most derived method of that name declared by the script's own classes (public or private).
+        // declared by the script's own classes, public or private
         static MethodInfo FindMethod(Type type, string name, object arg)
         {
             string key = type.FullName + "|" + name + "|" + (arg == null ? "" : arg.GetType().FullName);
@@ -57,10 +55,9 @@ namespace UnityEngine
             return found;
         }
 
-        // Calls a life method by name.
         static void Call(MonoBehaviour mb, string name) { Invoke(mb, FindMethod(mb.GetType(), name, null), null); }
 
-        // An exception is logged and the caller goes on, as in Unity; a method that returns a routine starts it.
+        // an exception is logged and the caller goes on, as in Unity
         static bool Invoke(MonoBehaviour mb, MethodInfo m, object arg)
         {
             if (m == null) return false;
@@ -89,7 +86,6 @@ namespace UnityEngine
             return any;
         }
 
-        // ---- components and activation ------------------------------------------------------
         internal static Component AttachComponent(GameObject go, Type type) { return AttachComponent(go, type, true); }
 
         static Component AttachComponent(GameObject go, Type type, bool addRequired)
@@ -106,8 +102,7 @@ namespace UnityEngine
             return c;
         }
 
-        // Brings every script under root in line with its object's state: Awake once active, OnEnable / OnDisable
-        // as the script becomes active and enabled or stops being so; coroutines stop when the object goes inactive.
+        // Awake, OnEnable / OnDisable as the object's state changes
         internal static void Refresh(GameObject root)
         {
             if (root.destroyed) return;
@@ -151,7 +146,6 @@ namespace UnityEngine
             return found.ToArray();
         }
 
-        // ---- coroutines ---------------------------------------------------------------------
         internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine)
         {
             if (mb.destroyed || !mb.gameObject.activeInHierarchy)
@@ -165,7 +159,6 @@ namespace UnityEngine
             return c;
         }
 
-        // Runs the routine to its next yield and notes what it waits for.
         static void Advance(Coroutine c)
         {
             object current;
@@ -225,7 +218,6 @@ namespace UnityEngine
             invokes.Add(new InvokeEntry { owner = mb, method = method, time = time + delay });
         }
 
-        // An invoked method is called, not started as a coroutine.
         static void RunInvokes()
         {
             foreach (InvokeEntry i in invokes.ToArray())
@@ -238,7 +230,6 @@ namespace UnityEngine
             }
         }
 
-        // ---- destroy ------------------------------------------------------------------------
         internal static void Destroy(Object obj)
         {
             if (obj == null) return;
@@ -309,7 +300,6 @@ namespace UnityEngine
             go.dontDestroyOnLoad = true;
         }
 
-        // ---- Instantiate: a copy of the hierarchy ----------------------------------------------
         internal static Object Instantiate(Object original, Transform parent, Pose? pose)
         {
             if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
@@ -362,8 +352,7 @@ namespace UnityEngine
             return t == typeof(Object) || t == typeof(Component) || t == typeof(Behaviour) || t == typeof(MonoBehaviour) || t == typeof(Transform);
         }
 
-        // Copies the fields Unity serializes (public or [SerializeField], not [NonSerialized]), re-pointing references
-        // to objects inside the copied hierarchy at their copies; other fields keep the new object's defaults.
+        // the fields Unity serializes; references inside the copy re-pointed
         static void CopyFields(object src, object dst, Dictionary<object, object> map)
         {
             if (src is Behaviour) ((Behaviour)dst).enabledFlag = ((Behaviour)src).enabledFlag;
@@ -381,7 +370,6 @@ namespace UnityEngine
             return f.IsPublic || f.IsDefined(typeof(SerializeField), true);
         }
 
-        // A class of the game's (or the stand-ins') marked [Serializable]: Unity serializes it by value.
         static bool SerializableClass(Type type)
         {
             return type.IsClass && !type.IsAbstract && type.Assembly != typeof(object).Assembly && !typeof(Object).IsAssignableFrom(type)
@@ -422,8 +410,7 @@ namespace UnityEngine
             return true;
         }
 
-        // What Unity's serializer gives a new script or asset: serialized strings "", lists and arrays empty,
-        // [Serializable] class fields an instance, never null (object references stay null).
+        // as Unity's serializer: strings "", lists empty, classes made
         internal static void SerializerDefaults(object o, int depth)
         {
             if (depth > 7) return;
@@ -446,7 +433,6 @@ namespace UnityEngine
                 }
         }
 
-        // ---- scenes -------------------------------------------------------------------------
         internal static bool KnownScene(string name)
         {
             if (sceneBuilders.ContainsKey(name)) return true;
@@ -462,7 +448,6 @@ namespace UnityEngine
             return op;
         }
 
-        // Single-mode load: every object not marked DontDestroyOnLoad goes, then the scene's builder runs.
         internal static void LoadSceneNow(string name)
         {
             if (!KnownScene(name)) return;
@@ -484,7 +469,6 @@ namespace UnityEngine
             }
         }
 
-        // ---- the frame ------------------------------------------------------------------------
         internal static void Frame()
         {
             frameCount++;
@@ -493,7 +477,7 @@ namespace UnityEngine
             unscaledTime += unscaledDeltaTime;
             time += deltaTime;
             Input.BeginFrame();
-            RunDestroys();   // those asked for between frames (a scene's Awake, a test) go before this frame's Start
+            RunDestroys();   // those asked for between frames go first
             foreach (MonoBehaviour mb in behaviours.ToArray())
                 if (!mb.started && !mb.destroyed && mb.onEnableCalled) { mb.started = true; Call(mb, "Start"); }
             foreach (MonoBehaviour mb in behaviours.ToArray())

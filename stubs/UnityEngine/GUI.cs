@@ -1,4 +1,4 @@
-// Stands in for UnityEngine.GUI (immediate-mode debug buttons): nothing is drawn here, so no button is ever pressed.
+// Stands in for UnityEngine.GUI (no button is ever pressed).
 namespace UnityEngine
 {
     public static class GUI

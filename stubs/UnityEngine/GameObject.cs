@@ -1,4 +1,4 @@
-// Stands in for UnityEngine.GameObject: name, tag, layer, active state, components.
+// Stands in for UnityEngine.GameObject.
 using System;
 using System.Collections.Generic;
 
@@ -66,7 +66,6 @@ namespace UnityEngine
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
 
-        // Finds an active GameObject by name, or by path "root/child".
         public static GameObject Find(string name)
         {
             string path = name.TrimStart('/');

@@ -1,5 +1,4 @@
-// Stands in for UnityEngine.Input, fed by EngineHost (SetKey, SetMouseButton, MousePosition).
-// A key or button pressed (released) between frames reads as Down (Up) during the next frame.
+// Stands in for UnityEngine.Input, fed by EngineHost.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -9,7 +8,7 @@ namespace UnityEngine
         static readonly HashSet<int> held = new HashSet<int>();
         static readonly HashSet<int> pendingDown = new HashSet<int>(), pendingUp = new HashSet<int>();
         static readonly HashSet<int> down = new HashSet<int>(), up = new HashSet<int>();
-        const int Mouse = 100000;   // mouse buttons share the sets, offset from the key codes
+        const int Mouse = 100000;
         internal static Vector3 mouse;
 
         internal static void Set(int code, bool isDown)

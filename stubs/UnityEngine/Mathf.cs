@@ -1,4 +1,4 @@
-// Stands in for UnityEngine.Mathf (float maths helpers), computed for real.
+// Stands in for UnityEngine.Mathf.
 using System;
 
 namespace UnityEngine

@@ -1,5 +1,4 @@
-// Stands in for UnityEngine.MonoBehaviour: the engine calls Awake, OnEnable, Start, Update, LateUpdate, OnDisable, OnDestroy
-// by name (public or private); coroutines and Invoke run in the frame loop (see Engine.cs).
+// Stands in for UnityEngine.MonoBehaviour (see Engine.cs).
 using System.Collections;
 
 namespace UnityEngine
@@ -17,9 +16,9 @@ namespace UnityEngine
     {
         internal IEnumerator routine;
         internal MonoBehaviour owner;
-        internal object wait;          // what the routine yielded last
-        internal int waitFrame;        // frame in which it yielded
-        internal float waitUntil;      // for WaitForSeconds (scaled time)
+        internal object wait;
+        internal int waitFrame;
+        internal float waitUntil;      // scaled time
         internal bool done;
     }
 

@@ -1,4 +1,4 @@
-// Stands in for UnityEngine.Object: names, Unity's "fake null" for destroyed objects, Instantiate, Destroy, DontDestroyOnLoad.
+// Stands in for UnityEngine.Object.
 using System;
 
 namespace UnityEngine
@@ -10,7 +10,7 @@ namespace UnityEngine
 
         public virtual string name { get { return objectName; } set { objectName = value; } }
 
-        // A destroyed object compares equal to null, as in Unity.
+        // Unity's "fake null"
         static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.destroyed; }
         public static bool operator ==(Object x, Object y)
         {
@@ -27,12 +27,11 @@ namespace UnityEngine
         public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Engine.Instantiate(original, parent, null); }
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Engine.Instantiate(original, null, new Pose(position, rotation)); }
 
-        // Destroy takes effect at the end of the frame, as in Unity.
+        // at the end of the frame, as in Unity
         public static void Destroy(Object obj) { Engine.Destroy(obj); }
         public static void DontDestroyOnLoad(Object target) { Engine.DontDestroyOnLoad(target); }
     }
 
-    // Position and rotation given to Instantiate (the shape of Unity's Pose).
     public struct Pose
     {
         public Vector3 position;

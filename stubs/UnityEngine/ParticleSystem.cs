@@ -1,4 +1,4 @@
-// Stands in for UnityEngine.ParticleSystem: nothing is drawn; it keeps its playing state and modules' values.
+// Stands in for UnityEngine.ParticleSystem (nothing drawn).
 namespace UnityEngine
 {
     public class ParticleSystem : Component
@@ -10,15 +10,12 @@ namespace UnityEngine
         bool playing;
 
         public bool isPlaying { get { return playing; } }
-        // With the systems below it, as Unity's default.
         public void Play() { foreach (ParticleSystem p in GetComponentsInChildren<ParticleSystem>(true)) p.playing = true; }
         public void Stop() { foreach (ParticleSystem p in GetComponentsInChildren<ParticleSystem>(true)) p.playing = false; }
-        // No particles exist here, so there are none to clear.
         public void Clear() { }
 
         public EmissionModule emission { get { return new EmissionModule(this); } }
 
-        // Like Unity's modules, a handle that writes through to its system.
         public struct EmissionModule
         {
             readonly ParticleSystem ps;

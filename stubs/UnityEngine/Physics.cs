@@ -1,4 +1,4 @@
-// Stands in for UnityEngine.Physics ray casts and the collider shapes the scripts use, in world space, computed for real.
+// Stands in for UnityEngine.Physics ray casts and colliders.
 using System;
 
 namespace UnityEngine
@@ -7,7 +7,7 @@ namespace UnityEngine
     {
         public bool enabled = true;
         public bool isTrigger;
-        // Distance along the ray (unit direction) to the first hit, or -1 (a ray starting inside does not hit, as in Unity).
+        // -1: no hit (nor from inside, as in Unity)
         internal virtual float Hit(Ray ray) { return -1f; }
     }
 
@@ -27,7 +27,6 @@ namespace UnityEngine
     {
         public Vector3 center = Vector3.zero;
         public Vector3 size = Vector3.one;
-        // Slab test in the box's own space; the affine map keeps the ray parameter, so it is the world distance.
         internal override float Hit(Ray ray)
         {
             Vector3 o = transform.InverseTransformPoint(ray.origin);
@@ -66,7 +65,6 @@ namespace UnityEngine
             if ((ray.origin - (a + ab * k)).sqrMagnitude <= r * r) return -1f;
             float best = -1f;
             foreach (Vector3 p in new[] { a, b }) best = Physics.Closer(best, Physics.RaySphere(ray, p, r));
-            // The cylinder between the two end spheres.
             if (abab > 0f)
             {
                 Vector3 dp = ray.direction - ab * (Vector3.Dot(ray.direction, ab) / abab);
@@ -121,7 +119,7 @@ namespace UnityEngine
         {
             Vector3 oc = ray.origin - c;
             float b = Vector3.Dot(oc, ray.direction), q = Vector3.Dot(oc, oc) - r * r;
-            if (q <= 0f) return -1f;   // a ray from inside does not hit, as in Unity
+            if (q <= 0f) return -1f;
             float disc = b * b - q;
             if (disc < 0f || b > 0f) return -1f;
             return -b - (float)Math.Sqrt(disc);

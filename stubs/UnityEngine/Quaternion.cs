@@ -1,4 +1,4 @@
-// Stands in for UnityEngine.Quaternion (Unity's Z-X-Y Euler order), computed for real.
+// Stands in for UnityEngine.Quaternion (Z-X-Y Euler order).
 using System;
 
 namespace UnityEngine

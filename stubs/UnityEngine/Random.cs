@@ -1,4 +1,4 @@
-// Stands in for UnityEngine.Random: Range (int max exclusive, float max inclusive), value, InitState.
+// Stands in for UnityEngine.Random.
 namespace UnityEngine
 {
     public static class Random
@@ -8,7 +8,7 @@ namespace UnityEngine
         public static void InitState(int seed) { rng = new System.Random(seed); }
         public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
         public static float Range(float min, float max) { return min + (max - min) * value; }
-        // [0, 1] with both ends included, as Unity's.
+        // both ends included, as Unity's
         public static float value { get { return rng.Next(0, 0x1000000 + 1) / (float)0x1000000; } }
     }
 }

@@ -1,4 +1,4 @@
-// Stands in for Unity's rendering types. Nothing is drawn here: they keep their state (materials, colours, values).
+// Stands in for Unity's rendering types (nothing drawn).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -30,7 +30,6 @@ namespace UnityEngine
     public class Mesh : Object
     {
         public Vector3[] vertices = new Vector3[0];
-        // The box around the vertices, as Unity keeps it.
         public Bounds bounds
         {
             get
@@ -59,7 +58,7 @@ namespace UnityEngine
     {
         [SerializeField] Material[] mats = new Material[0];
 
-        // As in Unity, .material / .materials give this renderer its own copies of the shared materials on first use.
+        // own copies on first use, as in Unity
         public Material[] materials
         {
             get { MakeOwn(); return (Material[])mats.Clone(); }

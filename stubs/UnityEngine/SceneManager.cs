@@ -1,5 +1,4 @@
-// Stands in for UnityEngine.SceneManagement (SceneManager, Scene) and UnityEngine.AsyncOperation.
-// A scene is the builder the host registered under its name (EngineHost.RegisterScene); loading is single-mode.
+// Stands in for UnityEngine.SceneManagement and AsyncOperation.
 namespace UnityEngine.SceneManagement
 {
     public struct Scene
@@ -18,11 +17,10 @@ namespace UnityEngine.SceneManagement
     public static class SceneManager
     {
         public static Scene GetActiveScene() { return Engine.activeScene; }
-        // Only a loaded scene is found; otherwise an invalid Scene, as in Unity.
         public static Scene GetSceneByName(string name) { return Engine.activeScene.name == name ? Engine.activeScene : new Scene(); }
-        // The load completes at the end of the current frame.
+        // completes at the end of this frame
         public static void LoadScene(string sceneName) { Engine.QueueLoad(sceneName, false); }
-        // The load completes in a later frame; null for an unknown scene.
+        // completes in a later frame; null for an unknown scene
         public static AsyncOperation LoadSceneAsync(string sceneName) { return Engine.QueueLoad(sceneName, true); }
     }
 }

@@ -1,4 +1,4 @@
-// Stands in for UnityEngine.Time: a fixed, deterministic frame step (EngineHost.FrameStep), scaled by timeScale.
+// Stands in for UnityEngine.Time (fixed frame step).
 namespace UnityEngine
 {
     public static class Time

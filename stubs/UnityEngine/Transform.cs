@@ -1,4 +1,4 @@
-// Stands in for UnityEngine.Transform: the hierarchy and local/world position, rotation and scale, computed for real.
+// Stands in for UnityEngine.Transform.
 using System.Collections;
 using System.Collections.Generic;
 
@@ -47,7 +47,7 @@ namespace UnityEngine
             return new Vector3(v.x / localScl.x, v.y / localScl.y, v.z / localScl.z);
         }
 
-        // In the object's own space (Unity's default Space.Self).
+        // Space.Self
         public void Translate(Vector3 translation) { position += rotation * translation; }
         public void Rotate(Vector3 axis, float angle) { localRot = localRot * Quaternion.AngleAxis(angle, axis); }
         public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
@@ -58,7 +58,6 @@ namespace UnityEngine
             if (d.sqrMagnitude > 1E-10f) rotation = Quaternion.LookRotation(d, worldUp);
         }
 
-        // Hierarchy
         public Transform parent { get { return parentT; } set { SetParent(value); } }
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
@@ -80,7 +79,7 @@ namespace UnityEngine
                 localScale = new Vector3(scl.x / ps.x, scl.y / ps.y, scl.z / ps.z);
             }
         }
-        // Finds a child by name or by path "a/b" (not recursive beyond the path).
+        // not recursive beyond the path
         public Transform Find(string n)
         {
             Transform t = this;

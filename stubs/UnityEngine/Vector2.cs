@@ -1,4 +1,4 @@
-// Stands in for UnityEngine.Vector2, computed for real.
+// Stands in for UnityEngine.Vector2.
 using System;
 
 namespace UnityEngine

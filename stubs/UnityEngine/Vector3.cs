@@ -1,4 +1,4 @@
-// Stands in for UnityEngine.Vector3, computed for real.
+// Stands in for UnityEngine.Vector3.
 using System;
 
 namespace UnityEngine
@@ -56,7 +56,7 @@ namespace UnityEngine
             if (m <= maxDistanceDelta || m == 0f) return target;
             return current + d / m * maxDistanceDelta;
         }
-        // Unity's critically damped spring (Game Programming Gems 4, 1.10).
+        // Unity's critically damped spring
         public static Vector3 SmoothDamp(Vector3 current, Vector3 target, ref Vector3 currentVelocity, float smoothTime, float maxSpeed, float deltaTime)
         {
             smoothTime = Math.Max(0.0001f, smoothTime);
