@@ -31,16 +31,22 @@ public static class Program
             for (int i = 0; i < frames; i++)
             {
                 EngineHost.Step();
-                // LoadGameScene's own loader (not among the surviving files) goes on to the game once the save is loaded.
-                if (SceneManager.GetActiveScene().name == "LoadGameScene" && Load_Manager._Load_Manager != null
-                    && Load_Manager._Load_Manager.IsLoadEnd())
-                    SceneManager.LoadScene("GameScene");
+                LoadGameSceneLoader();
             }
         }
 
         PrintLog();
         PrintSummary(saveFolder);
         return Load_Manager._Load_Manager != null && Load_Manager._Load_Manager.IsLoadEnd() ? 0 : 1;
+    }
+
+    // LoadGameScene's own loader (not among the surviving files) goes on to the game once the save is loaded: the historical
+    // mode when the lobby started it.
+    public static void LoadGameSceneLoader()
+    {
+        if (SceneManager.GetActiveScene().name == "LoadGameScene" && Load_Manager._Load_Manager != null
+            && Load_Manager._Load_Manager.IsLoadEnd())
+            SceneManager.LoadScene(Load_Manager._Load_Manager._IsHistoricalModeStart ? "HistoricalModeGameScene" : "GameScene");
     }
 
     public static void RegisterScenes(int sntpPort)
@@ -91,6 +97,7 @@ public static class Program
             Root<HistoricalMode_Manager>("HistoricalMode_Manager");
             Root<PlaneSet_Manager>("PlaneSet_Manager");
             Root<UIPanel>("UI Root").gameObject.AddComponent<UI_HistoricalMode_Manager>();
+            Root<AntiAir_Manager>("AntiAir_Manager");
             Root<Fade_Manager>("Fade_Manager");
             Root<Audio_Manager>("Audio_Manager");
             Root<Audio_Pool>("Audio_Pool");

@@ -41,6 +41,9 @@ namespace UnityEngine
         // Loads at once (SceneManager.LoadScene waits for the end of the frame).
         public static void LoadScene(string name) { Engine.LoadSceneNow(name); }
 
+        // An asset Resources.Load then gives for its path (a prefab the game's folders had), until Reset.
+        public static void SetResource(string path, Object asset) { Resources.Put(path, asset); }
+
         public static void Step(int frames = 1) { for (int i = 0; i < frames; i++) Engine.Frame(); }
         public static void RunSeconds(float seconds) { Step((int)Math.Ceiling(seconds / Engine.frameStep - 1E-4)); }
 

@@ -17,6 +17,7 @@ namespace UnityEngine
         // Unity hands out the same asset object for every load of a path.
         static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
         internal static void Clear() { loaded.Clear(); }
+        internal static void Put(string path, Object asset) { loaded[asset.GetType().FullName + "|" + path] = asset; }
 
         public static Object Load(string path, Type systemTypeInstance)
         {
