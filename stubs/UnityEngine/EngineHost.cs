@@ -17,6 +17,8 @@ namespace UnityEngine
         public static NetworkReachability InternetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         public static readonly List<string> OpenedURLs = new List<string>();
         public static bool QuitRequested;
+        // The prefabs of the Resources folder by path (none are written here; a test puts the ones it needs).
+        public static readonly Dictionary<string, GameObject> Prefabs = new Dictionary<string, GameObject>();
         public static int VibrateCount;
 
         public static float FrameStep { get { return Engine.frameStep; } set { Engine.frameStep = value; } }
@@ -29,6 +31,7 @@ namespace UnityEngine
             Log.Clear();
             QuitRequested = false;
             OpenedURLs.Clear();
+            Prefabs.Clear();
             VibrateCount = 0;
         }
 

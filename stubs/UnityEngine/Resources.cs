@@ -1,6 +1,6 @@
 // Stands in for UnityEngine.Resources and ScriptableObject. A ScriptableObject type is read from
 // <EngineHost.ResourcesRoot>/<path>.json (fields filled by name); any other asset but a prefab is a blank placeholder
-// named after the path; a prefab (GameObject) that was never written is null, as Unity gives for a missing asset.
+// named after the path; a prefab (GameObject) is the one put in EngineHost.Prefabs, else null, as Unity gives for a missing asset.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -44,7 +44,7 @@ namespace UnityEngine
                 so.name = assetName;
                 return so;
             }
-            if (type == typeof(GameObject)) return null;
+            if (type == typeof(GameObject)) { GameObject prefab; EngineHost.Prefabs.TryGetValue(path, out prefab); return prefab; }
             Object placeholder = (Object)Activator.CreateInstance(type, true);
             placeholder.name = assetName;
             return placeholder;

@@ -569,7 +569,7 @@ public class UI_AirRaid
                     case "Eff_UI_Button_Bomb01":
                         l_MissP = new List<ParticleSystem>();
 
-                        foreach (ParticleSystem particle in _RootT.GetChild(i).GetComponentsInChildren<ParticleSystem>())
+                        foreach (ParticleSystem particle in _RootT.GetChild(i).GetComponentsInChildren<ParticleSystem>(true))
                         {
                             l_MissP.Add(particle);
                         }
@@ -578,7 +578,7 @@ public class UI_AirRaid
                     case "Eff_UI_Button_Bomb02":
                         l_GoodP = new List<ParticleSystem>();
 
-                        foreach (ParticleSystem particle in _RootT.GetChild(i).GetComponentsInChildren<ParticleSystem>())
+                        foreach (ParticleSystem particle in _RootT.GetChild(i).GetComponentsInChildren<ParticleSystem>(true))
                         {
                             l_GoodP.Add(particle);
                         }
@@ -587,7 +587,7 @@ public class UI_AirRaid
                     case "Eff_UI_Button_Bomb03":
                         l_PerfectP = new List<ParticleSystem>();
 
-                        foreach (ParticleSystem particle in _RootT.GetChild(i).GetComponentsInChildren<ParticleSystem>())
+                        foreach (ParticleSystem particle in _RootT.GetChild(i).GetComponentsInChildren<ParticleSystem>(true))
                         {
                             l_PerfectP.Add(particle);
                         }

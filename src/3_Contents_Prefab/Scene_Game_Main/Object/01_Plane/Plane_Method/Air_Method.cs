@@ -3347,7 +3347,7 @@ public class Air_Method : MonoBehaviour
         //Historical Mode
         if (HistoricalMode_Manager._HistoricalMode_Manager != null)
         {
-            Damage += HistoricalMode_Manager._HistoricalMode_Manager.l_PlaneSlot[_ListNum].BuffDamage();
+            Damage += HistoricalMode_Manager._HistoricalMode_Manager.l_PlaneSlot[listNum].BuffDamage();
         }
 
         //베일 이벤트 시
@@ -3368,8 +3368,6 @@ public class Air_Method : MonoBehaviour
 
         if (isHit == true)
         {
-            _DownCount = 0;
-
             if (Game_Manager._Game_Manager != null)
             {
                 Load_Manager._Load_Manager._LocalGame_Data.EnemyPlaneReward(legionListNum, _LegionListNum, _ThisT, _DownCount);
@@ -3379,6 +3377,8 @@ public class Air_Method : MonoBehaviour
             {
                 HistoricalMode_Manager._HistoricalMode_Manager.l_PlaneSlot[listNum].GetReward(legionListNum, _LegionListNum);
             }
+
+            _DownCount = 0;
         }
 
         FireStatus(data._FireRate); //화재 확률 체크
