@@ -78,11 +78,8 @@ public class BattleRulesTests
         Assert.Equal(0f, relative._NowPointAngle, 3);
         Assert.Equal(0f, relative._NowVectorAngle, 3);
         self._PredictionFlyingStatus[0].MathfLoation(self, relative._EncounterTime);
-        self._PredictionFlyingStatus[0].MathfDirection(self, relative._EncounterTime);
         self._PredictionFlyingStatus[1].MathfLoation(self._TargetMethod, relative._EncounterTime);
-        self._PredictionFlyingStatus[1].MathfDirection(self._TargetMethod, relative._EncounterTime);
-        relative.LaterTargetData(self);
-        Assert.Equal(0f, relative._LaterDistance, 2);
+        Assert.True(Vector3.Distance(self._PredictionFlyingStatus[0]._Point, self._PredictionFlyingStatus[1]._Point) < 0.01f);
     }
 
     [Fact]

@@ -4,9 +4,7 @@ using UnityEngine;
 //Force = _Const_CPAH_Per_M * speed^2, so the standard forces are those of the minimum and the maximum speed.
 public class FlyingStatus
 {
-    public const float CPAH_Per_M = 0.001f;
-
-    public float _Const_CPAH_Per_M = CPAH_Per_M;
+    public float _Const_CPAH_Per_M = 0.001f;
     public float[] _StandardForce = new float[2];
     public float[] _OptimizedForce = new float[2];
     public float _NowForce;
@@ -59,10 +57,10 @@ public class FlyingStatus
     }
 
     //Maximum turn speed (degrees per second) at a speed, as Air_Method.AirAction computes it
-    public static float TurnSpeedAt(float moveSpeed, float minMoveSpeed, float correctionTurnSpeed)
+    public float TurnSpeedAt(float moveSpeed, float minMoveSpeed, float correctionTurnSpeed)
     {
-        float nowForce = CPAH_Per_M * moveSpeed * moveSpeed;
-        float standardForce = CPAH_Per_M * minMoveSpeed * minMoveSpeed;
+        float nowForce = _Const_CPAH_Per_M * moveSpeed * moveSpeed;
+        float standardForce = _Const_CPAH_Per_M * minMoveSpeed * minMoveSpeed;
 
         if (standardForce <= 0f)
         {

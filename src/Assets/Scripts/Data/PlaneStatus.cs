@@ -174,15 +174,16 @@ public class PlaneStatus
     //Finds, between the minimum and maximum speed, the speed with the shortest turn radius (Air_Method's flight model)
     public void OptimizedTurnSpeedSetting()
     {
+        FlyingStatus flyingStatus = new FlyingStatus(this);
         _OptimizedSpeedOfTurn = _MinMoveSpeed;
-        _OptimizedTurnAnglePerSec = FlyingStatus.TurnSpeedAt(_MinMoveSpeed, _MinMoveSpeed, _CorrectionTurnSpeed);
+        _OptimizedTurnAnglePerSec = flyingStatus.TurnSpeedAt(_MinMoveSpeed, _MinMoveSpeed, _CorrectionTurnSpeed);
 
         float shortestRadius = Mathf.Infinity;
 
         for (int i = 1; i <= 100; i++)
         {
             float speed = Mathf.Lerp(_MinMoveSpeed, _MaxMoveSpeed, i * 0.01f);
-            float turnSpeed = FlyingStatus.TurnSpeedAt(speed, _MinMoveSpeed, _CorrectionTurnSpeed);
+            float turnSpeed = flyingStatus.TurnSpeedAt(speed, _MinMoveSpeed, _CorrectionTurnSpeed);
 
             if (turnSpeed <= 0f)
             {

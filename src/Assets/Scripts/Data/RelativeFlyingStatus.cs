@@ -1,6 +1,6 @@
 using UnityEngine;
 
-//Where a target stands seen from a plane, now (NowTargetData) and after the encounter time (LaterTargetData).
+//Where a target stands seen from a plane (NowTargetData), and when the two meet (EncounterTimeCheck).
 [System.Serializable]
 public class RelativeFlyingStatus
 {
@@ -10,11 +10,6 @@ public class RelativeFlyingStatus
     public float _NowDistance;
 
     public float _EncounterTime;    //seconds until the two planes meet
-
-    public Vector3 _LaterPoint;
-    public float _LaterPointAngle;
-    public float _LaterVectorAngle;
-    public float _LaterDistance;
 
     public void NowTargetData(Transform thisT, Vector3 targetPoint, Vector3 targetVec)
     {
@@ -32,17 +27,8 @@ public class RelativeFlyingStatus
         _EncounterTime = closingSpeed > 0f ? _NowDistance / closingSpeed : 0f;
     }
 
-    //The same from both predicted positions (Air_Method._PredictionFlyingStatus 0 = self, 1 = target)
+    //Air_Method calls it after the predictions; nothing in this version reads a later relation
     public void LaterTargetData(Air_Method air)
     {
-        Vector3 point = air._PredictionFlyingStatus[0]._Point;
-        Vector3 vec = air._PredictionFlyingStatus[0]._Vec;
-        Vector3 targetPoint = air._PredictionFlyingStatus[1]._Point;
-        Vector3 targetVec = air._PredictionFlyingStatus[1]._Vec;
-
-        _LaterPoint = Quaternion.Inverse(Quaternion.LookRotation(vec, Vector3.up)) * (targetPoint - point);
-        _LaterPointAngle = Vector3.Angle(vec, targetPoint - point);
-        _LaterVectorAngle = Vector3.Angle(vec, -targetVec);
-        _LaterDistance = Vector3.Distance(point, targetPoint);
     }
 }
