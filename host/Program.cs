@@ -1,6 +1,4 @@
-// The start: plays Unity's part and no more. It names the root managers of each scene (the scenes and prefabs themselves were
-// never part of the surviving files), sets what the scenes set in the Inspector, loads the boot scene, runs frames and prints
-// the log and a short summary of the loaded game.
+// The start: plays Unity's part (the scenes' root managers, frames), then prints the log and a summary.
 // Usage: dotnet run --project host [seconds of game time, default 40] [save folder, default ./save]
 using System;
 using System.Collections.Generic;
@@ -21,7 +19,7 @@ public static class Program
         Directory.CreateDirectory(saveFolder);
         EngineHost.PersistentDataPath = saveFolder;
 
-        // The time server: NTP_Manager asks the SNTP server its setting names; here that is this machine's responder.
+        // NTP_Manager's time server: this machine's responder
         using (SntpResponder sntp = SntpResponder.Start())
         {
             RegisterScenes(sntp.Port);
@@ -40,8 +38,7 @@ public static class Program
         return Load_Manager._Load_Manager != null && Load_Manager._Load_Manager.IsLoadEnd() ? 0 : 1;
     }
 
-    // LoadGameScene's own loader (not among the surviving files) goes on to the game once the save is loaded: the historical
-    // mode when the lobby started it.
+    // LoadGameScene's own loader (not among the surviving files)
     public static void LoadGameSceneLoader()
     {
         if (SceneManager.GetActiveScene().name == "LoadGameScene" && Load_Manager._Load_Manager != null
@@ -54,7 +51,7 @@ public static class Program
         EngineHost.RegisterScene(BootScene, delegate
         {
             Setting_Manager setting = Root<Setting_Manager>("Setting_Manager");
-            // The opening scenes (cinematics) are not among the surviving files: the list names the scene they lead to.
+            // the opening cinematics are missing: straight to the scene they lead to
             setting.l_OpeningSceneName = new List<string> { "LoadGameScene" };
             GameObject loading = new GameObject("Loading");
             loading.transform.SetParent(new GameObject("LoadFrame").transform);
@@ -111,8 +108,7 @@ public static class Program
 
     static void PrintLog()
     {
-        // One line per distinct message (an exception by its first line and where it came from), with how often it came:
-        // the scenes' UI frames and the prefabs do not exist here.
+        // one line per distinct message, with how often it came
         Console.WriteLine("== log ==");
         foreach (IGrouping<string, string> line in EngineHost.Log.GroupBy(Headline))
             Console.WriteLine(line.Count() > 1 ? line.Key + "  (x" + line.Count() + ")" : line.Key);

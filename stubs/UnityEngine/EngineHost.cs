@@ -1,5 +1,4 @@
-// Not Unity API: the host's and the tests' handle on the engine stand-in (scenes, frames, time step, save folder,
-// input, screen, the log).
+// Not Unity API: the host's and tests' handle on the engine stand-in.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -17,21 +16,17 @@ namespace UnityEngine
         public static NetworkReachability InternetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         public static readonly List<string> OpenedURLs = new List<string>();
         public static bool QuitRequested;
-        // The prefabs of the Resources folder by path (none are written here; a test puts the ones it needs).
-        public static readonly Dictionary<string, GameObject> Prefabs = new Dictionary<string, GameObject>();
         public static int VibrateCount;
 
         public static float FrameStep { get { return Engine.frameStep; } set { Engine.frameStep = value; } }
 
-        // Destroys every object (no script is called), clears coroutines, invokes, the log and input; time back to 0,
-        // timeScale 1, FrameStep 1/60 s. Registered scenes and the settings above stay.
+        // A new process; registered scenes and the settings above stay
         public static void Reset()
         {
             Engine.Reset();
             Log.Clear();
             QuitRequested = false;
             OpenedURLs.Clear();
-            Prefabs.Clear();
             VibrateCount = 0;
         }
 
@@ -41,10 +36,10 @@ namespace UnityEngine
             Engine.sceneBuilders[name] = builder;
         }
 
-        // Loads at once (SceneManager.LoadScene waits for the end of the frame).
+        // at once, not at the end of the frame
         public static void LoadScene(string name) { Engine.LoadSceneNow(name); }
 
-        // An asset Resources.Load then gives for its path (a prefab the game's folders had), until Reset.
+        // a prefab of the Resources folder, until Reset
         public static void SetResource(string path, Object asset) { Resources.Put(path, asset); }
 
         public static void Step(int frames = 1) { for (int i = 0; i < frames; i++) Engine.Frame(); }

@@ -1,6 +1,4 @@
-// Stands in for UnityEngine.Resources and ScriptableObject. A ScriptableObject type is read from
-// <EngineHost.ResourcesRoot>/<path>.json (fields filled by name); any other asset but a prefab is a blank placeholder
-// named after the path; a prefab (GameObject) is the one put in EngineHost.Prefabs, else null, as Unity gives for a missing asset.
+// Stands in for Unity's Resources: tables from <path>.json, blank art, a missing prefab is null.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -14,7 +12,7 @@ namespace UnityEngine
 
     public static class Resources
     {
-        // Unity hands out the same asset object for every load of a path.
+        // the same object for every load of a path
         static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
         internal static void Clear() { loaded.Clear(); }
         internal static void Put(string path, Object asset) { loaded[asset.GetType().FullName + "|" + path] = asset; }
@@ -34,7 +32,7 @@ namespace UnityEngine
             string assetName = Path.GetFileName(path);
             if (typeof(ScriptableObject).IsAssignableFrom(type))
             {
-                // An outside-code asset (an atlas) with no file is a blank placeholder; a game table with no file is missing.
+                // an atlas without a file is blank; a game table without one is missing
                 string file = Path.Combine(EngineHost.ResourcesRoot, path + ".json");
                 bool outside = type.Assembly == typeof(Object).Assembly;
                 if (!File.Exists(file) && !outside) return null;
@@ -45,13 +43,13 @@ namespace UnityEngine
                 so.name = assetName;
                 return so;
             }
-            if (type == typeof(GameObject)) { GameObject prefab; EngineHost.Prefabs.TryGetValue(path, out prefab); return prefab; }
+            if (type == typeof(GameObject)) return null;
             Object placeholder = (Object)Activator.CreateInstance(type, true);
             placeholder.name = assetName;
             return placeholder;
         }
 
-        // Public fields and [SerializeField] private ones, by name; a missing field keeps its default (as the serializer gives it).
+        // public and [SerializeField] fields by name; a missing one keeps its default
         static void Fill(object target, JsonElement json)
         {
             for (Type t = target.GetType(); t != null && t != typeof(object); t = t.BaseType)

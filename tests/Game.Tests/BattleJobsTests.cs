@@ -50,7 +50,7 @@ public class BattleJobsTests
         mesh.gameObject.AddComponent<MeshRenderer>().materials = new[] { new Material() };
         Node(model.transform, "WeaponRoot/01");
         Node(model.transform, "DamageRoot/Break");
-        EngineHost.Prefabs[path] = model;
+        EngineHost.SetResource(path, model);
     }
 
     // The battle's part of UI_Manager's frame loop, the anti-air HUD and the air raid (its other frames are the screens' part).

@@ -1,7 +1,6 @@
 using UnityEngine;
 
-//The flight state of one plane (Air_Method._FlyingStatus): built from its PlaneStatus, then moved each frame by Air_Method.AirAction.
-//Force = _Const_CPAH_Per_M * speed^2, so the standard forces are those of the minimum and the maximum speed.
+//force = _Const_CPAH_Per_M * speed^2
 public class FlyingStatus
 {
     public float _Const_CPAH_Per_M = 0.001f;
@@ -47,7 +46,7 @@ public class FlyingStatus
         _MoveSpeed = _OptimizedSpeedOfTurn;
     }
 
-    //New stats, the flight goes on (speed, turn, roll kept)
+    //new stats, the flight goes on
     public FlyingStatus(PlaneStatus planeStatus, FlyingStatus lastFlyingStatus) : this(planeStatus)
     {
         _MoveSpeed = lastFlyingStatus._MoveSpeed;
@@ -56,7 +55,7 @@ public class FlyingStatus
         _FlyVec = lastFlyingStatus._FlyVec;
     }
 
-    //Maximum turn speed (degrees per second) at a speed, as Air_Method.AirAction computes it
+    //degrees per second, as Air_Method.AirAction computes it
     public float TurnSpeedAt(float moveSpeed, float minMoveSpeed, float correctionTurnSpeed)
     {
         float nowForce = _Const_CPAH_Per_M * moveSpeed * moveSpeed;
