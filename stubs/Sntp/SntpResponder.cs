@@ -74,7 +74,8 @@ public sealed class SntpResponder : IDisposable
 
 	public void Dispose()
 	{
-		socket.Close();
+		// a closed UdpClient hands a waiting Receive null
+		socket.Client.Close();
 		thread.Join(1000);
 	}
 }
