@@ -43,8 +43,6 @@ public class AcademyScreenTests
         }
     }
 
-    static UI_CustomButton Find(Transform root, string path) { return root.Find(path).GetComponent<UI_CustomButton>(); }
-
     // The Academy frame under the category frame, opened by its main button.
     static Transform Open(UI_Manager ui)
     {

@@ -109,8 +109,6 @@ public class CommanderScreenTests
         }
     }
 
-    static UI_CustomButton Find(Transform root, string path) { return root.Find(path).GetComponent<UI_CustomButton>(); }
-
     // The Commander frame under the category frame, with the fade and the reward effect of the UI Root; opened by its
     // main button.
     static Transform Open(UI_Manager ui)

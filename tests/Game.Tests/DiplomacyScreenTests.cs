@@ -108,8 +108,6 @@ public class DiplomacyScreenTests
         }
     }
 
-    static UI_CustomButton Find(Transform root, string path) { return root.Find(path).GetComponent<UI_CustomButton>(); }
-
     // The Diplomacy frame under the category frame, opened by its main button.
     static Transform Open(UI_Manager ui)
     {

@@ -77,6 +77,8 @@ static class MenuScreen
         return Add<UIWidget>(view, "UIWrap Content/Row").transform;
     }
 
+    public static UI_CustomButton Find(Transform root, string path) { return root.Find(path).GetComponent<UI_CustomButton>(); }
+
     public static bool Enabled(UI_CustomButton button) { return button.GetComponent<UIButton>().enabled; }
 
     public static string Shown(Transform root, string path) { return Node(root, path).GetComponent<UILabel>().text; }

@@ -157,8 +157,6 @@ public class SettingsScreenTests
         }
     }
 
-    static UI_CustomButton Find(Transform root, string path) { return root.Find(path).GetComponent<UI_CustomButton>(); }
-
     // UI_Manager's frame for the open Settings screen (SettingUI): the sliders and the cloud save are followed there.
     static void Frame(UI_Manager ui) { ui.gameObject.SendMessage("SettingUI", null, SendMessageOptions.RequireReceiver); }
 
