@@ -1,11 +1,9 @@
-// Stands in for the AdColony SDK; no ad unless a test makes one ready.
+// Stands in for the AdColony SDK; no ad is ever ready.
 using System;
 using System.Collections.Generic;
 
 namespace AdColony
 {
-	public enum AdEnd { Finished, Skipped, Failed }
-
 	public class AppOptions
 	{
 	}
@@ -24,7 +22,6 @@ namespace AdColony
 	{
 		public string Id;
 		public string ZoneId;
-		internal AdEnd End;
 	}
 
 	public static class Ads
@@ -36,49 +33,18 @@ namespace AdColony
 		public static event Action<InterstitialAd> OnClosed;
 		public static event Action<InterstitialAd> OnExpiring;
 
-		public static string AppId;
-		public static string[] ZoneIds = new string[0];
-
-		static readonly Dictionary<string, AdEnd> fills = new Dictionary<string, AdEnd>();
-		static int lastAdId;
-
-		// Test-only.
-		public static void MakeReady(string zoneId, AdEnd end)
-		{
-			fills[zoneId] = end;
-		}
-
 		public static void Configure(string appId, AppOptions appOptions, params string[] zoneIds)
 		{
-			AppId = appId;
-			ZoneIds = zoneIds;
 		}
 
 		public static void RequestInterstitialAd(string zoneId, AdOptions adOptions)
 		{
-			AdEnd end;
-			if (fills.TryGetValue(zoneId, out end) == false)
-			{
-				if (OnRequestInterstitialFailed != null)
-					OnRequestInterstitialFailed();
-				return;
-			}
-
-			fills.Remove(zoneId);
-			InterstitialAd ad = new InterstitialAd { Id = (++lastAdId).ToString(), ZoneId = zoneId, End = end };
-			if (OnRequestInterstitial != null)
-				OnRequestInterstitial(ad);
+			if (OnRequestInterstitialFailed != null)
+				OnRequestInterstitialFailed();
 		}
 
 		public static void ShowAd(InterstitialAd ad)
 		{
-			if (ad.End == AdEnd.Failed)
-			{
-				if (OnExpiring != null)
-					OnExpiring(ad);
-				return;
-			}
-
 			if (OnOpened != null)
 				OnOpened(ad);
 			if (OnClosed != null)

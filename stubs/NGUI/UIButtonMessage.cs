@@ -1,4 +1,4 @@
-// Stands in for NGUI's UIButtonMessage, on a caller's OnPress message.
+// Stands in for NGUI's UIButtonMessage: its settings only, nothing presses it.
 using UnityEngine;
 
 public class UIButtonMessage : MonoBehaviour
@@ -8,16 +8,4 @@ public class UIButtonMessage : MonoBehaviour
     public GameObject target;
     public string functionName;
     public Trigger trigger = Trigger.OnClick;
-
-    void OnPress(bool isPressed)
-    {
-        if (enabled && ((isPressed && trigger == Trigger.OnPress) || (!isPressed && trigger == Trigger.OnRelease))) Send();
-    }
-
-    void Send()
-    {
-        if (string.IsNullOrEmpty(functionName)) return;
-        if (target == null) target = gameObject;
-        target.SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
-    }
 }

@@ -5,8 +5,6 @@ public class GLink
 {
 	static readonly GLink instance = new GLink();
 
-	public bool _WidgetStartLeft;
-	public int _WidgetStartHeightPercent;
 	public bool _IsWidgetStarted;
 	public readonly List<string> l_OpenedPage = new List<string>();
 
@@ -17,8 +15,6 @@ public class GLink
 
 	public void setWidgetStartPosition(bool isLeft, int heightPercentage)
 	{
-		_WidgetStartLeft = isLeft;
-		_WidgetStartHeightPercent = heightPercentage;
 	}
 
 	public void startWidget()

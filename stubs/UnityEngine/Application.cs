@@ -6,7 +6,7 @@ namespace UnityEngine
         public static string persistentDataPath { get { return EngineHost.PersistentDataPath; } }
         public static RuntimePlatform platform { get { return EngineHost.Platform; } }
         public static SystemLanguage systemLanguage { get { return EngineHost.SystemLanguage; } }
-        public static int targetFrameRate { get; set; }
+        public static int targetFrameRate { set { } }
         public static NetworkReachability internetReachability { get { return EngineHost.InternetReachability; } }
         // recorded only
         public static void OpenURL(string url) { EngineHost.OpenedURLs.Add(url); }
@@ -18,7 +18,7 @@ namespace UnityEngine
     {
         public static int width { get { return EngineHost.ScreenWidth; } }
         public static int height { get { return EngineHost.ScreenHeight; } }
-        public static int sleepTimeout { get; set; }
+        public static int sleepTimeout { set { } }
         public static void SetResolution(int width, int height, bool fullscreen)
         {
             EngineHost.ScreenWidth = width;
@@ -34,8 +34,7 @@ namespace UnityEngine
 
     public static class Handheld
     {
-        // counted only
-        public static void Vibrate() { EngineHost.VibrateCount++; }
+        public static void Vibrate() { }
     }
 
     public enum NetworkReachability { NotReachable = 0, ReachableViaLocalAreaNetwork = 2 }

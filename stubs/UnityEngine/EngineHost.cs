@@ -16,7 +16,6 @@ namespace UnityEngine
         public static NetworkReachability InternetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         public static readonly List<string> OpenedURLs = new List<string>();
         public static bool QuitRequested;
-        public static int VibrateCount;
 
         public static float FrameStep { get { return Engine.frameStep; } set { Engine.frameStep = value; } }
 
@@ -27,7 +26,6 @@ namespace UnityEngine
             Log.Clear();
             QuitRequested = false;
             OpenedURLs.Clear();
-            VibrateCount = 0;
         }
 
         public static void RegisterScene(string name, Action builder)
@@ -47,6 +45,6 @@ namespace UnityEngine
 
         public static void SetKey(KeyCode key, bool down) { Input.SetKey(key, down); }
         public static void SetMouseButton(int button, bool down) { Input.SetMouseButton(button, down); }
-        public static Vector3 MousePosition { get { return Input.mouse; } set { Input.mouse = value; } }
+        public static Vector3 MousePosition { set { Input.mouse = value; } }
     }
 }

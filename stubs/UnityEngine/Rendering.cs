@@ -9,7 +9,6 @@ namespace UnityEngine
     {
         readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
         readonly Dictionary<string, float> floats = new Dictionary<string, float>();
-        readonly Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
 
         public Material() { }
         public Material(Material source)
@@ -17,14 +16,13 @@ namespace UnityEngine
             name = source.name;
             foreach (var p in source.colors) colors[p.Key] = p.Value;
             foreach (var p in source.floats) floats[p.Key] = p.Value;
-            foreach (var p in source.textures) textures[p.Key] = p.Value;
         }
 
         public void SetColor(string name, Color value) { colors[name] = value; }
         public Color GetColor(string name) { Color c; return colors.TryGetValue(name, out c) ? c : Color.white; }
         public void SetFloat(string name, float value) { floats[name] = value; }
         public float GetFloat(string name) { float f; return floats.TryGetValue(name, out f) ? f : 0f; }
-        public void SetTexture(string name, Texture value) { textures[name] = value; }
+        public void SetTexture(string name, Texture value) { }
     }
 
     public class Mesh : Object

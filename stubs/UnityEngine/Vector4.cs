@@ -6,7 +6,7 @@ namespace UnityEngine
     [Serializable]
     public struct Vector4
     {
-        public float x, y, z, w;
-        public Vector4(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
+        public float w;
+        public Vector4(float x, float y, float z, float w) { this.w = w; }
     }
 }
