@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
+using static MenuScreen;
 
 // Issue 8, battle jobs: Game_Manager's stage, Air_Method's combat and rewards, AntiAir_Manager's aim and the air raid, in the
 // stand-in's frames on the booted game; the test builds only what GameScene and its prefabs give that code (art left blank).
@@ -15,25 +16,10 @@ public class BattleJobsTests
     // An object of the scene by its path under root (made as needed), with the components it carries.
     static Transform Node(Transform root, string path, params Type[] parts)
     {
-        Transform t = root;
-        foreach (string name in path.Split('/'))
-        {
-            Transform next = t.Find(name);
-            if (next == null)
-            {
-                next = new GameObject(name).transform;
-                next.SetParent(t);
-            }
-            t = next;
-        }
+        Transform t = MenuScreen.Node(root, path);
         foreach (Type part in parts)
             AddComponent.MakeGenericMethod(part).Invoke(t.gameObject, null);
         return t;
-    }
-
-    static T Add<T>(Transform root, string path) where T : Component
-    {
-        return Node(root, path, typeof(T)).GetComponent<T>();
     }
 
     static object Call(object target, string method)

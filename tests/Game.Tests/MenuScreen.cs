@@ -1,7 +1,7 @@
 using UnityEngine;
 
 // What the game scene gives the menu screens (UI_Commander, UI_Academy, UI_Diplomacy, UI_Setting): UI_Manager on the UI Root
-// with the frames it reads, Audio_Manager for its button sounds, and builders for the widgets the screens find by name.
+// with the frames it reads, Audio_Manager for its button sounds, and builders for the objects the code finds by name.
 static class MenuScreen
 {
     // UI_Manager's own frame loop stays off (it waits for the battle's managers); its button methods run as its frame runs them.
