@@ -26,17 +26,7 @@ public class HistoricalModeTests
         foreach (string line in lines)
         {
             string[] part = line.Split(':');
-            Transform t = root;
-            foreach (string name in part[0].Split('/'))
-            {
-                Transform child = t.Find(name);
-                if (child == null)
-                {
-                    child = new GameObject(name).transform;
-                    child.SetParent(t);
-                }
-                t = child;
-            }
+            Transform t = MenuScreen.Node(root, part[0]);
             foreach (char c in part.Length > 1 ? part[1] : "")
                 Parts[c](t.gameObject);
         }

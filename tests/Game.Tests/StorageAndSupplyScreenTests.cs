@@ -393,17 +393,7 @@ public class StorageAndSupplyScreenTests
         foreach (string path in paths.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
         {
             string[] mark = path.Split(':');
-            t = root;
-            foreach (string name in mark[0].Split('/'))
-            {
-                Transform child = t.Find(name);
-                if (child == null)
-                {
-                    child = new GameObject(name).transform;
-                    child.SetParent(t);
-                }
-                t = child;
-            }
+            t = MenuScreen.Node(root, mark[0]);
             GameObject go = t.gameObject;
             switch (mark.Length > 1 ? mark[1][0] : ' ')
             {
