@@ -62,7 +62,11 @@ public static class Program
             NTP_Manager ntp = Root<NTP_Manager>("NTP_Manager");
             ntp._NTPHost = "127.0.0.1";
             ntp._NTPPort = sntpPort;
-            Root<Option_Manager>("Option_Manager");
+            Option_Manager options = Root<Option_Manager>("Option_Manager");
+            // the scene's links: the game's own addresses are not among the files
+            options._QnAURL = "https://airwar.example.com/qna";
+            options._FaceBookURL = "https://airwar.example.com/facebook";
+            options._MarketURL = "market://details?id=com.example.airwar";
         });
 
         EngineHost.RegisterScene("LoadGameScene", delegate { Root<Load_Manager>("Load_Manager"); });

@@ -659,7 +659,7 @@ public class HistoricalMode_Manager : MonoBehaviour
 
     private void GameControl()
     {
-        if (l_LegionList.Count <= 2)
+        if (l_LegionList.Count <= 2 || _IsGameEnd)
         {
             return;
         }
@@ -674,6 +674,7 @@ public class HistoricalMode_Manager : MonoBehaviour
 
                 if (WinCheck() || LoseCheck())
                 {
+                    _IsGameEnd = true;
                     return;
                 }
 

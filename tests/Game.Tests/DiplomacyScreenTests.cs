@@ -19,13 +19,19 @@ public class DiplomacyScreenTests
             Transform front = Open(Manager()).Find("InfoFrame/Diplomacy");
             Assert.Equal("2", Shown(front, "PolicyPoint/Value"));
 
+            List<string> policies = Policies(front);
             Tap(Find(front, "Right"));
             Assert.Equal("UI_BATTLEFRONT_CATEGORY_02", Shown(front, "Name"));
             Assert.Equal(new[] { "Flag_SOV", "Flag_FRA" },
                 front.GetComponentsInChildren<UISprite>().Where(s => s.name == "Flag").Select(s => s.spriteName));
+            Assert.False(Enabled(Find(front, "DiplomacyCell02/Use")));   // 301 wants a friendly nation
+            policies.AddRange(Policies(front));
+            Tap(Find(front, "Right"));
             Assert.Equal(new[] { true, false }, new[] { "Left", "Right" }.Select(b => Node(front, b).gameObject.activeSelf));
-            Assert.False(Enabled(Find(front, "DiplomacyCell01/Use")));   // 301 wants a friendly nation
+            policies.AddRange(Policies(front));
+            Assert.Equal(new[] { 102, 201, 202, 301, 302, 401 }.Select(p => "UI_BATTLEFRONT_BONUS_NAME_" + p), policies);   // each policy the game reads
 
+            Tap(Find(front, "Left"));
             Tap(Find(front, "Left"));
             Tap(Find(front, "DiplomacyCell01/Use"));   // 102, 1 point
             Assert.Equal("1", diplomacy._PolicyPointMD.ConvertTextNormal());
@@ -36,6 +42,11 @@ public class DiplomacyScreenTests
             Assert.False(Enabled(Find(front, "DiplomacyCell02/Use")));   // 201 wants a friendly nation
             Assert.Empty(EngineHost.Log);
         }
+    }
+
+    static List<string> Policies(Transform front)
+    {
+        return new[] { "DiplomacyCell01/Name", "DiplomacyCell02/Name" }.Select(cell => Shown(front, cell)).ToList();
     }
 
     [Fact]
@@ -86,7 +97,7 @@ public class DiplomacyScreenTests
             DiplomacyContainer diplomacy = g.Game._DiplomacyContainer;
             diplomacy._PolicyPointMD.Plus(2);
             diplomacy.SetPolicyResult(1, 0);   // 102
-            diplomacy.SetPolicyResult(1, 2);   // 202
+            diplomacy.SetPolicyResult(2, 0);   // 202
             for (int stage = 0; stage < 5; stage++)
                 diplomacy.PolicyValidityControl();
             UI_Manager ui = Manager();

@@ -213,6 +213,16 @@ public class HistoricalModeTests
             Assert.Equal(wingmanPlane._PlaneStatus._MaxHealth, wingmanPlane._PlaneStatus._Health);
             EngineHost.RunSeconds(pilot.l_SkillData[buff]._DurationTime - 15f);
             Assert.All(mission.l_PlaneSlot, slot => Assert.Equal(0f, slot._SkillBuffRewardFactor));
+
+            while (wingmanPlane._PlaneStatus._Health > 0)
+                wingmanPlane.SetDamageCheck(2, 0, mission.l_LegionList[2].l_Data[0]._PlaneStatus);
+            int last = pilot.l_SkillData.FindIndex(skill => skill._Index == "Ace_3_4");
+            pilot.SkillLearn(0);
+            pilot.SkillLearn(last);
+            pilot.SkillUse(0);
+            pilot.SkillUse(last);
+            EngineHost.Step();   // one plane down: Ace_1_1's damage and Ace_3_4's retire time buffs grow by it
+            Assert.All(new[] { wingman._SkillBuffDamageFactor, wingman._SkillBuffRetireTimeFactor }, factor => Assert.True(factor > 0f));
         }
     }
 
@@ -397,6 +407,7 @@ public class HistoricalModeTests
             Assert.Equal(wallet, Wallet(g.Game));
             Assert.Equal("HistoricalModeGameScene", NextScene(GameObject.Find("UI Root").transform.Find("FadeFrame/FadeIn")));
             Assert.True(g.Load._IsHistoricalModeStart);
+            Assert.False(history.IsLose());   // the replay starts unlost
         }
     }
 }

@@ -221,7 +221,6 @@ public class MainUiTests
         using (RulesGame g = new RulesGame())
         {
             g.Game._StageNum = 16;
-            Option_Manager._Option_Manager._MarketURL = "market://details?id=airwar";
             UI_Manager ui = Ui();
             Tutorial_Manager tutorial = Tutorial();
             Transform review = Child(tutorial.transform, "Review").transform, answer = Text(review, "Answer");
@@ -249,7 +248,7 @@ public class MainUiTests
             Assert.Empty(EngineHost.OpenedURLs);
             Press(ui, confirm, "Review_Check");
             Assert.False(review.gameObject.activeSelf);
-            Assert.Equal(new[] { "market://details?id=airwar" }, EngineHost.OpenedURLs);
+            Assert.Equal(new[] { "market://details?id=com.example.airwar" }, EngineHost.OpenedURLs);
             Assert.True(tutorial._Tutorial_Data.a_TutorialEndType[0]);
             Assert.Empty(EngineHost.Log);
         }

@@ -266,6 +266,20 @@ public class SaveLoadTests : IDisposable
         Assert.Empty(EngineHost.Log);
     }
 
+    // The stage change's emergency save (E_BT_SGD) does not outlive a later save.
+    [Fact]
+    public void APurchaseAfterAStageChange_ComesBackInANewProcess()
+    {
+        using (RulesGame g = new RulesGame())
+        {
+            g.Game.NextStage();
+            g.Game.UniformBuy(1);
+            EngineHost.RunSeconds(1f);
+            NewProcess(g.Folder);
+            Assert.True(LoadGameScene().l_UniformContainer[1]._IsGet);
+        }
+    }
+
     [Fact]
     public void OptionsAndTutorialFlags_ComeBackInANewProcess()
     {

@@ -99,6 +99,10 @@ public class SettingsScreenTests
                 Assert.Equal(new[] { boards, achievements, logins + 1 },
                     new[] { play._LeaderBoardsUIOpenCount, play._AchievementsUIOpenCount, GooglePlayConnection.Instance._ConnectRequestCount });
                 Assert.False(Enabled(Find(cloud, "Load")));
+                Tap(Find(cloud, "Save"));
+                Tap(Find(cloud, "InfoFrame/Save/Confirm"));
+                Frame(ui);
+                Assert.False(Node(cloud, "InfoFrame/Save/Result").GetComponent<UILabel>().enabled);   // the service refused it
 
                 GooglePlayConnection.SignIn();
                 Tap(Find(setting, "LeaderBoard"));
@@ -141,16 +145,13 @@ public class SettingsScreenTests
     {
         using (RulesGame g = new RulesGame())
         {
-            Option_Manager options = Option_Manager._Option_Manager;
-            options._QnAURL = "https://qna.test/";
-            options._FaceBookURL = "https://facebook.test/";
             GLink cafe = GLink.sharedInstance();
             int pages = cafe.l_OpenedPage.Count;
             Transform setting = Open(Manager());
             Tap(Find(setting, "QnA"));
             Tap(Find(setting, "FaceBook"));
             Tap(Find(setting, "NaverCafe"));
-            Assert.Equal(new[] { "https://qna.test/", "https://facebook.test/" }, EngineHost.OpenedURLs);
+            Assert.Equal(new[] { "https://airwar.example.com/qna", "https://airwar.example.com/facebook" }, EngineHost.OpenedURLs);
             Assert.Equal(pages + 1, cafe.l_OpenedPage.Count);
             Assert.True(cafe._IsWidgetStarted);
             Assert.Empty(EngineHost.Log);

@@ -1084,12 +1084,16 @@ public class Load_Manager : MonoBehaviour
             {
                 _SaveGameStart = false;
                 ES2.Save<SaveGame_Data>(_LocalGame_Data.SaveGameData(), "BT_SGD", new ES2Settings(ES2Settings.SaveLocation.File));
+                if (ES2.Exists("E_BT_SGD"))
+                    ES2.Delete("E_BT_SGD");
                 yield return new WaitForSecondsRealtime(0.5f);
             }
             else if (_IsGameScene && backupTime <= Time.time - backupInterval)
             {
                 backupTime = Time.time;
                 ES2.Save<SaveGame_Data>(_LocalGame_Data.SaveGameData(), "B_BT_SGD", new ES2Settings(ES2Settings.SaveLocation.File));
+                if (ES2.Exists("E_BT_SGD"))
+                    ES2.Delete("E_BT_SGD");
                 yield return new WaitForSecondsRealtime(0.5f);
             }
         }

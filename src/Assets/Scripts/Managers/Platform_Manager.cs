@@ -138,14 +138,15 @@ public class Platform_Manager : MonoBehaviour
 
     public void Platform_Save()
     {
+        bool isKept = true;
         for (int i = 0; i < a_CloudSaveFile.Length; i++)
         {
             if (ES2.Exists(a_CloudSaveFile[i]))
-                GooglePlaySavedGamesManager.Instance.CreateNewSnapshot(a_CloudSaveFile[i], ES2.LoadRaw(a_CloudSaveFile[i]));
+                isKept &= GooglePlaySavedGamesManager.Instance.CreateNewSnapshot(a_CloudSaveFile[i], ES2.LoadRaw(a_CloudSaveFile[i]));
         }
 
         Platform_Fetch();
-        _IsSaveUploadEnd = true;
+        _IsSaveUploadEnd = isKept;
     }
 
     // C_ 파일로 받고 다시 불러온다.
