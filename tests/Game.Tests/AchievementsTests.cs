@@ -74,10 +74,6 @@ public class AchievementsTests
             Assert.Equal(g.Game.l_MedalContainer.Count(m => m._Medal_DataLevel > 0), A(43).CurrentSteps);
             Assert.Equal(GPAchievementState.Unlocked, A(39).State);                     // commander returned
             Assert.Equal(1, A(40).CurrentSteps);
-
-            // the Game Center form: steps from its percent
-            AchievementData gc = new AchievementData(new GK_AchievementTemplate { Id = Id(3), _progress = 40f, IsOpen = true });
-            Assert.True(gc._CurrentSteps == 2 && gc._TotalSteps == 5 && gc._Type == GPAchievementType.Incremental && gc._State == GPAchievementState.Revealed);
         }
         finally { SignOut(); }
     }

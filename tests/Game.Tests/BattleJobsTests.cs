@@ -165,17 +165,6 @@ public class BattleJobsTests
         return game;
     }
 
-    // Frames until done (false if the game seconds run out first).
-    static bool RunUntil(Func<bool> done, float seconds)
-    {
-        for (float t = 0f; t < seconds; t += Time.deltaTime)
-        {
-            if (done()) return true;
-            EngineHost.Step();
-        }
-        return done();
-    }
-
     // A tap on the plane's place on the screen.
     static void Tap(Air_Method plane)
     {

@@ -1,41 +1,11 @@
 using System.Collections.Generic;
-using System.Globalization;
 using System.Linq;
 using Xunit;
 
-// The rules that run by the day and by the stage: policies of diplomacy, and the historical mode's event and rewards.
+// The rules that run by the day and by the stage: diplomacy's intimacy ranks, and the historical mode's event and rewards.
 // Days are moved by setting the last date a day back.
 public class DailyAndDiplomacyRulesTests
 {
-    static string Text(int amount) { return amount.ToString("N0", CultureInfo.InvariantCulture); }
-
-    [Fact]
-    public void Policy_APointEveryFifthStage_BuysAPolicy_ThatLastsItsStages_ThenIsListedAsEnded()
-    {
-        using (RulesGame g = new RulesGame())
-        {
-            DiplomacyContainer diplomacy = g.Game._DiplomacyContainer;
-            BattleFrontCategory_Data category = g.Load._SOBattleFrontCategory_Data.l_Data[0];
-            BattleFrontBonus_Data policy = g.Load.SetBattleFrontBonusData(category.l_BonusIndex[0]);
-            for (int stage = 0; stage < 4; stage++)
-                diplomacy.PolicyPointCountControl();
-            Assert.False(diplomacy._NewPolicyPointAlarm);
-            diplomacy.PolicyPointCountControl();
-            Assert.True(diplomacy._NewPolicyPointAlarm);
-            Assert.Equal("1", diplomacy._PolicyPointMD.ConvertTextNormal());
-
-            diplomacy.SetPolicyResult(category._BonusCategory, 0);
-            Assert.Equal(Text(1 - policy._PolicyPoint), diplomacy._PolicyPointMD.ConvertTextNormal());
-            for (int stage = 1; stage < policy._StageLimit; stage++)
-                diplomacy.PolicyValidityControl();
-            Assert.Equal(policy._StatusValue, diplomacy.ResultDiplomacyBonus(policy._EffectIndex));
-            Assert.Empty(diplomacy.l_EffectEndIndex);
-            diplomacy.PolicyValidityControl();
-            Assert.Equal(0f, diplomacy.ResultDiplomacyBonus(policy._EffectIndex));
-            Assert.Equal(new[] { policy._EffectIndex }, diplomacy.l_EffectEndIndex);
-        }
-    }
-
     [Fact]
     public void IntimacyRank_RunsFromHostileToAllied_AndGoesNoFurther()
     {

@@ -14,8 +14,12 @@ public class DiplomacyScreenTests
         using (RulesGame g = new RulesGame())
         {
             DiplomacyContainer diplomacy = g.Game._DiplomacyContainer;
-            for (int stage = 0; stage < 10; stage++)
+            for (int stage = 0; stage < 4; stage++)
                 g.Game.NextStage();
+            Assert.False(diplomacy._NewPolicyPointAlarm);   // a point every fifth stage
+            for (int stage = 4; stage < 10; stage++)
+                g.Game.NextStage();
+            Assert.True(diplomacy._NewPolicyPointAlarm);
             Transform front = Open(Manager()).Find("InfoFrame/Diplomacy");
             Assert.Equal("2", Shown(front, "PolicyPoint/Value"));
 
@@ -87,8 +91,12 @@ public class DiplomacyScreenTests
             diplomacy._PolicyPointMD.Plus(2);
             diplomacy.SetPolicyResult(1, 0);   // 102
             diplomacy.SetPolicyResult(1, 2);   // 202
-            for (int stage = 0; stage < 5; stage++)
+            for (int stage = 1; stage < 5; stage++)
                 diplomacy.PolicyValidityControl();
+            Assert.Equal(10f, diplomacy.ResultDiplomacyBonus(102));   // in force for its 5 stages
+            Assert.Empty(diplomacy.l_EffectEndIndex);
+            diplomacy.PolicyValidityControl();
+            Assert.Equal(0f, diplomacy.ResultDiplomacyBonus(102));
             UI_Manager ui = Manager();
             ui._PopupFrame = Add<UIPanel>(ui.transform, "PopupFrame");
             Transform popup = Add<TweenAlpha>(ui.transform, "PopupFrame/DiplomacyEndPopup").transform;

@@ -4,6 +4,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
+using static MenuScreen;
 
 // Historical mode: the lobby starts the day's event, a mission flies its waves to the end, a pilot's kills, skills, ace and
 // retirement, the squadron screen and the result; the scene's objects and prefabs are built here as the scene gives them.
@@ -49,13 +50,6 @@ public class HistoricalModeTests
         Program.LoadGameSceneLoader();
         EngineHost.Step();
         return SceneManager.GetActiveScene().name;
-    }
-
-    static bool RunUntil(Func<bool> done, float seconds)
-    {
-        for (int i = 0; i < seconds * 60 && !done(); i++)
-            EngineHost.Step();
-        return done();
     }
 
     // Deals the day's event and starts it as the lobby does, loads its scene and gives what the scene and its prefabs hold:

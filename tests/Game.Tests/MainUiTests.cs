@@ -4,37 +4,12 @@ using System.Reflection;
 using UnityEngine;
 using UnityEngine.Advertisements;
 using Xunit;
+using static MenuScreen;
 
 // Issue 10, main game UI jobs: active skills from the bottom bar, the tutorial, the review prompt, the reward coins and the
 // popups, through UI_Manager and only those parts of its prefab that the code looks up.
 public class MainUiTests
 {
-    static GameObject Child(Transform parent, string name)
-    {
-        GameObject go = new GameObject(name);
-        go.transform.SetParent(parent);
-        return go;
-    }
-
-    static T Child<T>(Transform parent, string name) where T : Component { return Child(parent, name).AddComponent<T>(); }
-
-    static UI_CustomButton Button(Transform parent, string name)
-    {
-        GameObject go = Child(parent, name);
-        go.AddComponent<UISprite>();
-        go.AddComponent<UIButton>();
-        return go.AddComponent<UI_CustomButton>();
-    }
-
-    // A label with its Localization_Method.
-    static Transform Text(Transform parent, string name)
-    {
-        GameObject go = Child(parent, name);
-        go.AddComponent<UILabel>();
-        go.AddComponent<Localization_Method>();
-        return go.transform;
-    }
-
     // A manager of the game scene whose own start waits for the battle scene: its singleton and the fields the UI reads.
     static T Manager<T>() where T : Component
     {
@@ -61,35 +36,35 @@ public class MainUiTests
         GameObject root = new GameObject("UI Root");
         root.layer = 5;
         root.AddComponent<UIPanel>();
-        Camera ui = Child<Camera>(root.transform, "Camera");
+        Camera ui = Add<Camera>(root.transform, "Camera");
         ui.orthographic = true;
         ui.orthographicSize = 360f;
         ui.cullingMask = 1 << 5;
         foreach (string frame in new[] { "PauseFrame", "PopupFrame", "MainFrame", "CategoryFrame", "WaitTimeRewardFrame" })
-            Child<UIPanel>(root.transform, frame);
-        Transform info = Child<UIScrollBar>(Child<UIWidget>(root.transform.Find("MainFrame"), "Bottom").transform, "InfoSlot").transform;
-        foreach (string button in new[] { "HistoricalModeSwitch", "DayOnceRewardSwitch", "DiplomacySwitch", "DipliomacyEndSwitch", "ActiveSwitch",
+            Add<UIPanel>(root.transform, frame);
+        Transform info = Add<UIScrollBar>(Add<UIWidget>(root.transform.Find("MainFrame"), "Bottom").transform, "InfoSlot").transform;
+        foreach (string button in new[] { "HistoricalModeSwitch", "DayOnceRewardSwitch", "DiplomacySwitch", "DipliomacyEndSwitch",
             "AiModeSwitch", "BuffSwitch", "DebuffSwitch", "CamModeSwitch", "DayOnceQuestSwitch", "QuickSwitch" })
             Button(info, button);
-        Transform skills = info.Find("ActiveSwitch");
-        Child<TweenAlpha>(skills, "ActiveFrame");
-        Transform buttons = Child(skills, "ButtonRoot").transform;
+        Transform skills = Button(info, "ActiveSwitch", "Bottom_ToggleActiveSkill").transform;
+        Add<TweenAlpha>(skills, "ActiveFrame");
+        Transform buttons = Node(skills, "ButtonRoot");
         for (int i = 1; i <= 4; i++)
         {
-            Transform skill = Button(buttons, "Active0" + i).transform;
+            Transform skill = Button(buttons, "Active0" + i, "Bottom_ActiveSkill").transform;
             skill.gameObject.AddComponent<TweenPosition>();
             skill.gameObject.AddComponent<TweenScale>();
             foreach (string part in new[] { "CoolTime", "Timer", "Charge" })
-                Child(skill, part);
+                Node(skill, part);
         }
 
-        Child(root.transform, "OrderTarget").transform.localPosition = new Vector3(-400f, 330f, 0f);
-        Child(root.transform, "BudgetTarget").transform.localPosition = new Vector3(400f, 330f, 0f);
-        GameObject reward = Child(root.transform, "UI_Reward");
+        Node(root.transform, "OrderTarget").localPosition = new Vector3(-400f, 330f, 0f);
+        Node(root.transform, "BudgetTarget").localPosition = new Vector3(400f, 330f, 0f);
+        GameObject reward = Node(root.transform, "UI_Reward").gameObject;
         reward.layer = 5;
         reward.AddComponent<UI_Reward>();
-        Child<MoneyCollet>(reward.transform, "Order");
-        Child<MoneyCollet>(reward.transform, "Budget");
+        Add<MoneyCollet>(reward.transform, "Order");
+        Add<MoneyCollet>(reward.transform, "Budget");
 
         UI_Manager manager = root.AddComponent<UI_Manager>();
         EngineHost.Step();
@@ -102,20 +77,10 @@ public class MainUiTests
     // A step of UI_Manager.Update (private), called by name as the engine calls it.
     static void Run(UI_Manager ui, string step) { ui.gameObject.SendMessage(step, null, SendMessageOptions.RequireReceiver); }
 
-    // A button pressed: UI_CustomButton hands its method to UI_Manager, whose frame runs it (StartMethod: the tutorial check, then Invoke).
-    static void Press(UI_Manager ui, UI_CustomButton button, string method)
-    {
-        ui.SetButtonMethod(button, method);
-        ui.StartMethod();
-        EngineHost.Step();
-    }
-
-    static UI_CustomButton Find(UI_Manager ui, string path) { return ui.transform.Find(path).GetComponent<UI_CustomButton>(); }
-
     // A popup of PopupFrame: its fade (TweenAlpha) and its labels.
     static Transform Popup(UI_Manager ui, string name, params string[] labels)
     {
-        Transform popup = Child<UIWidget>(ui._PopupFrame.transform, name).transform;
+        Transform popup = Add<UIWidget>(ui._PopupFrame.transform, name).transform;
         popup.gameObject.AddComponent<TweenAlpha>();
         foreach (string label in labels)
             Text(popup, label);
@@ -127,7 +92,7 @@ public class MainUiTests
     static Tutorial_Manager Tutorial()
     {
         Tutorial_Manager tutorial = new GameObject("Tutorial_Manager").AddComponent<Tutorial_Manager>();
-        Child(tutorial.transform, "Background");
+        Node(tutorial.transform, "Background");
         EngineHost.Step();
         return tutorial;
     }
@@ -144,8 +109,8 @@ public class MainUiTests
             Transform popup = Popup(ui, "ActiveSkillPopup", "Level", "Name", "Description", "Count");
             Run(ui, "ActiveSkillPopup_InitFrame");
             new GameObject("AD_Manager").AddComponent<AD_Manager>();
-            UI_CustomButton skill401 = Find(ui, "MainFrame/Bottom/InfoSlot/ActiveSwitch/ButtonRoot/Active01");
-            UI_CustomButton skill404 = Find(ui, "MainFrame/Bottom/InfoSlot/ActiveSwitch/ButtonRoot/Active04");
+            UI_CustomButton skill401 = Find(ui.transform, "MainFrame/Bottom/InfoSlot/ActiveSwitch/ButtonRoot/Active01");
+            UI_CustomButton skill404 = Find(ui.transform, "MainFrame/Bottom/InfoSlot/ActiveSwitch/ButtonRoot/Active04");
 
             Transform enemy = new GameObject("Enemy").transform;
             for (int i = 0; i < 25; i++)   // 25 fighters down: 401 holds 5 x level 1 + 20
@@ -153,16 +118,16 @@ public class MainUiTests
             Assert.Equal(1f, skills.ActiveSkillChargeValue(401));
             Assert.Equal(0f, skills.ActiveSkillChargeValue(404));
             skills.ActiveSkillControl();   // a frame of the game (LocalGame_Data.SetNormalGame): the full charge reinforces the next use
-            Press(ui, skill401, "Bottom_ActiveSkill");
+            Tap(skill401);
             Assert.Equal(new[] { 10f, 60f, 0f }, new[] { skills.ActiveSkillActiveTime(401), skills.ActiveSkillCoolTime(401), skills.ActiveSkillChargeValue(401) });
             Assert.Equal(new[] { "Lv.1 reinforced", "UI_ACADEMY_NAME_401", "UI_ALRAM_TEXT_12", "00:10" }, Texts(popup));
 
-            Press(ui, skill401, "Bottom_ActiveSkill");   // still running: not used again
+            Tap(skill401);   // still running: not used again
             Assert.Equal(60f, skills.ActiveSkillCoolTime(401));
             Assert.Equal("UI_ALRAM_TEXT_13", Texts(popup)[2]);
 
             Advertisement.SetReady("recovery_Ads_01", ShowResult.Finished);
-            Press(ui, skill404, "Bottom_ActiveSkill");   // supply support: the others' cool-down ends, then its ad
+            Tap(skill404);   // supply support: the others' cool-down ends, then its ad
             Assert.Equal(new[] { 0f, 300f }, new[] { skills.ActiveSkillCoolTime(401), skills.ActiveSkillCoolTime(404) });
             Assert.Equal("recovery_Ads_01", Advertisement.ShownPlacements.Last());
             Assert.Equal(new[] { "Lv.1 ", "UI_ACADEMY_NAME_404", "UI_ALRAM_TEXT_12", "00:01" }, Texts(popup));
@@ -181,17 +146,17 @@ public class MainUiTests
             for (int i = 0; i < 25; i++)   // every other step seen
                 tutorial._Tutorial_Data.a_TutorialEndType[i] = i != (int)Tutorial_Manager.TutorialType.TT_ActiveSkillUI - 1;
             tutorial.SaveTutorialData();
-            Press(ui, Find(ui, "MainFrame/Bottom/InfoSlot/ActiveSwitch"), "Bottom_ToggleActiveSkill");
+            Tap(Find(ui.transform, "MainFrame/Bottom/InfoSlot/ActiveSwitch"));
             Assert.False(tutorial.TutorialStop());
 
             g.Game._StageNum = 30;   // the next stage: a new scene, a new tutorial manager
             Object.Destroy(tutorial.gameObject);
             tutorial = Tutorial();
-            UI_TutorialDiscription page = Child<UI_TutorialDiscription>(Child(Child(tutorial.transform, "Category").transform, "Frame").transform, "Page");
+            UI_TutorialDiscription page = Add<UI_TutorialDiscription>(tutorial.transform, "Category/Frame/Page");
             tutorial.l_ActiveSkillUITD = new List<UI_TutorialDiscription> { page };
             ui.StartMethod();
             Assert.False(tutorial.TutorialStop());   // no button yet
-            Press(ui, Find(ui, "MainFrame/Bottom/InfoSlot/ActiveSwitch"), "Bottom_ToggleActiveSkill");
+            Tap(Find(ui.transform, "MainFrame/Bottom/InfoSlot/ActiveSwitch"));
             Assert.Equal(Tutorial_Manager.TutorialType.TT_ActiveSkillUI, tutorial._TutorialType);
             Assert.True(page.gameObject.activeInHierarchy);
             EngineHost.SetMouseButton(0, true);
@@ -208,7 +173,7 @@ public class MainUiTests
             g.Game._StageNum = 30;
             ui = Ui();
             tutorial = Tutorial();
-            Press(ui, Find(ui, "MainFrame/Bottom/InfoSlot/ActiveSwitch"), "Bottom_ToggleActiveSkill");
+            Tap(Find(ui.transform, "MainFrame/Bottom/InfoSlot/ActiveSwitch"));
             Assert.False(tutorial.TutorialStop());
             Assert.All(tutorial._Tutorial_Data.a_TutorialEndType, Assert.True);
             Assert.Empty(EngineHost.Log);
@@ -224,12 +189,12 @@ public class MainUiTests
             Option_Manager._Option_Manager._MarketURL = "market://details?id=airwar";
             UI_Manager ui = Ui();
             Tutorial_Manager tutorial = Tutorial();
-            Transform review = Child(tutorial.transform, "Review").transform, answer = Text(review, "Answer");
-            UISlider stars = Child<UISlider>(answer, "Touch");
-            Transform score = Child(answer, "Score").transform;
+            Transform review = Node(tutorial.transform, "Review"), answer = Text(review, "Answer").transform;
+            UISlider stars = Add<UISlider>(answer, "Touch");
+            Transform score = Node(answer, "Score");
             for (int i = 1; i <= 5; i++)
-                Child<UISprite>(score, i.ToString());
-            UI_CustomButton back = Button(review, "Back"), confirm = Button(review, "Confirm");
+                Add<UISprite>(score, i.ToString());
+            UI_CustomButton back = Button(review, "Back", "Review_Check"), confirm = Button(review, "Confirm", "Review_Check");
             Button(review, "Cancel").gameObject.SetActive(false);
             confirm.gameObject.SetActive(false);
             review.gameObject.SetActive(false);
@@ -237,17 +202,17 @@ public class MainUiTests
             ui.StartMethod();   // a frame of the game: the tutorial check opens the prompt (stage 16, Google Play)
             Assert.True(review.gameObject.activeSelf);
             stars.value = 0.7f;
-            Press(ui, back, "Review_Check");
+            Tap(back);
             Assert.False(review.gameObject.activeSelf);
             Assert.True(tutorial._Tutorial_Data.a_TutorialEndType[0]);
 
             tutorial._Tutorial_Data.a_TutorialEndType[0] = false;   // a player who has not answered
             ui.StartMethod();
             stars.value = 0.8f;
-            Press(ui, back, "Review_Check");
+            Tap(back);
             Assert.True(confirm.gameObject.activeSelf);
             Assert.Empty(EngineHost.OpenedURLs);
-            Press(ui, confirm, "Review_Check");
+            Tap(confirm);
             Assert.False(review.gameObject.activeSelf);
             Assert.Equal(new[] { "market://details?id=airwar" }, EngineHost.OpenedURLs);
             Assert.True(tutorial._Tutorial_Data.a_TutorialEndType[0]);
@@ -294,7 +259,7 @@ public class MainUiTests
     }
 
     [Fact]
-    public void Popups_ShowTheStage_ANewTier_TheEndedPolicies_AndTheBuffTime_OfTheGame()
+    public void Popups_ShowTheStage_ANewTier_AndTheBuffTime_OfTheGame()
     {
         using (RulesGame g = new RulesGame())
         {
@@ -302,7 +267,7 @@ public class MainUiTests
             g.Game.SetLevelData(2);
             UI_Manager ui = Ui();
             Transform stage = Popup(ui, "StagePopup", "Name", "Description"), slot = Popup(ui, "SlotChangePopup", "Description", "Name"),
-                policy = Popup(ui, "DiplomacyEndPopup", "Name"), buff = Popup(ui, "BuffPopup", "Count");
+                buff = Popup(ui, "BuffPopup", "Count");
             stage.Find("Name").GetComponent<Localization_Method>()._Key = "UI_MAIN_BTN_NAME_00";   // the prefab's text ("Stage <#T>")
             Run(ui, "StagePopup_InitFrame");   // the opening (UI_Manager.OpeningUI)
             Assert.Equal(new[] { "Stage 2", "UI_STAGE_NAME_02" }, Texts(stage));
@@ -313,19 +278,6 @@ public class MainUiTests
             ui.SlotChangePopup_SetData(bomber);
             Run(ui, "SlotChangePopup_InitFrame");
             Assert.Equal(new[] { "Allied special plane", bomber._Plane_Data._NameIndex + " joins the fight" }, Texts(slot));
-
-            DiplomacyContainer diplomacy = g.Game._DiplomacyContainer;
-            diplomacy.SetPolicyResult(g.Load._SOBattleFrontCategory_Data.l_Data[0]._BonusCategory, 0);
-            for (int i = 0; i < 5; i++)   // five stage starts (LocalGame_Data.SetNormalGame): the policy runs out
-                diplomacy.PolicyValidityControl();
-            string ended = g.Load.SetBattleFrontBonusData(diplomacy.l_EffectEndIndex[0])._StatusName;
-            Run(ui, "DiplomacyEndPopup_InitFrame");
-            Press(ui, Find(ui, "MainFrame/Bottom/InfoSlot/DipliomacyEndSwitch"), "DiplomacyEndPopup_Play");
-            Assert.Equal(new[] { ended }, Texts(policy));
-            Assert.True(diplomacy.IsViewEventEnd());
-            EngineHost.RunSeconds(3.1f);
-            Assert.Empty(diplomacy.l_EffectEndIndex);
-            Assert.False(policy.gameObject.activeSelf);
 
             Run(ui, "BuffPopup_InitFrame");
             ui.BuffPopup_Continue();   // after a watched "continue" ad (AdsControl.ReturnEndAds)

@@ -1,3 +1,5 @@
+using System;
+using System.Globalization;
 using UnityEngine;
 
 // What the game scene gives the menu screens (UI_Commander, UI_Academy, UI_Diplomacy, UI_Setting): UI_Manager on the UI Root
@@ -82,4 +84,15 @@ static class MenuScreen
     public static bool Enabled(UI_CustomButton button) { return button.GetComponent<UIButton>().enabled; }
 
     public static string Shown(Transform root, string path) { return Node(root, path).GetComponent<UILabel>().text; }
+
+    // An amount as Money_Data.ConvertTextNormal writes it.
+    public static string Text(int amount) { return amount.ToString("N0", CultureInfo.InvariantCulture); }
+
+    // Frames until done, for at most the seconds given at 60 frames a second (false if they run out first).
+    public static bool RunUntil(Func<bool> done, float seconds)
+    {
+        for (int i = 0; i < seconds * 60 && !done(); i++)
+            EngineHost.Step();
+        return done();
+    }
 }

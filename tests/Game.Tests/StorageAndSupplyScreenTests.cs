@@ -4,12 +4,11 @@ using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
+using static MenuScreen;
 
 // The hangar (Storage) and shop (Supply) screens: each button pressed as its prefab wires it, through UI_Manager's method.
 public class StorageAndSupplyScreenTests
 {
-    static string Text(int amount) { return amount.ToString("N0", CultureInfo.InvariantCulture); }
-
     [Fact]
     public void StorageTierUpgrade_PutsTheNextTiersPlaneInTheSlotForItsBudget_AndIsRefusedWithoutIt()
     {
@@ -22,7 +21,7 @@ public class StorageAndSupplyScreenTests
             g.Game._BudgetMD.Plus(next._TierUpgradeCost);
             Press(ui, ui.transform.Find("MainFrame/Storage"));
             Transform row = Row(fighter, "InfoFrame/Plane/ScrollFrame_V", 0);
-            Assert.True(Enabled(row, "TierUpgrade"));
+            Assert.True(Enabled(Find(row, "TierUpgrade")));
             Assert.Equal(g.Game._BudgetMD.ConvertText(next._TierUpgradeCost), Shown(row, "TierUpgrade/Cost"));
 
             Press(ui, row.Find("TierUpgrade"));
@@ -32,7 +31,17 @@ public class StorageAndSupplyScreenTests
             Assert.Equal(next._Tier, g.Game._FighterBestTier);
             Assert.Equal(next._Tier.ToString(), Shown(row, "Tier/L"));
             Assert.Equal(Localization_Method.GetText(slot._Plane_Data._NameIndex), Shown(row, "Name"));
-            Assert.False(Enabled(row, "TierUpgrade"));
+            Assert.False(Enabled(Find(row, "TierUpgrade")));
+
+            // up the line to its last tier, where the button gives way to TierEnd
+            PlaneTier_Data[] rest = g.Load.UF_SOPlaneTier_Data.l_Data.Select(t => t.l_SortByTier[0]).Skip(next._Tier).ToArray();
+            g.Game._BudgetMD.Plus(rest.Sum(t => t._TierUpgradeCost));
+            foreach (PlaneTier_Data tier in rest)
+                Press(ui, row.Find("TierUpgrade"));
+            Assert.Equal(rest.Last()._PlaneIndex, slot._Plane_Data._Index);
+            Assert.Equal("0", g.Game._BudgetMD.ConvertTextNormal());
+            Assert.False(row.Find("TierUpgrade").gameObject.activeSelf);
+            Assert.True(row.Find("TierEnd").gameObject.activeSelf);
         }
     }
 
@@ -56,7 +65,7 @@ public class StorageAndSupplyScreenTests
             Assert.Equal("1", g.Game._BudgetMD.ConvertTextNormal());
             Assert.Equal("Lv1", Shown(row, "Level/L"));
             Assert.Equal(g.Game._BudgetMD.ConvertText(g.Game.ItemLevelCost(part)), Shown(row, "Upgrade/Cost"));
-            Assert.False(Enabled(row, "Upgrade"));
+            Assert.False(Enabled(Find(row, "Upgrade")));
             Assert.False(plane.Find("Weapon/New").gameObject.activeSelf);
         }
     }
@@ -176,7 +185,7 @@ public class StorageAndSupplyScreenTests
             Assert.True(g.Game.CheckAutoFire());
             Assert.False(autoFire.Find("Order").gameObject.activeSelf);
             Assert.True(autoFire.Find("Used").gameObject.activeSelf);
-            Assert.False(Enabled(Row(rows, "ScrollFrame_V", 4), "Order"));
+            Assert.False(Enabled(Find(Row(rows, "ScrollFrame_V", 4), "Order")));
 
             Press(ui, autoFire.Find("Used"));
             Assert.False(g.Game.CheckAutoFire());
@@ -248,7 +257,7 @@ public class StorageAndSupplyScreenTests
             Press(ui, row.Find("UnlockQuestPointPrice/Button"));
             Assert.Single(customs.l_EliteBonusIndex);
             Assert.True(row.Find("EliteBonusUnLock").gameObject.activeSelf);
-            Assert.True(Enabled(row, "EliteBonusChange/Button"));
+            Assert.True(Enabled(Find(row, "EliteBonusChange/Button")));
 
             Press(ui, row.Find("EliteBonusChange/Button"));
             Assert.Equal(Text(350), g.Game._OrderMD.ConvertTextNormal());
@@ -257,10 +266,10 @@ public class StorageAndSupplyScreenTests
             Press(ui, row.Find("EliteBonusUnLock"));
             Assert.True(customs.l_EliteBonusLock[0]);
             Assert.True(row.Find("EliteBonusLock").gameObject.activeSelf);
-            Assert.False(Enabled(row, "EliteBonusChange/Button"));
+            Assert.False(Enabled(Find(row, "EliteBonusChange/Button")));
             Press(ui, row.Find("EliteBonusLock"));
             Assert.False(customs.l_EliteBonusLock[0]);
-            Assert.True(Enabled(row, "EliteBonusChange/Button"));
+            Assert.True(Enabled(Find(row, "EliteBonusChange/Button")));
         }
     }
 
@@ -288,14 +297,20 @@ public class StorageAndSupplyScreenTests
             Assert.True(row.Find("Discount").gameObject.activeSelf);
             Assert.Equal("-20%", Shown(row, "Discount/L"));
             Assert.Equal(Text(price), Shown(row, "UnlockOrderPrice/Button/Cost"));
-            Assert.True(Enabled(row, "UnlockOrderPrice/Button"));
+            Assert.True(Enabled(Find(row, "UnlockOrderPrice/Button")));
 
             ntp._ExteriorOrderDiscountEnd = day(0);
             Frame(ui);
             Assert.False(row.Find("Discount").gameObject.activeSelf);
             Assert.Equal(Text(bullet._DefaultOrders), Shown(row, "UnlockOrderPrice/Button/Cost"));
-            Assert.False(Enabled(row, "UnlockOrderPrice/Button"));
+            Assert.False(Enabled(Find(row, "UnlockOrderPrice/Button")));
 
+            ntp._ExteriorOrderDiscountStart = day(1);   // not begun
+            ntp._ExteriorOrderDiscountEnd = day(2);
+            Frame(ui);
+            Assert.Equal(Text(bullet._DefaultOrders), Shown(row, "UnlockOrderPrice/Button/Cost"));
+
+            ntp._ExteriorOrderDiscountStart = day(-1);
             ntp._ExteriorOrderDiscountEnd = day(1);
             Frame(ui);
             Press(ui, row.Find("UnlockOrderPrice/Button"));
@@ -461,7 +476,4 @@ public class StorageAndSupplyScreenTests
         foreach (string screen in new[] { "StorageUI", "SupplyUI" })
             typeof(UI_Manager).GetMethod(screen, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(ui, null);
     }
-
-    static string Shown(Transform root, string path) { return root.Find(path).GetComponent<UILabel>().text; }
-    static bool Enabled(Transform root, string path) { return root.Find(path).GetComponent<UIButton>().enabled; }
 }

@@ -4,47 +4,27 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.Advertisements;
 using Xunit;
+using static MenuScreen;
 
 // The main game's UI jobs: a button press through UI_Manager, the ad buffs, the daily quests, the daily login reward and the reward for time away, through their popups.
 public class UiButtonAdsDailyTests
 {
-    static T Add<T>(GameObject parent, string name) where T : Component
-    {
-        GameObject go = new GameObject(name);
-        go.transform.SetParent(parent.transform);
-        return go.AddComponent<T>();
-    }
-
-    static UILabel Label(GameObject parent, string name) { return Add<UILabel>(parent, name); }
-
-    static Localization_Method Text(GameObject parent, string name) { return Label(parent, name).gameObject.AddComponent<Localization_Method>(); }
-
-    // A button as the prefabs give it: its sprite, NGUI button and the method its click (Active) hands to UI_Manager.
-    static UI_CustomButton Button(GameObject parent, string name, string method)
-    {
-        UISprite sprite = Add<UISprite>(parent, name);
-        sprite.gameObject.AddComponent<UIButton>();
-        UI_CustomButton button = sprite.gameObject.AddComponent<UI_CustomButton>();
-        button._MethodName[1] = method;
-        return button;
-    }
-
-    static GameObject Frame(string name) { return new GameObject(name).AddComponent<UIPanel>().gameObject; }
+    static Transform Frame(string name) { return new GameObject(name).AddComponent<UIPanel>().transform; }
 
     // The game scene's roots the handlers call and its UI root as UI_Manager.InitStatus finds it: the UI camera, the pause and
     // category frames and the test's own frames; two frames start them (UI_Manager.InitStatus, the audio managers).
-    static UI_Manager Ui(params GameObject[] frames)
+    static UI_Manager Ui(params Transform[] frames)
     {
         GameObject pool = new GameObject("Audio_Pool");
-        Add<AudioSource>(pool, "Audio").gameObject.AddComponent<Audio_Method>();
+        Add<AudioSource>(pool.transform, "Audio").gameObject.AddComponent<Audio_Method>();
         pool.AddComponent<Audio_Pool>();
         new GameObject("Audio_Manager").AddComponent<Audio_Manager>();
         new GameObject("AD_Manager").AddComponent<AD_Manager>();
-        GameObject root = Frame("UI Root");
-        UI_Manager ui = root.AddComponent<UI_Manager>();
+        Transform root = Frame("UI Root");
+        UI_Manager ui = root.gameObject.AddComponent<UI_Manager>();
         Add<Camera>(root, "Camera");
-        foreach (GameObject frame in frames.Concat(new[] { Frame("PauseFrame"), Frame("CategoryFrame") }))
-            frame.transform.SetParent(root.transform);
+        foreach (Transform frame in frames.Concat(new[] { Frame("PauseFrame"), Frame("CategoryFrame") }))
+            frame.SetParent(root);
         EngineHost.Step(2);
         return ui;
     }
@@ -59,8 +39,8 @@ public class UiButtonAdsDailyTests
         EngineHost.Step();
     }
 
-    // A click: the prefab's UIButton calls Active.
-    static void Press(UI_Manager ui, UI_CustomButton button, string refresh = null)
+    // A click (the prefab's UIButton calls Active) on a popup that UI_Manager's frame refreshes.
+    static void Press(UI_Manager ui, UI_CustomButton button, string refresh)
     {
         button.Active();
         Step(ui, refresh);
@@ -74,7 +54,7 @@ public class UiButtonAdsDailyTests
         using (RulesGame g = new RulesGame())
         {
             UI_Manager ui = Ui();
-            GameObject bar = new GameObject("Bar");
+            Transform bar = new GameObject("Bar").transform;
             UI_CustomButton pause = Button(bar, "Pause", "GamePauseToggle"), exit = Button(bar, "Exit", "GameExit");
             pause.Active();
             exit.Active();
@@ -83,7 +63,7 @@ public class UiButtonAdsDailyTests
             Assert.True(ui._PauseFrame.gameObject.activeSelf);
             Assert.False(EngineHost.QuitRequested);
 
-            Press(ui, exit);
+            Tap(exit);
             Assert.True(EngineHost.QuitRequested);
         }
     }
@@ -93,15 +73,15 @@ public class UiButtonAdsDailyTests
     {
         using (RulesGame g = new RulesGame())
         {
-            GameObject frame = Frame("AdFrame");
+            Transform frame = Frame("AdFrame");
             Text(frame, "Description");
-            UILabel timer = Label(Add<UIWidget>(frame, "Timer").gameObject, "Text"), count = Label(frame, "BuffCount");
+            UILabel timer = Label(Add<UIWidget>(frame, "Timer").transform, "Text"), count = Label(frame, "BuffCount");
             UI_CustomButton[] buffs = new UI_CustomButton[4];
             for (int i = 0; i < 4; i++)
             {
                 buffs[i] = Button(frame, "Buff0" + (i + 1), "Ad_SelectButton");
-                Label(buffs[i].gameObject, "Level");
-                Label(buffs[i].gameObject, "Effect");
+                Label(buffs[i].transform, "Level");
+                Label(buffs[i].transform, "Effect");
             }
             Button(frame, "Continue", "Ad_SelectButton");
             UI_Manager ui = Ui(frame);
@@ -113,7 +93,7 @@ public class UiButtonAdsDailyTests
             Advertisement.SetReady("air_Buff_Ads_01", ShowResult.Finished);
             ui.Ad_Open();
             Assert.Equal(new[] { true, false, false, false }, buffs.Select(b => b._UIButton[0].enabled));
-            Press(ui, buffs[0]);
+            Tap(buffs[0]);
             Assert.Equal(new[] { 1, 0, 0, 0 }, ads.a_Level);
             Assert.Equal(300f, ads._Timer);   // 5 minutes, no diplomacy or medal bonus
             Assert.Equal(new[] { "05:00", "1/5", "Lv1" }, new[] { timer.text, count.text, level.text });
@@ -121,34 +101,34 @@ public class UiButtonAdsDailyTests
             foreach (ShowResult end in new[] { ShowResult.Skipped, ShowResult.Failed })
             {
                 Advertisement.SetReady("air_Buff_Ads_01", end);
-                Press(ui, buffs[0]);
+                Tap(buffs[0]);
             }
-            Press(ui, buffs[0]);   // no ad ready
+            Tap(buffs[0]);   // no ad ready
             Assert.Equal(1, ads.a_Level[0]);
 
             Advertisement.SetReady("air_Buff_Ads_01", ShowResult.Finished);
-            Press(ui, buffs[0]);
+            Tap(buffs[0]);
             Assert.Equal(new[] { "2/5", "Max" }, new[] { count.text, level.text });
             Advertisement.SetReady("air_Buff_Ads_01", ShowResult.Finished);
             ui.AdsBuffPopupRefresh();
             Assert.False(buffs[0]._UIButton[0].enabled);
-            Press(ui, buffs[0]);
+            Tap(buffs[0]);
             Assert.Equal(new[] { 2, 0, 0, 0 }, ads.a_Level);
             Assert.Equal(shown + 5, Advertisement.ShownPlacements.Count);
         }
     }
 
-    static UI_CustomButton[] QuestPopup(GameObject frame)
+    static UI_CustomButton[] QuestPopup(Transform frame)
     {
         Text(frame, "Description");
-        Label(Add<UIWidget>(frame, "StackCount").gameObject, "Text");
+        Label(Add<UIWidget>(frame, "StackCount").transform, "Text");
         return Enumerable.Range(1, 3).Select(i =>
         {
-            GameObject cell = Add<UIWidget>(frame, "QuestCell0" + i).gameObject;
+            Transform cell = Add<UIWidget>(frame, "QuestCell0" + i).transform;
             Text(cell, "Name");
             Text(cell, "Description");
-            Text(Add<UISprite>(cell, "Status01").gameObject, "Text");
-            Text(Add<UISprite>(cell, "Status02").gameObject, "Text");
+            Text(Add<UISprite>(cell, "Status01").transform, "Text");
+            Text(Add<UISprite>(cell, "Status02").transform, "Text");
             Add<UISprite>(cell, "Background");
             Add<UIWidget>(cell, "EndCell");
             return Button(cell, "Complete", "DayOnceQuestPopup_GetReward");
@@ -160,7 +140,7 @@ public class UiButtonAdsDailyTests
     {
         using (RulesGame g = new RulesGame())
         {
-            GameObject frame = Frame("DayOnceQuestFrame");
+            Transform frame = Frame("DayOnceQuestFrame");
             UI_CustomButton[] complete = QuestPopup(frame);
             UI_Manager ui = Ui(frame);
             ui.DayOnceQuestPopup_Init();
@@ -168,7 +148,7 @@ public class UiButtonAdsDailyTests
             UnityEngine.Random.InitState(0);
             quests.SetData();   // as LocalGame_Data.SetNormalGame does each frame
             Assert.Equal(new[] { 102, 202, 302 }, quests.a_QuestIndex);   // ground attacks 3, upgrades 3, ground attacks 5
-            Press(ui, Button(new GameObject("Bottom"), "DayOnceQuest", "DayOnceQuestPopup_Open"));
+            Tap(Button(new GameObject("Bottom").transform, "DayOnceQuest", "DayOnceQuestPopup_Open"));
 
             for (int i = 0; i < 4; i++)
                 g.Game.GroundReward(0);
@@ -200,21 +180,21 @@ public class UiButtonAdsDailyTests
     {
         using (RulesGame g = new RulesGame())
         {
-            GameObject frame = Frame("DayOnceRewardFrame");
+            Transform frame = Frame("DayOnceRewardFrame");
             Label(frame, "Name");
             Text(frame, "Description");
-            GameObject scroll = Add<UIPanel>(Add<UIWidget>(frame, "ScrollFrame_V").gameObject, "Scroll").gameObject;
+            GameObject scroll = Add<UIPanel>(Add<UIWidget>(frame, "ScrollFrame_V").transform, "Scroll").gameObject;
             scroll.AddComponent<UIScrollView>().movement = UIScrollView.Movement.Vertical;
             UI_ScrollControl list = scroll.AddComponent<UI_ScrollControl>();
-            GameObject slot = Add<UIWidget>(Add<UIWrapContent>(scroll, "Wrap").gameObject, "Slot").gameObject;
-            Add<UISprite>(Add<UISprite>(slot, "Check").gameObject, "IsGet");
-            GameObject reward = Add<UIPanel>(slot, "Reward").gameObject;
+            Transform slot = Add<UIWidget>(Add<UIWrapContent>(scroll.transform, "Wrap").transform, "Slot").transform;
+            Add<UISprite>(Add<UISprite>(slot, "Check").transform, "IsGet");
+            Transform reward = Add<UIPanel>(slot, "Reward").transform;
             Text(reward, "Name");
             Text(reward, "Cost");
             Button(slot, "GetReward", "DayOnceRewardPopup_GetReward");
             UI_Manager ui = Ui(frame);
             ui.DayOnceRewardPopup_Init();
-            UI_CustomButton open = Button(new GameObject("Bottom"), "DayOnceReward", "DayOnceRewardPopup_Open");
+            UI_CustomButton open = Button(new GameObject("Bottom").transform, "DayOnceReward", "DayOnceRewardPopup_Open");
             DayOnceReward_Data daily = g.Game._DayOnceReward_Data;
             List<DailyReward_Data> rows = g.Load._SODailyReward_Data.l_Data;
             Func<IEnumerable<bool>> offered = () => list.l_ChildList_U.Select(s => Shown(s.gameObject, "GetReward"));
@@ -225,15 +205,15 @@ public class UiButtonAdsDailyTests
                 if (day > 0)
                     daily._LastDate = RulesGame.Now.AddDays(-1);   // a day later
                 Assert.True(daily.RewardReady());   // the bottom bar's reward button, asked every frame (BottomUI)
-                Press(ui, open);
+                Tap(open);
                 Step(ui, "DayOnceRewardPopupUI");
                 Assert.Equal(rows.Select((r, i) => i == day % rows.Count), offered());
-                Press(ui, list.l_ChildList_U[day % rows.Count].Find("GetReward").GetComponent<UI_CustomButton>());
+                Tap(Find(list.l_ChildList_U[day % rows.Count], "GetReward"));
                 orders.Plus(rows[day % rows.Count]._RewardOrders);
             }
             Assert.Equal(orders.ConvertTextNormal(), g.Game._OrderMD.ConvertTextNormal());
             Assert.False(daily.RewardReady());
-            Press(ui, open);
+            Tap(open);
             Step(ui, "DayOnceRewardPopupUI");
             Assert.DoesNotContain(true, offered());
         }
@@ -244,20 +224,20 @@ public class UiButtonAdsDailyTests
     {
         using (RulesGame g = new RulesGame())
         {
-            GameObject frame = Frame("WaitTimeRewardFrame");
-            UILabel wait = Label(Add<UIWidget>(frame, "WaitTimer").gameObject, "Text");
-            Label(Add<UIWidget>(frame, "LimitTimer").gameObject, "Text");
+            Transform frame = Frame("WaitTimeRewardFrame");
+            UILabel wait = Label(Add<UIWidget>(frame, "WaitTimer").transform, "Text");
+            Label(Add<UIWidget>(frame, "LimitTimer").transform, "Text");
             Add<UISprite>(frame, "Icon");
             UILabel reward = Label(frame, "Reward");
             reward.gameObject.AddComponent<TweenScale>();
             UI_CustomButton bonus = Button(frame, "BonusReward", "WaitTimeRewardPopup_BonusReward");
             UI_CustomButton take = Button(frame, "GetReward", "WaitTimeRewardPopup_GetReward");
             UI_Manager ui = Ui(frame);
-            GameObject effects = Add<UIWidget>(ui.gameObject, "Reward").gameObject;
-            Add<ParticleSystem>(effects, "WaitTimeReward");
+            GameObject effects = Add<UIWidget>(ui.transform, "Reward").gameObject;
+            Add<ParticleSystem>(effects.transform, "WaitTimeReward");
             effects.AddComponent<UI_Reward>();
-            Add<UIWidget>(ui.gameObject, "OrderTarget");
-            Add<UIWidget>(ui.gameObject, "BudgetTarget");
+            Add<UIWidget>(ui.transform, "OrderTarget");
+            Add<UIWidget>(ui.transform, "BudgetTarget");
             ui.WaitTimeRewardPopup_Init();
             new GameObject("Game_Manager").AddComponent<Game_Manager>();   // in the game scene Load_Manager counts the time away
             Date_Data away = g.Game._Date_Data;
@@ -267,7 +247,7 @@ public class UiButtonAdsDailyTests
             away._FocusTime = RulesGame.Now.AddMinutes(-10.5);   // last seen running (the save) 10.5 minutes ago
             Step(ui, "WaitTimeRewardPopupUI");
             Step(ui, "WaitTimeRewardPopupUI");
-            Assert.True(frame.activeSelf);
+            Assert.True(frame.gameObject.activeSelf);
             Assert.Equal(new[] { "00:10", g.Game._BudgetMD.ConvertText(10 * perMinute) }, new[] { wait.text, reward.text });
             Assert.False(bonus.gameObject.activeSelf);
 
@@ -285,7 +265,7 @@ public class UiButtonAdsDailyTests
             Step(ui, "WaitTimeRewardPopupUI");
             budget.Plus(20 * perMinute);
             Assert.Equal(budget.ConvertTextNormal(), g.Game._BudgetMD.ConvertTextNormal());
-            Assert.False(frame.activeSelf);
+            Assert.False(frame.gameObject.activeSelf);
 
             away._FocusTime = RulesGame.Now.AddDays(-3);
             Step(ui, "WaitTimeRewardPopupUI");
