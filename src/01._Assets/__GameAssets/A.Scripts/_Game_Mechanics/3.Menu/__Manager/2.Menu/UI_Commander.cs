@@ -459,8 +459,12 @@ public class UI_Commander
                     }
 
                     MedalContainer _MedalContainer = Load_Manager._Load_Manager._LocalGame_Data.l_MedalContainer[l_MedalListNum[i]];
+                    NGUITools.SetActive(l_StatusLM[i].gameObject, true);
                     l_StatusLM[i].SetKey(_MedalContainer, false);
                 }
+
+                for (int i = l_MedalListNum.Count; i < l_StatusLM.Count; i++)
+                    l_StatusLM[i].gameObject.SetActive(false);
             }
         }
 
