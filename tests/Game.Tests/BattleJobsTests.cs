@@ -229,10 +229,11 @@ public class BattleJobsTests
             Game_Manager game = Battle(g);
             var fighters = game.l_LegionList[(int)LegionNumber.AllyFighter].l_Data;
             var wave = game.l_LegionList[(int)LegionNumber.EnemyFlight].l_Data;
-            Assert.True(RunUntil(() => game._GameStatus == GameStatus.S_Fight && wave[2]._OS == ObjectStatus.O_Live
-                && fighters.Count(a => a._OS == ObjectStatus.O_Live) == 3, 60f));
-            Tap(wave[2]);
-            Assert.All(fighters.Where(a => a._OS == ObjectStatus.O_Live), a => Assert.Same(wave[2], a._TargetMethod));
+            Air_Method target = null;
+            Assert.True(RunUntil(() => game._GameStatus == GameStatus.S_Fight && fighters.Count(a => a._OS == ObjectStatus.O_Live) == 3
+                && (target = wave.FirstOrDefault(a => a._OS == ObjectStatus.O_Live)) != null, 60f));
+            Tap(target);
+            Assert.All(fighters.Where(a => a._OS == ObjectStatus.O_Live), a => Assert.Same(target, a._TargetMethod));
             AntiAir_Manager._AntiAir_Manager.SetAiMode();   // UI_Manager.Bottom_AiModeChange: manual aim
             Air_Method away = wave.First(a => a._OS == ObjectStatus.O_Return);   // no fighter's own pick: outside the war area
             Tap(away);

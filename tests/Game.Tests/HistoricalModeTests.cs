@@ -217,6 +217,10 @@ public class HistoricalModeTests
             pilot.SkillUse(last);
             EngineHost.Step();   // one plane down: Ace_1_1's damage and Ace_3_4's retire time buffs grow by it
             Assert.All(new[] { wingman._SkillBuffDamageFactor, wingman._SkillBuffRetireTimeFactor }, factor => Assert.True(factor > 0f));
+            PlaneStatus enemy = mission.l_LegionList[2].l_Data[0]._PlaneStatus;
+            int health = plane._PlaneStatus._Health;
+            plane.SetDamageCheck(2, 0, enemy);   // the squad's damage buff is not the enemy's
+            Assert.Equal(health - enemy._Atk_Damage01, plane._PlaneStatus._Health);
         }
     }
 

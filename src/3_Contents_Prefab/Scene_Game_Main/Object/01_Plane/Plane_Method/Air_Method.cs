@@ -1904,7 +1904,7 @@ public class Air_Method : MonoBehaviour
 
         for (int i = 0; i < 2; i++)
         {
-            if (Vector3.Distance(turnCenterPoint[i], targetPoint) < _PredictionFlyingStatus[0]._ShortestRadius)
+            if (Vector3.Distance(turnCenterPoint[i], targetPoint) < targetR)
             {
                 if (i == 0)
                 {
@@ -1949,11 +1949,11 @@ public class Air_Method : MonoBehaviour
 
         if (leftR_isTrue)
         {
-            _TempVec = turnCenterPoint[0] - _Point;
+            _TempVec = (turnCenterPoint[0] - _Point).normalized;
         }
         else
         {
-            _TempVec = _Point - turnCenterPoint[1];
+            _TempVec = (_Point - turnCenterPoint[1]).normalized;
         }
 
         targetPoint = _PredictionFlyingStatus[1]._Point;
@@ -1973,7 +1973,7 @@ public class Air_Method : MonoBehaviour
 
         for (int i = 0; i < 2; i++)
         {
-            if (Vector3.Distance(turnCenterPoint[i], targetPoint) < _PredictionFlyingStatus[0]._ShortestRadius)
+            if (Vector3.Distance(turnCenterPoint[i], targetPoint) < targetR)
             {
                 if (i == 0)
                 {
@@ -3345,7 +3345,7 @@ public class Air_Method : MonoBehaviour
         int Damage = data._Atk_Damage01;
 
         //Historical Mode
-        if (HistoricalMode_Manager._HistoricalMode_Manager != null)
+        if (HistoricalMode_Manager._HistoricalMode_Manager != null && legionListNum < 2)
         {
             Damage += HistoricalMode_Manager._HistoricalMode_Manager.l_PlaneSlot[listNum].BuffDamage();
         }
@@ -3373,7 +3373,7 @@ public class Air_Method : MonoBehaviour
                 Load_Manager._Load_Manager._LocalGame_Data.EnemyPlaneReward(legionListNum, _LegionListNum, _ThisT, _DownCount);
             }
 
-            if (HistoricalMode_Manager._HistoricalMode_Manager != null)
+            if (HistoricalMode_Manager._HistoricalMode_Manager != null && legionListNum < 2)
             {
                 HistoricalMode_Manager._HistoricalMode_Manager.l_PlaneSlot[listNum].GetReward(legionListNum, _LegionListNum);
             }
