@@ -87,6 +87,7 @@ public struct FollowInfoUI
 			if (!_Air_Method.CheckBody())
 			{
 				planeAlpha = 0f;
+				_RootP.alpha = planeAlpha;
 				return;
 			}
 
