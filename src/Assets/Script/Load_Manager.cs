@@ -1019,6 +1019,7 @@ public class Load_Manager : MonoBehaviour
         if (tSaveDataFile == null)
         {
             _LocalGame_Data.ResetLocalGame_Data();
+            _IsLoadEnd = true;
             return;
         }
 
