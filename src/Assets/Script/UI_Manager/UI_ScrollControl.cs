@@ -164,7 +164,7 @@ public class UI_ScrollControl : MonoBehaviour {
         if (_UpdateValue) return;
 
         int _StandardLength = UI_Manager._UI_Manager.GetUIResolution().width - 100;
-        int _MarginWidth = Mathf.Clamp((_StandardLength - _FoldingWidth) / (l_ChildCountSort.Count - 1), 10, 50);
+        int _MarginWidth = Mathf.Clamp((_StandardLength - _FoldingWidth) / Mathf.Max(l_ChildCountSort.Count - 1, 1), 10, 50);
         _FoldingWidth += _MarginWidth * (l_ChildCountSort.Count - 1);
 
         Vector3 _Pos = _OriginalT.GetChild(0).localPosition;
@@ -172,7 +172,7 @@ public class UI_ScrollControl : MonoBehaviour {
 
         for (int i = 0; i < l_ChildCountSort.Count; ++i) {
             _Pos.x += l_LastWidth[i] * 0.5f;
-            _OriginalT.GetChild(i).transform.localPosition = _Pos;
+            _OriginalT.GetChild(l_ChildCountSort[i]).transform.localPosition = _Pos;
             _Pos.x += l_LastWidth[i] * 0.5f + _MarginWidth;
         }
     }
