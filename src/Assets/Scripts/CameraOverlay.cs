@@ -46,7 +46,7 @@ public class CameraOverlay : MonoBehaviour {
 					item.LookAt(GetComponent<Camera>().transform);
 					if(dist<GetComponent<Camera>().nearClipPlane){
 						Vector3 tr = (1.1f*GetComponent<Camera>().nearClipPlane)*item.forward;
-						item.Translate(tr);
+						item.Translate(-tr, Space.World);
 						dist = Vector3.Distance(item.position, GetComponent<Camera>().transform.position);
 					}
 					
