@@ -19,12 +19,7 @@ public class BattleStagingTests
         game._GroundT.position = new Vector3(0f, -300f, 0f);
         game._GroundT.localScale = new Vector3(5000f, 10f, 5000f);
         game._GroundT.gameObject.SetActive(false);
-        Air_Method bomber = new GameObject("Bomber").AddComponent<Air_Method>();
-        bomber.enabled = false;   // it does not fly here
-        bomber._ThisT = bomber.transform;
-        bomber._BodyT = Child(bomber._ThisT, "Body");
-        bomber._PlaneStatus._Health = bomber._PlaneStatus._MaxHealth = 100;
-        bomber._PlaneStatus._BombEffect = "Eff_Bomb_Explosion_01";
+        Air_Method bomber = Bomber("Bomber");
         game.l_LegionList = new List<LegionList> { new LegionList(), new LegionList() };
         game.l_LegionList[0].l_Data.Add(bomber);
 
@@ -42,6 +37,17 @@ public class BattleStagingTests
         new GameObject("Audio_Manager").AddComponent<Audio_Manager>();
         for (int i = 0; i < 60 && !(cameras.IsInitStatusEnd() && Audio_Manager._Audio_Manager != null); i++)
             EngineHost.Step();
+        return bomber;
+    }
+
+    static Air_Method Bomber(string name)
+    {
+        Air_Method bomber = new GameObject(name).AddComponent<Air_Method>();
+        bomber.enabled = false;   // it does not fly here
+        bomber._ThisT = bomber.transform;
+        bomber._BodyT = Child(bomber._ThisT, "Body");
+        bomber._PlaneStatus._Health = bomber._PlaneStatus._MaxHealth = 100;
+        bomber._PlaneStatus._BombEffect = "Eff_Bomb_Explosion_01";
         return bomber;
     }
 
@@ -99,6 +105,14 @@ public class BattleStagingTests
             Assert.False(bomb.gameObject.activeSelf || first.gameObject.activeSelf);
             Assert.Same(bombs.transform, bomb.transform.parent);
             Assert.Same(explosions.transform, first.transform.parent);
+
+            // the lead bomber down: its wingman's drop is the one marked
+            Air_Method wingman = Bomber("Wingman");
+            game.l_LegionList[0].l_Data.Add(wingman);
+            bomber._PlaneStatus._Health = 0;
+            marked = game.BombAssignment(2, new List<int> { 2 });
+            Assert.Equal(new[] { explosions.l_UseExplosionPool[0] }, marked);
+            Assert.Same(wingman._BodyT, bombs.l_UseBombPool[0].transform.parent);
         }
     }
 

@@ -314,13 +314,11 @@ public class Game_Manager : MonoBehaviour
         List<Explosion_Method> l_l_Bomb = new List<Explosion_Method>();
         List<Explosion_Method> l_r_Bomb = new List<Explosion_Method>();
         List<Explosion_Method> l_t_Bomb = new List<Explosion_Method>();
-        int formationNum = 0;
 
         for (int x = 0; x < l_LegionList[(int)LegionNumber.AllyBomber].l_Data.Count; x++)
         {
             if (!l_LegionList[(int)LegionNumber.AllyBomber].l_Data[x].CheckBody() || l_LegionList[(int)LegionNumber.AllyBomber].l_Data[x]._PlaneStatus._Health == 0)
                 continue;
-            formationNum = x + 1;
             Bomb_Pool._Bomb_Pool.UseBomb(l_LegionList[(int)LegionNumber.AllyBomber].l_Data[x], bombCount);
             switch(x)
             {
@@ -339,20 +337,13 @@ public class Game_Manager : MonoBehaviour
         }
         
         List<Explosion_Method> l_Result = new List<Explosion_Method>();
-        for (int x = 0; x < l_l_Bomb.Count; x++)
+        List<List<Explosion_Method>> l_AliveBomb = new List<List<Explosion_Method>>();
+        if (l_l_Bomb.Count > 0) l_AliveBomb.Add(l_l_Bomb);
+        if (l_r_Bomb.Count > 0) l_AliveBomb.Add(l_r_Bomb);
+        if (l_t_Bomb.Count > 0) l_AliveBomb.Add(l_t_Bomb);
+        for (int x = 0; l_AliveBomb.Count > 0 && x < l_AliveBomb[0].Count; x++)
         {
-            switch(Random.Range(0, formationNum))
-            {
-                case 0:
-                    l_Result.Add(l_l_Bomb[x]);
-                    break;
-                case 1:
-                    l_Result.Add(l_r_Bomb[x]);
-                    break;
-                case 2:
-                    l_Result.Add(l_t_Bomb[x]);
-                    break;
-            }
+            l_Result.Add(l_AliveBomb[Random.Range(0, l_AliveBomb.Count)][x]);
         }
         
         return l_Result;
@@ -804,7 +795,7 @@ public class Game_Manager : MonoBehaviour
 
     public void WaveObjectiveCheck()
     {
-        _TargetOBJCount = Mathf.Clamp(_TargetOBJCount--, 0, _TargetOBJCount);
+        _TargetOBJCount = Mathf.Clamp(_TargetOBJCount - 1, 0, _TargetOBJCount);
     }
 
     public bool WaveEndCheck()
