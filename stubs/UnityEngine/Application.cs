@@ -1,4 +1,4 @@
-// Stands in for UnityEngine.Application, Screen and Handheld.
+// Stands in for UnityEngine.Application, Screen, Display and Handheld.
 namespace UnityEngine
 {
     public static class Application
@@ -24,6 +24,13 @@ namespace UnityEngine
             EngineHost.ScreenWidth = width;
             EngineHost.ScreenHeight = height;
         }
+    }
+
+    public class Display
+    {
+        public static Display main = new Display();
+        public int systemWidth { get { return EngineHost.DisplayWidth; } }
+        public int systemHeight { get { return EngineHost.DisplayHeight; } }
     }
 
     public static class SleepTimeout

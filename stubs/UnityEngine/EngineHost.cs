@@ -10,7 +10,8 @@ namespace UnityEngine
         public static readonly List<string> Log = new List<string>();
         public static string PersistentDataPath = Path.Combine(Path.GetTempPath(), "GameStandIn", "persistent");
         public static string ResourcesRoot = Path.Combine(AppContext.BaseDirectory, "Resources");
-        public static int ScreenWidth = 1280, ScreenHeight = 720;
+        public const int DisplayWidth = 1280, DisplayHeight = 720;
+        public static int ScreenWidth = DisplayWidth, ScreenHeight = DisplayHeight;
         public static RuntimePlatform Platform = RuntimePlatform.Android;
         public static SystemLanguage SystemLanguage = SystemLanguage.English;
         public static NetworkReachability InternetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;

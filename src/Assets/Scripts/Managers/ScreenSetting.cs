@@ -5,7 +5,7 @@ public class ScreenSetting
 {
     public void ResolutionSetting(int divide, bool fullScreen)
     {
-        Screen.SetResolution(Screen.width / divide, Screen.height / divide, fullScreen);
+        Screen.SetResolution(Display.main.systemWidth / divide, Display.main.systemHeight / divide, fullScreen);
     }
 
     public void SleepTimeoutSetting(bool neverSleep)
