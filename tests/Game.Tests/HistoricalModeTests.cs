@@ -67,7 +67,8 @@ public class HistoricalModeTests
         Build(GameObject.Find("AntiAir_Manager").transform, "Aim");
         Build(GameObject.Find("UI Root").transform, "LoadFrame:P", "PauseFrame:P", "WinRewardFrame:P", "LoseRewardFrame:P",
             "LockFrame:P", "MainFrame:P", "FollowInfoFrame:P", "FadeFrame:P", "FadeFrame/FadeOut:WA", "FadeFrame/FadeIn:WA",
-            "FadeFrame/FadeInEventFirstEncount:WA", "PopupFrame:P", "PopupFrame/MissionSquardPopup", "PopupFrame/StagePopup:A",
+            "FadeFrame/FadeInEventFirstEncount:WA", "FadeFrame/FadeOutEventFirstEncount:WA",
+            "PopupFrame:P", "PopupFrame/MissionSquardPopup", "PopupFrame/StagePopup:A",
             "PopupFrame/StagePopup/Name:LM", "PopupFrame/StagePopup/Description:LM", "PopupFrame/SlotChangePopup:A");
         Prefab("Prefab/Historical_BG/" + level._GroundResourceIndex, "Skyball_WithoutCap:R");
         Prefab("Prefab/Plane/HistoricalModeAnim/" + level._OpeningResource, "H_Open_Camera");

@@ -436,6 +436,9 @@ public class UI_HistoricalMode_Manager : MonoBehaviour
 
         /// 클리어하지 못했더라도 자비를 베푼다
         Load_Manager._Load_Manager._LocalGame_Data.HistoricalModeDiscard();
+
+        _SelectedButton = null;
+        _SelectedMethod = null;
     }
     #endregion GameDiscard
 
@@ -637,7 +640,7 @@ public class UI_HistoricalMode_Manager : MonoBehaviour
     {
         if (_FadeOutEventFirstEncountTA == null)
         {
-            _FadeOutEventFirstEncountTA = _FadeFrame.transform.FindChild("FadeInEventFirstEncount").GetComponent<TweenAlpha>();
+            _FadeOutEventFirstEncountTA = _FadeFrame.transform.FindChild("FadeOutEventFirstEncount").GetComponent<TweenAlpha>();
             NGUITools.SetActive(_FadeOutEventFirstEncountTA.gameObject, true, false);
             _FadeOutEventFirstEncountTA.ResetToBeginning();
 
@@ -645,7 +648,7 @@ public class UI_HistoricalMode_Manager : MonoBehaviour
             _FadeOutEventFirstEncountTA.PlayForward();
         }
 
-        if (_FadeInEventFirstEncountTA.isActiveAndEnabled)
+        if (_FadeOutEventFirstEncountTA.isActiveAndEnabled)
         {
             if (_FadeInEventFirstEncountTA.gameObject.activeSelf)
             {
