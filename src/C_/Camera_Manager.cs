@@ -405,7 +405,7 @@ public class Camera_Manager : MonoBehaviour
 
     public RaycastHit RayCheck(Vector3 targetPos, int layerMask)
     {
-        Ray ray = new Ray(_GameCamT.position, targetPos);
+        Ray ray = new Ray(_GameCamT.position, targetPos - _GameCamT.position);
 
         return RayCheck(ray, layerMask);
     }
