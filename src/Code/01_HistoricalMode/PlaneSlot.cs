@@ -576,6 +576,7 @@ public class PlaneSlot
             case "Default_2_2":
                 HistoricalMode_Manager._HistoricalMode_Manager.l_LegionList[1].l_Data[_PlaneNum]._PlaneStatus._MaxMoveSpeed = planeStatus._MaxMoveSpeed;
 
+                HistoricalMode_Manager._HistoricalMode_Manager.l_LegionList[1].l_Data[_PlaneNum]._PlaneStatus.OptimizedTurnSpeedSetting();
                 HistoricalMode_Manager._HistoricalMode_Manager.l_LegionList[1].l_Data[_PlaneNum]._FlyingStatus =
                     new FlyingStatus(HistoricalMode_Manager._HistoricalMode_Manager.l_LegionList[1].l_Data[_PlaneNum]._PlaneStatus,
                     HistoricalMode_Manager._HistoricalMode_Manager.l_LegionList[1].l_Data[_PlaneNum]._FlyingStatus);
