@@ -266,6 +266,28 @@ public class SaveLoadTests : IDisposable
         Assert.Empty(EngineHost.Log);
     }
 
+    // A save that lists an item's variants in another order than the table: each variant keeps its own level.
+    [Fact]
+    public void ItemVariantLevels_ComeBackByTheirIndex()
+    {
+        string folder = NewProcess();
+        LocalGame_Data game = LoadGameScene();
+        ItemContainer item = game.l_ItemContainer.First(i => i.l_PlaneItemVariant_DataIndex.Count > 1);
+        for (int j = 0; j < item.l_PlaneItemVariant_DataLevel.Count; j++)
+            item.l_PlaneItemVariant_DataLevel[j] = j + 1;
+        Dictionary<string, int> levels = Enumerable.Range(0, item.l_PlaneItemVariant_DataIndex.Count)
+            .ToDictionary(j => item.l_PlaneItemVariant_DataIndex[j], j => item.l_PlaneItemVariant_DataLevel[j]);
+        SaveGame_Data save = game.SaveGameData();
+        SaveItemContainer saved = save.l_ItemContainer.First(i => i._PlaneItem_DataIndex == item._PlaneItem_DataIndex);
+        saved.l_PlaneItemVariant_DataIndex.Reverse();
+        saved.l_PlaneItemVariant_DataLevel.Reverse();
+        ES2.Save(save, "BT_SGD");
+
+        NewProcess(folder);
+        item = LoadGameScene().l_ItemContainer.First(i => i._PlaneItem_DataIndex == saved._PlaneItem_DataIndex);
+        Assert.Equal(item.l_PlaneItemVariant_Data.Select(v => levels[v._Index]), item.l_PlaneItemVariant_DataLevel);
+    }
+
     // The stage change's emergency save (E_BT_SGD) does not outlive a later save.
     [Fact]
     public void APurchaseAfterAStageChange_ComesBackInANewProcess()

@@ -416,7 +416,6 @@ public class LocalGame_Data
                 if (itemslotcon._PlaneItem_DataIndex == l_ItemContainer[i]._PlaneItem_DataIndex)
                 {
                     l_ItemContainer[i]._PlaneItem_DataLevel = Mathf.Clamp(itemslotcon._PlaneItem_DataLevel, 0, 200);
-                    l_ItemContainer[i].l_PlaneItemVariant_DataIndex = itemslotcon.l_PlaneItemVariant_DataIndex;
                     for (int j = 0; j < l_ItemContainer[i].l_PlaneItemVariant_DataIndex.Count; ++j)
                     {
                         for (int k = 0; k < itemslotcon.l_PlaneItemVariant_DataIndex.Count; ++k)
