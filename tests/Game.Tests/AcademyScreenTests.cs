@@ -39,6 +39,8 @@ public class AcademyScreenTests
             Assert.Equal("5", Shown(academy, "InfoFrame/Theory/Fame/Value"));
             Assert.Equal(2, game.l_AbilityContainer[game.AcademySkillSelect(101)]._SkillLevel);
             Assert.False(Enabled(Find(common, "UpgradePrice/Fame")));   // 20 Fame
+            Transform locked = common.parent.GetChild(5);   // 106, from stage 8
+            Assert.Equal(new[] { true, false }, new[] { "LockDescription", "UpgradePrice" }.Select(n => Node(locked, n).gameObject.activeSelf));
             Assert.Empty(EngineHost.Log);
         }
     }

@@ -159,7 +159,7 @@ public class UI_Academy
 
         public void SetButton(AbilityContainer data, bool activeSkillCheck)
         {
-            bool unlockCondition = true;
+            bool unlockCondition = false;
             if(activeSkillCheck)
             {
                 unlockCondition = Load_Manager._Load_Manager._LocalGame_Data._ActiveSkillContainer.ActiveSkillGetCheck(data._SkillIndex) > -1;
