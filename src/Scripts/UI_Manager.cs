@@ -757,6 +757,8 @@ public class UI_Manager : MonoBehaviour {
 			_SelectedButton.Active();
 			_SelectedButton.CategoryButtonChange();
 			_SelectedButton.CategoryInfoChange(_CategoryFrame.transform);
+			_SelectedMethod = "Storage_InitFrame";
+			CategoryControl();
 			_UI_Storage.InitFrame("Bomber");
 		}
 		_SelectedButton = null;
