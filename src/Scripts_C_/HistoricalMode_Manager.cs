@@ -205,7 +205,7 @@ public class HistoricalMode_Manager : MonoBehaviour
         {
             if (l_LegionList[1].l_Data[A] == data)
             {
-                nowIconNum = A + 1;//找出目前所選飛機
+                nowIconNum = A;//找出目前所選飛機
                 break;
             }
         }
