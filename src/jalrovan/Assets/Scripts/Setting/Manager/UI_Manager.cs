@@ -243,6 +243,7 @@ public struct DeBuffCheckUI {
 			return;
 		}
 
+		_ButtonB.SetActiveGameObject(true);
 		SetButton(buff_Datas[0]);
 	}
 
