@@ -481,13 +481,13 @@ public class UI_Manager : MonoBehaviour {
 	//Event 첫 조우 페이드 아웃
 	public bool FadeOutEventFirstEncountUI(){
 		if(_FadeOutEventFirstEncountTA == null) {
-			_FadeOutEventFirstEncountTA = _FadeFrame.transform.FindChild("FadeInEventFirstEncount").GetComponent<TweenAlpha>();
+			_FadeOutEventFirstEncountTA = _FadeFrame.transform.FindChild("FadeOutEventFirstEncount").GetComponent<TweenAlpha>();
 			NGUITools.SetActive(_FadeOutEventFirstEncountTA.gameObject, true, false);
 			_FadeOutEventFirstEncountTA.ResetToBeginning();
 			_FadeOutEventFirstEncountTA.enabled = true;//기본 값 체크
 			_FadeOutEventFirstEncountTA.PlayForward();
 		}
-		if(_FadeInEventFirstEncountTA.isActiveAndEnabled == true) {//페이드 아웃이 동작중일때
+		if(_FadeOutEventFirstEncountTA.isActiveAndEnabled == true) {//페이드 아웃이 동작중일때
 			if(_FadeInEventFirstEncountTA.gameObject.activeSelf == true) {
 				NGUITools.SetActive(_FadeInEventFirstEncountTA.gameObject, false, false);//기본 값 체크
 			}
