@@ -231,7 +231,7 @@ public class UI_Manager : MonoBehaviour {
 		return RayCheck(ray, layerMask);
 	}
 	public RaycastHit RayCheck(Vector3 targetPos, int layerMask){
-		Ray ray = new Ray(_UICamT.position, targetPos);
+		Ray ray = new Ray(_UICamT.position, targetPos - _UICamT.position);
 		
 		return RayCheck(ray, layerMask);
 	}

@@ -127,7 +127,7 @@ public class UI_HistoricalMode_Manager : MonoBehaviour
 
     public RaycastHit RayCheck(Vector3 targetPos, int layerMask)
     {
-        Ray ray = new Ray(_UICamT.position, targetPos);
+        Ray ray = new Ray(_UICamT.position, targetPos - _UICamT.position);
 
         return RayCheck(ray, layerMask);
     }
