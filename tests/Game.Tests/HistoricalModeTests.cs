@@ -67,7 +67,8 @@ public class HistoricalModeTests
         Build(GameObject.Find("AntiAir_Manager").transform, "Aim");
         Build(GameObject.Find("UI Root").transform, "LoadFrame:P", "PauseFrame:P", "WinRewardFrame:P", "LoseRewardFrame:P",
             "LockFrame:P", "MainFrame:P", "FollowInfoFrame:P", "FadeFrame:P", "FadeFrame/FadeOut:WA", "FadeFrame/FadeIn:WA",
-            "FadeFrame/FadeInEventFirstEncount:WA", "PopupFrame:P", "PopupFrame/MissionSquardPopup", "PopupFrame/StagePopup:A",
+            "FadeFrame/FadeInEventFirstEncount:WA", "FadeFrame/FadeOutEventFirstEncount:WA",
+            "PopupFrame:P", "PopupFrame/MissionSquardPopup", "PopupFrame/StagePopup:A",
             "PopupFrame/StagePopup/Name:LM", "PopupFrame/StagePopup/Description:LM", "PopupFrame/SlotChangePopup:A");
         Prefab("Prefab/Historical_BG/" + level._GroundResourceIndex, "Skyball_WithoutCap:R");
         Prefab("Prefab/Plane/HistoricalModeAnim/" + level._OpeningResource, "H_Open_Camera");
@@ -217,6 +218,10 @@ public class HistoricalModeTests
             pilot.SkillUse(last);
             EngineHost.Step();   // one plane down: Ace_1_1's damage and Ace_3_4's retire time buffs grow by it
             Assert.All(new[] { wingman._SkillBuffDamageFactor, wingman._SkillBuffRetireTimeFactor }, factor => Assert.True(factor > 0f));
+            PlaneStatus enemy = mission.l_LegionList[2].l_Data[0]._PlaneStatus;
+            int health = plane._PlaneStatus._Health;
+            plane.SetDamageCheck(2, 0, enemy);   // the squad's damage buff is not the enemy's
+            Assert.Equal(health - enemy._Atk_Damage01, plane._PlaneStatus._Health);
         }
     }
 
