@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 using static MenuScreen;
 
-// Issue 8, battle jobs: Game_Manager's stage, Air_Method's combat and rewards, AntiAir_Manager's aim and the air raid, in the
+// Battle jobs: Game_Manager's stage, Air_Method's combat and rewards, AntiAir_Manager's aim and the air raid, in the
 // stand-in's frames on the booted game; the test builds only what GameScene and its prefabs give that code (art left blank).
 public class BattleJobsTests
 {

@@ -6,7 +6,7 @@ using UnityEngine.Advertisements;
 using Xunit;
 using static MenuScreen;
 
-// Issue 10, main game UI jobs: active skills from the bottom bar, the tutorial, the review prompt, the reward coins and the
+// Main game UI jobs: active skills from the bottom bar, the tutorial, the review prompt, the reward coins and the
 // popups, through UI_Manager and only those parts of its prefab that the code looks up.
 public class MainUiTests
 {

@@ -9,7 +9,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-// Issue 5: the start, the save and the load, through the host's scenes, the stand-in's frames and ES2 files in a temporary
+// The start, the save and the load, through the host's scenes, the stand-in's frames and ES2 files in a temporary
 // save folder.
 public class SaveLoadTests : IDisposable
 {
