@@ -262,10 +262,10 @@ public class LocalGame_Data
         retVal._DiplomacyContainer = new DiplomacyContainer(_DiplomacyContainer);
         for (int i = 0; i < l_AbilityContainer.Count; ++i)
         {
-            SaveAbilityContainer abiliconm = new SaveAbilityContainer();
-            abiliconm._SkillIndex = l_AbilityContainer[i]._SkillIndex;
-            abiliconm._SkillLevel = l_AbilityContainer[i]._SkillLevel;
-            retVal.l_AbilityContainer.Add(abiliconm);
+            SaveAbilityContainer abilicon = new SaveAbilityContainer();
+            abilicon._SkillIndex = l_AbilityContainer[i]._SkillIndex;
+            abilicon._SkillLevel = l_AbilityContainer[i]._SkillLevel;
+            retVal.l_AbilityContainer.Add(abilicon);
         }
         retVal._ActiveSkillContainer = new ActiveSkillContainer(_ActiveSkillContainer);
         for (int i = 0; i < l_ItemContainer.Count; ++i)

@@ -965,11 +965,11 @@ public class UI_Setting
             }
             public void UpdateUI()
             {
-                bool _isNullQueue = _CouponI.value.Equals (string.Empty);
+                bool _isNullInput = _CouponI.value.Equals (string.Empty);
 
-                if (_EventInputNullG.activeSelf != _isNullQueue)
+                if (_EventInputNullG.activeSelf != _isNullInput)
                 {
-                    _EventInputNullG.SetActive (_isNullQueue);
+                    _EventInputNullG.SetActive (_isNullInput);
                 }
             }
             public bool CheckButton(UI_CustomButton button)

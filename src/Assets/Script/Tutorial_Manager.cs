@@ -97,11 +97,11 @@ public class Tutorial_Manager : MonoBehaviour {
 		_ThisT = this.transform;
 		_BackgroundT = _ThisT.FindChild ("Background");
 
-		LoadTut1orialData ();
+		LoadTutorialData ();
 		SaveTutorialData ();
 	}
 
-	public void LoadTut1orialData()
+	public void LoadTutorialData()
 	{
 		if (ES2.Exists ("C_BT_Tutorial"))
 		{

@@ -153,13 +153,13 @@ public class UI_ScrollControl : MonoBehaviour {
         bool _UpdateValue = true;
         int _FoldingWidth = 0;
         for (int i = 0; i < l_ChildCountSort.Count; ++i) {
-            int _CurURLWidth = _OriginalT.GetChild(l_ChildCountSort[i]).GetComponent<UISprite>().width;
-            if (l_LastWidth.Count <= i) l_LastWidth.Add(_CurURLWidth);
-            else if (l_LastWidth[i] != _CurURLWidth) {
-                l_LastWidth[i] = _CurURLWidth;
+            int _CurWidth = _OriginalT.GetChild(l_ChildCountSort[i]).GetComponent<UISprite>().width;
+            if (l_LastWidth.Count <= i) l_LastWidth.Add(_CurWidth);
+            else if (l_LastWidth[i] != _CurWidth) {
+                l_LastWidth[i] = _CurWidth;
                 _UpdateValue = false;
             }
-            _FoldingWidth += _CurURLWidth;
+            _FoldingWidth += _CurWidth;
         }
         if (_UpdateValue) return;
 

@@ -517,26 +517,26 @@ public class UI_Storage
             { return; }
 
             //Set NewPlaneButton
-            int itemNum = 0;
+            int unlockStage = 0;
             switch (_SlotNumL.text)
             {
                 case "1":
-                    itemNum = 0;
+                    unlockStage = 0;
                     break;
                 case "2":
-                    itemNum = 15;
+                    unlockStage = 15;
                     break;
                 case "3":
-                    itemNum = 30;
+                    unlockStage = 30;
                     break;
                 case "4":
-                    itemNum = 10;
+                    unlockStage = 10;
                     break;
                 case "5":
-                    itemNum = 20;
+                    unlockStage = 20;
                     break;
             }
-            _NewPlaneB.TextChange("UI_COMMON_BTN_TEXT_03", itemNum.ToString());
+            _NewPlaneB.TextChange("UI_COMMON_BTN_TEXT_03", unlockStage.ToString());
         }
         public void SetIcon(string icon)
         {
