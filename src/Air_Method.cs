@@ -219,7 +219,7 @@ public class Air_Method : MonoBehaviour
                 _PredictionFlyingStatus[i] = new PredictionFlyingStatus();
             }
 
-            _Parachute = Instantiate(_Parachute, Vector3.zero, Quaternion.identity) as Transform;
+            _Parachute = Instantiate(_Parachute, Vector3.zero, Quaternion.identity);
             _Parachute.name += " - LegionListNum : " + _LegionListNum.ToString();
             _Parachute_Method = _Parachute.GetComponent<Parachute_Method>();
 
@@ -236,7 +236,7 @@ public class Air_Method : MonoBehaviour
                 _PredictionFlyingStatus[i] = new PredictionFlyingStatus();
             }
 
-            _Parachute = Instantiate(_Parachute, Vector3.zero, Quaternion.identity) as Transform;
+            _Parachute = Instantiate(_Parachute, Vector3.zero, Quaternion.identity);
             _Parachute.name += " - LegionListNum : " + _LegionListNum.ToString();
             _Parachute_Method = _Parachute.GetComponent<Parachute_Method>();
 
@@ -1075,7 +1075,7 @@ public class Air_Method : MonoBehaviour
                 Destroy(_BodyT.gameObject);
             }
 
-            GameObject G = Instantiate(_NextBodyG, Vector3.back * 1000f, Quaternion.identity) as GameObject;
+            GameObject G = Instantiate(_NextBodyG, Vector3.back * 1000f, Quaternion.identity);
             _BodyT = G.transform;
 
             this.gameObject.SetActive(true);

@@ -233,7 +233,7 @@ public class HistoricalMode_Manager : MonoBehaviour
 
         string index = Load_Manager._Load_Manager._LocalGame_Data._HistoricalModeLevel_Data._GroundResourceIndex;
 
-        GameObject groundOBJ = Instantiate(Load_Manager._Load_Manager.SelectOBJ(ResourceType.Terrain, index)) as GameObject;
+        GameObject groundOBJ = Instantiate(Load_Manager._Load_Manager.SelectOBJ(ResourceType.Terrain, index));
         Transform[] allChildrenT = groundOBJ.GetComponentsInChildren<Transform>();
         foreach (Transform allChildT in allChildrenT)
         {
@@ -422,7 +422,7 @@ public class HistoricalMode_Manager : MonoBehaviour
         l_LegionList[l_LegionList.Count - 1]._GuideT = guideT;
         for (int A = 0; A < resourceFilter_Data.l_Plane_Data.Count; A++)
         {
-            GameObject planeOBJ = Instantiate(PlaneSet_Manager._PlaneSet_Manager._PlaneRoot, Vector3.back * 1000, Quaternion.identity) as GameObject; // 飛機生成
+            GameObject planeOBJ = Instantiate(PlaneSet_Manager._PlaneSet_Manager._PlaneRoot, Vector3.back * 1000, Quaternion.identity); // 飛機生成
             planeOBJ.transform.parent = rootT;
             if (l_LegionList.Count > 2)
             {
@@ -599,7 +599,7 @@ public class HistoricalMode_Manager : MonoBehaviour
                 if (_FirstEncountCamT == null)
                 {
                     GameObject firstEncountOBJ = Load_Manager._Load_Manager.SelectOBJ(ResourceType.HistoricalModeOpening, Load_Manager._Load_Manager._LocalGame_Data._HistoricalModeLevel_Data._OpeningResource);
-                    firstEncountOBJ = Instantiate(firstEncountOBJ, Vector3.forward * 1000 + Vector3.up * 100, Quaternion.identity) as GameObject;
+                    firstEncountOBJ = Instantiate(firstEncountOBJ, Vector3.forward * 1000 + Vector3.up * 100, Quaternion.identity);
                     _FirstEncountCamT = firstEncountOBJ.transform.FindChild("H_Open_Camera");
                     _FirstEncountCamT.gameObject.SetActive(false);
                     GameObject targetOBJ = new GameObject();

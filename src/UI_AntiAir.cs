@@ -371,7 +371,7 @@ public class UI_AntiAir
                 return;
 
             _HpSlider.value = Game_Manager._Game_Manager._EventData.EventHPPercent();
-            _HpValueL.text = Mathf.RoundToInt(_HpSlider.value * (float)1000 * 0.1f).ToString();
+            _HpValueL.text = Mathf.RoundToInt(_HpSlider.value * 1000 * 0.1f).ToString();
         }
 
         void SetTimer()

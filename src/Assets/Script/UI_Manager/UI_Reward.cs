@@ -56,11 +56,11 @@ public class UI_Reward : MonoBehaviour {
 
     void CreateEffect() {
         if (l_UsedOrderMC.Count == 0) {
-            l_UsedOrderMC.Add(Instantiate(_OrderMC, _ThisT) as MoneyCollet);
+            l_UsedOrderMC.Add(Instantiate(_OrderMC, _ThisT));
             l_UsedOrderMC[l_UsedOrderMC.Count - 1].transform.localPosition = Vector3.zero;
         }
         if (l_UsedBudgetMC.Count == 0) {
-            l_UsedBudgetMC.Add(Instantiate(_BudgetMC, _ThisT) as MoneyCollet);
+            l_UsedBudgetMC.Add(Instantiate(_BudgetMC, _ThisT));
             l_UsedBudgetMC[l_UsedBudgetMC.Count - 1].transform.localPosition = Vector3.zero;
         }        
     }

@@ -35,7 +35,7 @@ public class EffectPoint
 
         if (effectG != null)
         {
-            _EffectT = (Object.Instantiate(effectG, _PointT.position, _PointT.rotation) as GameObject).transform;
+            _EffectT = Object.Instantiate(effectG, _PointT.position, _PointT.rotation).transform;
             _EffectT.parent = _PointT;
             a_ParticleSystem = _EffectT.GetComponentsInChildren<ParticleSystem>();
         }

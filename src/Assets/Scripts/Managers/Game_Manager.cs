@@ -358,7 +358,7 @@ public class Game_Manager : MonoBehaviour
 
         string ground01 = Load_Manager._Load_Manager._LocalGame_Data._LevelData._GroundResourceIndex;
 
-        GameObject newGround01 = Instantiate(Load_Manager._Load_Manager.SelectOBJ(ResourceType.Terrain, ground01)) as GameObject;
+        GameObject newGround01 = Instantiate(Load_Manager._Load_Manager.SelectOBJ(ResourceType.Terrain, ground01));
         foreach (Transform findLayerT in newGround01.GetComponentsInChildren<Transform>())
         {
             if (findLayerT.name.Equals("default"))
@@ -776,7 +776,7 @@ public class Game_Manager : MonoBehaviour
 
         for (int i = 0; i < resourceFilter_Data.l_Plane_Data.Count; i++)
         {
-            GameObject newPlaneRoot = Instantiate(PlaneSet_Manager._PlaneSet_Manager._PlaneRoot, Vector3.back * 1000f, Quaternion.identity) as GameObject;
+            GameObject newPlaneRoot = Instantiate(PlaneSet_Manager._PlaneSet_Manager._PlaneRoot, Vector3.back * 1000f, Quaternion.identity);
             newPlaneRoot.transform.parent = rootT;
             if (l_LegionList.Count > (int)LegionNumber.EnemyFlight)
                 newPlaneRoot.tag = "Target";
@@ -1269,12 +1269,12 @@ public class Game_Manager : MonoBehaviour
         {
             for (int i = 0; i < l_LegionList[(int)LegionNumber.EnemyFlight].l_Data.Count; i++)
             {
-                l_LegionList[(int)LegionNumber.EnemyFlight].l_Data[i]._PlaneStatus._Atk_Damage01 = Mathf.CeilToInt(l_LegionList[(int)LegionNumber.EnemyFlight].l_Data[i]._PlaneStatus._Atk_Damage01 * (1f + 0.01f * (float)data._EffectValue));
+                l_LegionList[(int)LegionNumber.EnemyFlight].l_Data[i]._PlaneStatus._Atk_Damage01 = Mathf.CeilToInt(l_LegionList[(int)LegionNumber.EnemyFlight].l_Data[i]._PlaneStatus._Atk_Damage01 * (1f + 0.01f * data._EffectValue));
             }
 
             for (int i = 0; i < l_LegionList[(int)LegionNumber.EnemyAce].l_Data.Count; i++)
             {
-                l_LegionList[(int)LegionNumber.EnemyAce].l_Data[i]._PlaneStatus._Atk_Damage01 = Mathf.CeilToInt(l_LegionList[(int)LegionNumber.EnemyAce].l_Data[i]._PlaneStatus._Atk_Damage01 * (1f + 0.01f * (float)data._EffectValue));
+                l_LegionList[(int)LegionNumber.EnemyAce].l_Data[i]._PlaneStatus._Atk_Damage01 = Mathf.CeilToInt(l_LegionList[(int)LegionNumber.EnemyAce].l_Data[i]._PlaneStatus._Atk_Damage01 * (1f + 0.01f * data._EffectValue));
             }
         }
         else if (data._Index == (int)LevelEncounterObject_Effect.Eff_3)
@@ -1282,14 +1282,14 @@ public class Game_Manager : MonoBehaviour
             for (int i = 0; i < l_LegionList[(int)LegionNumber.EnemyFlight].l_Data.Count; i++)
             {
                 int befoerValue = l_LegionList[(int)LegionNumber.EnemyFlight].l_Data[i]._PlaneStatus._MaxHealth;
-                l_LegionList[(int)LegionNumber.EnemyFlight].l_Data[i]._PlaneStatus._MaxHealth = Mathf.CeilToInt(l_LegionList[(int)LegionNumber.EnemyFlight].l_Data[i]._PlaneStatus._MaxHealth * (1f + 0.01f * (float)data._EffectValue));
+                l_LegionList[(int)LegionNumber.EnemyFlight].l_Data[i]._PlaneStatus._MaxHealth = Mathf.CeilToInt(l_LegionList[(int)LegionNumber.EnemyFlight].l_Data[i]._PlaneStatus._MaxHealth * (1f + 0.01f * data._EffectValue));
                 l_LegionList[(int)LegionNumber.EnemyFlight].l_Data[i]._PlaneStatus._Health += l_LegionList[(int)LegionNumber.EnemyFlight].l_Data[i]._PlaneStatus._MaxHealth - befoerValue;
             }
 
             for (int i = 0; i < l_LegionList[(int)LegionNumber.EnemyAce].l_Data.Count; i++)
             {
                 int befoerValue = l_LegionList[(int)LegionNumber.EnemyAce].l_Data[i]._PlaneStatus._MaxHealth;
-                l_LegionList[(int)LegionNumber.EnemyAce].l_Data[i]._PlaneStatus._MaxHealth = Mathf.CeilToInt(l_LegionList[(int)LegionNumber.EnemyAce].l_Data[i]._PlaneStatus._MaxHealth * (1f + 0.01f * (float)data._EffectValue));
+                l_LegionList[(int)LegionNumber.EnemyAce].l_Data[i]._PlaneStatus._MaxHealth = Mathf.CeilToInt(l_LegionList[(int)LegionNumber.EnemyAce].l_Data[i]._PlaneStatus._MaxHealth * (1f + 0.01f * data._EffectValue));
                 l_LegionList[(int)LegionNumber.EnemyAce].l_Data[i]._PlaneStatus._Health += l_LegionList[(int)LegionNumber.EnemyAce].l_Data[i]._PlaneStatus._MaxHealth - befoerValue;
             }
         }
@@ -1297,12 +1297,12 @@ public class Game_Manager : MonoBehaviour
         {
             for (int i = 0; i < l_LegionList[(int)LegionNumber.EnemyFlight].l_Data.Count; i++)
             {
-                l_LegionList[(int)LegionNumber.EnemyFlight].l_Data[i]._FlyingStatus._MaxMoveSpeed = l_LegionList[(int)LegionNumber.EnemyFlight].l_Data[i]._FlyingStatus._MaxMoveSpeed * (1f + 0.01f * (float)data._EffectValue);
+                l_LegionList[(int)LegionNumber.EnemyFlight].l_Data[i]._FlyingStatus._MaxMoveSpeed = l_LegionList[(int)LegionNumber.EnemyFlight].l_Data[i]._FlyingStatus._MaxMoveSpeed * (1f + 0.01f * data._EffectValue);
             }
 
             for (int i = 0; i < l_LegionList[(int)LegionNumber.EnemyAce].l_Data.Count; i++)
             {
-                l_LegionList[(int)LegionNumber.EnemyAce].l_Data[i]._FlyingStatus._MaxMoveSpeed = l_LegionList[(int)LegionNumber.EnemyAce].l_Data[i]._FlyingStatus._MaxMoveSpeed * (1f + 0.01f * (float)data._EffectValue);
+                l_LegionList[(int)LegionNumber.EnemyAce].l_Data[i]._FlyingStatus._MaxMoveSpeed = l_LegionList[(int)LegionNumber.EnemyAce].l_Data[i]._FlyingStatus._MaxMoveSpeed * (1f + 0.01f * data._EffectValue);
             }
         }
     }
@@ -1313,25 +1313,25 @@ public class Game_Manager : MonoBehaviour
         {
             for (int i = 0; i < l_LegionList[(int)LegionNumber.EnemyFlight].l_Data.Count; i++)
             {
-                l_LegionList[(int)LegionNumber.EnemyFlight].l_Data[i]._PlaneStatus._Atk_Damage01 = Mathf.CeilToInt(l_LegionList[(int)LegionNumber.EnemyFlight].l_Data[i]._PlaneStatus._Atk_Damage01 / (1f + 0.01f * (float)data._EffectValue));
+                l_LegionList[(int)LegionNumber.EnemyFlight].l_Data[i]._PlaneStatus._Atk_Damage01 = Mathf.CeilToInt(l_LegionList[(int)LegionNumber.EnemyFlight].l_Data[i]._PlaneStatus._Atk_Damage01 / (1f + 0.01f * data._EffectValue));
             }
 
             for (int i = 0; i < l_LegionList[(int)LegionNumber.EnemyAce].l_Data.Count; i++)
             {
-                l_LegionList[(int)LegionNumber.EnemyAce].l_Data[i]._PlaneStatus._Atk_Damage01 = Mathf.CeilToInt(l_LegionList[(int)LegionNumber.EnemyAce].l_Data[i]._PlaneStatus._Atk_Damage01 / (1f + 0.01f * (float)data._EffectValue));
+                l_LegionList[(int)LegionNumber.EnemyAce].l_Data[i]._PlaneStatus._Atk_Damage01 = Mathf.CeilToInt(l_LegionList[(int)LegionNumber.EnemyAce].l_Data[i]._PlaneStatus._Atk_Damage01 / (1f + 0.01f * data._EffectValue));
             }
         }
         else if (data._Index == (int)LevelEncounterObject_Effect.Eff_3)
         {
             for (int i = 0; i < l_LegionList[(int)LegionNumber.EnemyFlight].l_Data.Count; i++)
             {
-                l_LegionList[(int)LegionNumber.EnemyFlight].l_Data[i]._PlaneStatus._MaxHealth = Mathf.CeilToInt(l_LegionList[(int)LegionNumber.EnemyFlight].l_Data[i]._PlaneStatus._MaxHealth / (1f + 0.01f * (float)data._EffectValue));
+                l_LegionList[(int)LegionNumber.EnemyFlight].l_Data[i]._PlaneStatus._MaxHealth = Mathf.CeilToInt(l_LegionList[(int)LegionNumber.EnemyFlight].l_Data[i]._PlaneStatus._MaxHealth / (1f + 0.01f * data._EffectValue));
                 l_LegionList[(int)LegionNumber.EnemyFlight].l_Data[i]._PlaneStatus._Health = Mathf.Clamp(l_LegionList[(int)LegionNumber.EnemyFlight].l_Data[i]._PlaneStatus._Health, 0, l_LegionList[(int)LegionNumber.EnemyFlight].l_Data[i]._PlaneStatus._MaxHealth);
             }
 
             for (int i = 0; i < l_LegionList[(int)LegionNumber.EnemyAce].l_Data.Count; i++)
             {
-                l_LegionList[(int)LegionNumber.EnemyAce].l_Data[i]._PlaneStatus._MaxHealth = Mathf.CeilToInt(l_LegionList[(int)LegionNumber.EnemyAce].l_Data[i]._PlaneStatus._MaxHealth / (1f + 0.01f * (float)data._EffectValue));
+                l_LegionList[(int)LegionNumber.EnemyAce].l_Data[i]._PlaneStatus._MaxHealth = Mathf.CeilToInt(l_LegionList[(int)LegionNumber.EnemyAce].l_Data[i]._PlaneStatus._MaxHealth / (1f + 0.01f * data._EffectValue));
                 l_LegionList[(int)LegionNumber.EnemyAce].l_Data[i]._PlaneStatus._Health = Mathf.Clamp(l_LegionList[(int)LegionNumber.EnemyAce].l_Data[i]._PlaneStatus._Health, 0, l_LegionList[(int)LegionNumber.EnemyAce].l_Data[i]._PlaneStatus._MaxHealth);
             }
         }
@@ -1339,12 +1339,12 @@ public class Game_Manager : MonoBehaviour
         {
             for (int i = 0; i < l_LegionList[(int)LegionNumber.EnemyFlight].l_Data.Count; i++)
             {
-                l_LegionList[(int)LegionNumber.EnemyFlight].l_Data[i]._FlyingStatus._MaxMoveSpeed = l_LegionList[(int)LegionNumber.EnemyFlight].l_Data[i]._FlyingStatus._MaxMoveSpeed / (1f + 0.01f * (float)data._EffectValue);
+                l_LegionList[(int)LegionNumber.EnemyFlight].l_Data[i]._FlyingStatus._MaxMoveSpeed = l_LegionList[(int)LegionNumber.EnemyFlight].l_Data[i]._FlyingStatus._MaxMoveSpeed / (1f + 0.01f * data._EffectValue);
             }
 
             for (int i = 0; i < l_LegionList[(int)LegionNumber.EnemyAce].l_Data.Count; i++)
             {
-                l_LegionList[(int)LegionNumber.EnemyAce].l_Data[i]._FlyingStatus._MaxMoveSpeed = l_LegionList[(int)LegionNumber.EnemyAce].l_Data[i]._FlyingStatus._MaxMoveSpeed / (1f + 0.01f * (float)data._EffectValue);
+                l_LegionList[(int)LegionNumber.EnemyAce].l_Data[i]._FlyingStatus._MaxMoveSpeed = l_LegionList[(int)LegionNumber.EnemyAce].l_Data[i]._FlyingStatus._MaxMoveSpeed / (1f + 0.01f * data._EffectValue);
             }
         }
     }
