@@ -81,8 +81,7 @@ using UnityEngine;
 	public bool IsGetBySlotNum(int slotNum)
     		{
 		PlaneCustom_Data curData = Load_Manager._Load_Manager._SOPlaneCustom_Data.l_Data[slotNum];
-		bool ret = IsGetByIndex(curData._Index);
-		return ret;
+		return IsGetByIndex(curData._Index);
     		}
     
 	public bool IsGetByIndex(int index)
@@ -99,15 +98,13 @@ using UnityEngine;
     
 	public int GetCustomTypeByIndex(int index)
     		{
-		int ret = index / 100;
-		return ret;
+		return index / 100;
     		}
 	
 	public int GetCustomTypeBySlotNum(int slotNum)
     		{
 		PlaneCustom_Data curData = Load_Manager._Load_Manager._SOPlaneCustom_Data.l_Data[slotNum];
-		int ret = GetCustomTypeByIndex(curData._Index);
-		return ret;
+		return GetCustomTypeByIndex(curData._Index);
     		}
 	
 	public int GetCustomTypeByCategory(string category)
