@@ -467,11 +467,11 @@ public class HistoricalMode_Manager : MonoBehaviour
 
     private bool IsAceReady(int legionNum)
     {
-        if (!Load_Manager._Load_Manager._LocalGame_Data.UnlockStageCheck(5))
+        if (!Load_Manager._Load_Manager._LocalGame_Data.UnlockStageCheck((int)UnlockNumber.Unlock_AntiAirNum))
         {
             return false;
         }
-        if (legionNum != 2)
+        if (legionNum != (int)LegionNumber.EnemyFlight)
         {
             return false;
         }

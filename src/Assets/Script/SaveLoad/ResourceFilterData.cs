@@ -161,11 +161,11 @@ public class ResourceFilter_Data
         string _resource = newData._PlaneResource;
 
         int customIndex = 0;
-        if (categoryType == 2 || categoryType == 4)
+        if (categoryType == (int)LegionNumber.EnemyFlight || categoryType == (int)LegionNumber.EnemyAce)
             customIndex = Load_Manager._Load_Manager._LocalGame_Data._CustomContainer._SelectedEnemyFighterCustomIndex;
-        if (categoryType == 3)
+        if (categoryType == (int)LegionNumber.EnemyBoss)
             customIndex = Load_Manager._Load_Manager._LocalGame_Data._CustomContainer._SelectedEnemyBomberCustomIndex;
-        if (categoryType == 5)
+        if (categoryType == (int)LegionNumber.Zeppelin)
             customIndex = Load_Manager._Load_Manager._LocalGame_Data._CustomContainer._SelectedEnemyZeppelinCustomIndex;
         if (customIndex != 0)
             _resource = Load_Manager._Load_Manager.SetEnemyPlaneCustomData(customIndex).l_ResourceIndex[0];
