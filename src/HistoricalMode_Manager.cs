@@ -325,7 +325,7 @@ public class HistoricalMode_Manager : MonoBehaviour
 
     private void LevelSetting()
     {
-        #region 生產Legion 2.5.0.議題
+        #region 生產Legion
         l_PlaneStatus = new List<PlaneStatus>();
         l_PlaneStatus.Add(new PlaneStatus(Load_Manager._Load_Manager.SetHM_PlaneData(1, Load_Manager._Load_Manager._LocalGame_Data.l_HistoricalModeLevelBalance_Data[0]._UserPlaneIndex, _WaveCount)));
         l_PlaneStatus.Add(new PlaneStatus(Load_Manager._Load_Manager.SetHM_PlaneData(1, Load_Manager._Load_Manager._LocalGame_Data.l_HistoricalModeLevelBalance_Data[0]._UserAceIndex, _WaveCount)));
