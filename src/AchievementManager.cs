@@ -183,16 +183,6 @@ public class Achievement_Manager : MonoBehaviour {
         l_Id.Add( "CgkItKmB4ssTEAIQCQ" );
         l_Id.Add( "CgkItKmB4ssTEAIQCg" );
         l_Id.Add( "CgkItKmB4ssTEAIQCw" );
-
-        l_Id.Add( "CgkItKmB4ssTEAIQMw" );
-        l_Id.Add( "CgkItKmB4ssTEAIQMw" );
-        l_Id.Add( "CgkItKmB4ssTEAIQMw" );
-        l_Id.Add( "CgkItKmB4ssTEAIQMw" );
-        l_Id.Add( "CgkItKmB4ssTEAIQMw" );
-        l_Id.Add( "CgkItKmB4ssTEAIQMw" );
-        l_Id.Add( "CgkItKmB4ssTEAIQMw" );
-        l_Id.Add( "CgkItKmB4ssTEAIQMw" );
-        l_Id.Add( "CgkItKmB4ssTEAIQMw" );
         RevealedAchievement( l_Id, tier );
     }
 
@@ -309,8 +299,6 @@ public class Achievement_Manager : MonoBehaviour {
         l_Id.Add( "CgkItKmB4ssTEAIQIA" );
         l_Id.Add( "CgkItKmB4ssTEAIQIQ" );
         l_Id.Add( "CgkItKmB4ssTEAIQIg" );
-        l_Id.Add( "CgkItKmB4ssTEAIQHQ" );
-        l_Id.Add( "CgkItKmB4ssTEAIQHg" );
         RevealedAchievement( l_Id, level );
     }
 

@@ -61,11 +61,12 @@ public class AchievementsTests
             EngineHost.RunSeconds(1.5f);
 
             Assert.Empty(EngineHost.Log);
-            Assert.Equal(stage, A(25).CurrentSteps);                                    // stages cleared
+            Assert.Equal(new[] { stage, stage }, new[] { A(25), A(30) }.Select(a => a.CurrentSteps));   // stages cleared, not part levels
             Assert.Equal(GPAchievementState.Unlocked, A(31).State);                     // part level 10
             Assert.Equal(new[] { 10, 10, 10 }, new[] { A(32), A(33), A(34) }.Select(a => a.CurrentSteps));
             Assert.Equal(GPAchievementState.Revealed, A(32).State);
             Assert.Equal(2, A(3).CurrentSteps);                                         // fighter tier 2
+            Assert.Equal(0, A(51).CurrentSteps);                                        // the anti-air ace's, not a tier's
             Assert.Equal(2, A(12).CurrentSteps);                                        // bomber tier 2
             Assert.True(new[] { 35, 36, 37, 38 }.All(n => A(n).CurrentSteps == 1));     // an ad watched
             Assert.Equal(1, g.Game._LeaderBoardContainer._ViewAdCount);
