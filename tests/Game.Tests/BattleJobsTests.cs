@@ -304,6 +304,10 @@ public class BattleJobsTests
             Assert.Equal(weak - (health - part._PlaneStatus._Health) - 10 * game.WeakPointDamage(), part._WeakPoint._HP);
             UISprite fill = UI_Manager._UI_Manager.transform.Find("AntiAirFrame/BossStatus/WeakIcon/Fill").GetComponent<UISprite>();
             Assert.Equal(1f - part._WeakPoint.WeakPointHP(), fill.fillAmount, 4);
+
+            float volley = game.WeakPointDamage();   // the boss's difficulty grows with the volleys its weak point takes
+            Assert.Equal(new[] { ARankDifficulty.EZ, ARankDifficulty.NM, ARankDifficulty.HD, ARankDifficulty.IM },
+                new[] { 10, 30, 50, 70 }.Select(n => { bosses[0]._WeakPoint._MaxHP = n * volley; return (ARankDifficulty)game.BossDifficulty(); }));
         }
     }
 

@@ -378,10 +378,10 @@ public class Game_Manager : MonoBehaviour
         if (checkCount < 20)
             return (int)ARankDifficulty.EZ;
         else
-        if (checkCount < 20)
+        if (checkCount < 40)
             return (int)ARankDifficulty.NM;
         else
-        if (checkCount < 20)
+        if (checkCount < 60)
             return (int)ARankDifficulty.HD;
         else
             return (int)ARankDifficulty.IM;
