@@ -483,7 +483,7 @@ public class HistoricalMode_Manager : MonoBehaviour
             }
             if (Random.Range(0, 100) < Load_Manager._Load_Manager._LocalGame_Data._LevelBalance_Data._AceRate)
             {
-                _AceRefreshCount = 0;
+                _AceRefreshCount = Load_Manager._Load_Manager._LocalGame_Data._LevelBalance_Data._LimitAceRate;
                 return true;
             }
             return false;

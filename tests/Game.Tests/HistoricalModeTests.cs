@@ -123,6 +123,8 @@ public class HistoricalModeTests
     {
         using (RulesGame g = new RulesGame())
         {
+            g.Game._StageNum = (int)UnlockNumber.Unlock_AntiAirNum;   // aces come, each roll wins
+            g.Game._LevelBalance_Data._AceRate = 100f;
             HistoricalMode_Manager mission = Mission(g, true);
             List<HistoricalModeLevelBalance_Data> waves = g.Game.l_HistoricalModeLevelBalance_Data;
             Assert.True(RunUntil(() => mission.IsInitStatusEnd(), 5f));
@@ -141,7 +143,9 @@ public class HistoricalModeTests
             Assert.True(RunUntil(() => mission._WaveCount == 1, 10f));
             Assert.Equal(GameStatus.S_Fight, mission._GameStatus);
             Assert.Equal(waves[0].l_EnemyPlaneResource.Count, mission._TargetOBJCount);
+            Assert.True(mission.l_LegionList[4]._IsActive);
             Assert.True(RunUntil(() => mission._WaveCount == 2, 600f));
+            Assert.False(mission.l_LegionList[4]._IsActive);   // the downed ace waits out its limit of waves
             Assert.True(mission.l_PlaneSlot.Sum(p => p._KillCount) > 0);
             Assert.False(g.Game._HistoricalModeContainer.IsWin());
             Assert.True(RunUntil(() => g.Game._HistoricalModeContainer.IsWin(), 900f));
